@@ -1,0 +1,24 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+
+public class ActivateObjectRepart : MonoBehaviour
+{
+	private void Start()
+	{
+		// An absent key reads false, so night objects are shown.
+		bool @bool = ObscuredPrefs.GetBool("Day");
+		for (int i = 0; i < this.nightObject.Length; i++)
+		{
+			if (@bool)
+			{
+				this.nightObject[i].SetActive(false);
+			}
+			else
+			{
+				this.nightObject[i].SetActive(true);
+			}
+		}
+	}
+
+	public GameObject[] nightObject;
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+using System.Collections;
+
+public class BtnNextCar : MonoBehaviour
+{
+    public OnChangeStateBtn changeStateBtnNext, changeStateBtnPrev, changeStateBtnSelect;
+    public ChangeCar changeCar;
+    public SetCarInfo setCarInfo;
+
+    private int nrTotalCars;
+
+    void OnEnable()
+    {
+        StartCoroutine(Check());   
+    }
+
+    /// <summary>
+    /// Waits before checking, so changeCar.indexCar has its current value when the Next button
+    /// state is set.
+    /// </summary>
+    IEnumerator Check()
+    {
+        yield return new WaitForSeconds(0);
+        // nrTotalCars holds the last valid index; OnClick relies on Check having set it.
+        nrTotalCars = setCarInfo.cars.Length - 1;
+        if (changeCar.indexCar == nrTotalCars)
+        {
+            changeStateBtnNext.ChangeState(false);
+        }
+        else
+        {
+            changeStateBtnNext.ChangeState(true);
+        }
+    }
+
+    void OnClick()
+    {
+        if (changeCar.indexCar < nrTotalCars)
+        {
+            changeStateBtnSelect.ChangeState(true);
+            changeCar.indexCar++;
+
+            // Passes idCurrentCar, not the new index; ChangeCarNow is expected to pick the car
+            // from the updated indexCar.
+            changeCar.ChangeCarNow(changeCar.idCurrentCar);
+
+            if (changeCar.indexCar == nrTotalCars)
+            {
+                changeStateBtnNext.ChangeState(false);
+            }
+            // Moving forward means a previous car exists, so Prev is enabled again.
+            if (changeStateBtnPrev.btn.isEnabled == false)
+            {
+                changeStateBtnPrev.ChangeState(true);
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+/// <summary>
+/// Toggle stored under the key TCS per car; each change flags a save.
+/// </summary>
+public class ChangeTSK : MonoBehaviour
+{
+
+	UIToggle toggle;
+	public static bool needToSave;
+	void OnEnable ()
+	{
+		toggle = GetComponent <UIToggle> ();
+		// Read per car, so switching cars and reopening shows that car's setting.
+		var val = ObscuredPrefs.GetBool ("TCS" + ChangeCar.obj.idCurrentCar);
+		toggle.value = val;
+	}
+
+	public void OnValueChange ()
+	{
+
+		if (toggle.value) {
+			ObscuredPrefs.SetBool ("TCS" + ChangeCar.obj.idCurrentCar, true); 
+			needToSave = true;
+		}
+		else {
+			ObscuredPrefs.SetBool ("TCS" + ChangeCar.obj.idCurrentCar, false); 
+			needToSave = true;
+		}
+
+
+	}
+}

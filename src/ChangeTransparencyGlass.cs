@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class ChangeTransparencyGlass : MonoBehaviour
+{
+	private UISlider slider;
+	private int idCurrentCar;
+	private Material mat_1;
+
+	void Awake ()
+	{
+		slider = GetComponent<UISlider> ();
+	}
+
+	/// <summary>
+	/// The material and car id are read again on every enable, so the slider follows whichever car
+	/// is current.
+	/// </summary>
+	void OnEnable ()
+	{
+		mat_1 = ChangeCar.obj.currentCar.GetComponent<ReferenceMaterialGlass> ().glassMaterial;
+		idCurrentCar = ChangeCar.obj.idCurrentCar;
+		float tranparency = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetFloat ("TransparencyGlass" + idCurrentCar);
+		slider.value = tranparency;	
+
+	}
+
+	public void OnValueChange ()
+	{
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetFloat ("TransparencyGlass" + idCurrentCar, slider.value);
+		// Maps the slider range 0..1 to an alpha power of 0.4..0.8; for example 0.5 gives 0.6.
+		float transparecncyValue = Mathf.Lerp (0.4f, 0.8f, slider.value);
+		mat_1.SetFloat ("_AlphaPower", transparecncyValue);
+	}
+}

@@ -1,0 +1,147 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Picks the centered item as the glass color and scales items by their distance from the view
+/// center.
+/// </summary>
+public class GlassColorScrollController : MonoBehaviour {
+	[HideInInspector]
+	public Color[] color;
+	public CreateItemsGlassColor createItemsGlassColor;
+	private LinkedList <int> permutateList;
+	private Vector3 pos = new Vector3(0f, 0f, 0f);
+	private int length;
+
+	public UIScrollView scrollView;
+	public static int idColor = -1;
+	private Material mat_1;
+	public UICenterOnChild centeronChild;
+	public static bool scrollStart;
+	private UIPanel panelScrollView;
+	private Vector3[] corners;
+	private int idColorOld = -1;
+
+	void Awake ()
+	{
+		scrollStart = false;
+		panelScrollView = GetComponent<UIPanel> ();
+		color = SetCarInfo.obj.glassColor;
+		permutateList = new LinkedList<int> ();
+
+		// Holds every item index and is used only to go through the items.
+		for (int i = 0, imax = CreateItemsGlassColor.items.Length; i < imax; ++i) {
+			permutateList.AddLast (i);
+		}
+		centeronChild.onFinished += OnFinish;
+		scrollView.onDragStarted += OnDragStartScroll;
+	}
+
+	void OnEnable ()
+	{
+		// Resetting the old id forces the color to be applied again to the newly current car.
+		idColorOld = -1;
+		mat_1 = ChangeCar.obj.currentCar.GetComponent<ReferenceMaterialGlass> ().glassMaterial;
+		SetColorAndResize ();
+
+	}
+
+	public void OnDragStartScroll ()
+	{
+		scrollStart = true;	
+	}
+
+	public void OnFinish ()
+	{
+		
+		SetColorAndResize ();
+		scrollStart = false;
+	}
+
+	/// <summary>
+	/// Runs every LateUpdate while scrolling and once more when centering finishes.
+	/// </summary>
+	public void SetColorAndResize ()
+	{
+		 corners = panelScrollView.worldCorners;
+
+		float distanceToDel = 0f;
+		if (scrollView.movement == UIScrollView.Movement.Vertical) {
+			// Takes the center along the scroll axis, and the half-extent is where items reach
+			// their minimum size.
+			pos = (corners [0] + corners [1]) * 0.5f;
+			pos.x = 0f;
+			pos.z = 0f;
+			distanceToDel = Vector3.Distance (corners [0], corners [1]) / 2;
+		} else {
+			pos = (corners [1] + corners [2]) * 0.5f;
+			pos.y = 0f;
+			pos.z = 0f;
+			distanceToDel = Vector3.Distance (corners [1], corners [2]) / 2;
+		}
+
+
+		float minDistance = float.MaxValue;
+		int id = 0;
+
+		foreach (var vvar in permutateList) {
+			Vector3 diff = CreateItemsGlassColor.textures [vvar].transform.position;
+			if (scrollView.movement == UIScrollView.Movement.Vertical) {
+				diff.z = 0f;
+				diff.x = 0f;
+			} else {
+				diff.z = 0f;
+				diff.y = 0f;
+			}
+
+			float d = Vector3.Distance (pos, diff);
+
+			if (d < minDistance) {
+				id = vvar;
+				minDistance = d;
+			}
+			// Gives 0 at the center and 1 at the panel edge or beyond, since InverseLerp clamps
+			// its result.
+			float timeResize = Mathf.InverseLerp (0f, distanceToDel, d);
+
+			float sizeSprite = Mathf.Lerp (createItemsGlassColor.maxValueSprite, createItemsGlassColor.minValueSprite, timeResize);
+			float sizeSpriteBack = Mathf.Lerp (createItemsGlassColor.maxValueSpriteBack, createItemsGlassColor.minValueSpriteBack, timeResize);
+			CreateItemsGlassColor.textures [vvar].width = (int)sizeSprite;
+			CreateItemsGlassColor.textures [vvar].height = (int)sizeSprite;
+
+			CreateItemsGlassColor.backs [vvar].width = (int)sizeSpriteBack;
+			CreateItemsGlassColor.backs [vvar].height = (int)sizeSpriteBack;
+
+			// Casts to int so the collider matches the whole-pixel widget size.
+			CreateItemsGlassColor.boxColider [vvar].size = new Vector3 ((int)sizeSprite, (int)sizeSprite, 0f);
+
+		}
+
+		IdGlassColor itemInfo = CreateItemsGlassColor.items [id].GetComponent<IdGlassColor> ();
+		idColor = itemInfo.idColor;
+		// Saves and applies the color only when the centered item has changed, not on every frame
+		// of a drag.
+		if (idColor != idColorOld) {
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("MaterialIdGlass" + ChangeCar.obj.idCurrentCar.ToString (), idColor);
+			mat_1.SetColor ("_TintColor", color [idColor]);
+
+			float tranparency = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetFloat ("TransparencyGlass" + ChangeCar.obj.idCurrentCar);
+
+			// The transparency is applied again with the same 0.4..0.8 mapping as
+			// ChangeTransparencyGlass.
+			float transparecncyValue = Mathf.Lerp (0.4f, 0.8f, tranparency);
+			mat_1.SetFloat ("_AlphaPower", transparecncyValue);
+			idColorOld = idColor;
+		}
+	}
+
+	void LateUpdate ()
+	{
+		if (scrollStart) {
+			SetColorAndResize ();
+		}
+
+	}
+
+
+}

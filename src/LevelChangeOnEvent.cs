@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; attaching it does nothing.
+/// </summary>
+public class LevelChangeOnEvent : MonoBehaviour
+{
+	void Start ()
+    {
+	    
+	}
+	
+	void Update ()
+    {
+	
+	}
+}

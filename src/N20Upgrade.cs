@@ -1,0 +1,7 @@
+[System.Serializable]
+public class N20Upgrade
+{
+    public bool isNew;
+    [UnityEngine.HideInInspector]
+    public int cost;
+}

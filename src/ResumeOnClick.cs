@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ResumeOnClick : MonoBehaviour 
+{
+	/// <summary>
+	/// Button handler that resumes play.
+	/// </summary>
+	public void OnClick(){
+		Game.obj.Resume();
+	}
+}

@@ -1,0 +1,85 @@
+using UnityEngine;
+
+public class RotateWithMouse : MonoBehaviour
+{
+
+    public Camera cam;
+    bool isPressed;
+    public ChangeCar changeCar;
+
+    /// <summary>
+    /// Swipe speed in degrees for a drag across the whole screen.
+    /// </summary>
+    [Tooltip("Скорость должно быть выше в 5.8 раз чем в камере автомобиля ")]
+    public float speed = 2f;
+    private float totalPixeli;
+    private float dpi;
+    private int screenSize;
+
+    void Start()
+    {
+        dpi = Screen.dpi;
+        screenSize = Mathf.Max(Screen.width, Screen.height);
+    }
+
+    void OnEnable()
+    {
+        isPressed = false;
+    }
+
+    void Update()
+    {
+        RaycastHit hit;
+        // Rotates only while the press started on this object and the pointer ray hits some
+        // collider.
+        if (Input.GetMouseButton(0) && isPressed)
+        {
+            if (Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit))
+            {
+                float knewHow = 0;
+                // GetTouch(0) requires an active touch; mouse-only input leaves no touch to read.
+                Touch tempTouch = Input.GetTouch(0);
+                float value = tempTouch.deltaPosition.x;
+                if (value != 0)
+                {
+                    // Convert the swipe to inches and scale by the screen's long side; a
+                    // full-screen swipe yields the whole speed.
+                    float distance = Mathf.Abs(value) / dpi;
+                    float inverse = Mathf.InverseLerp(0, screenSize / dpi, distance);
+                    knewHow = Mathf.Lerp(0, speed, inverse);
+                    // Swiping right turns the car the opposite way, hence the sign flip.
+                    if (value > 0f)
+                    {
+                        knewHow *= (-1);
+                    }
+                }
+                changeCar.currentCar.transform.rotation *= Quaternion.AngleAxis(knewHow, Vector3.up);
+                // directionRotate keeps the last nonzero direction when the finger stops.
+                if (knewHow != 0)
+                {
+                    if (knewHow > 0)
+                    {
+                        AnimationRotate.directionRotate = 1;
+
+                    }
+                    else
+                    {
+                        AnimationRotate.directionRotate = -1;
+                    }
+                }
+            }
+        }
+    }
+
+    void OnPress(bool isPressed1)
+    {
+        if (isPressed1)
+        {
+            isPressed = true;
+        }
+        else
+        {
+            isPressed = false;
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public class StartRaceOnClick : MonoBehaviour
+{
+    int idCar;
+
+    public static bool isStartRace = false;
+    
+    /// <summary>
+    /// Puts the chosen car at its start spot, stopped in first gear with manual shifting, then
+    /// shows the countdown.
+    /// </summary>
+    void OnClick()
+    {
+        
+        idCar = ObscuredPrefs.GetInt("IdCar");
+
+        // The car id indexes the start positions, so the array needs one entry per car.
+        CreatePlayer.currentCar.transform.position = CarsPositionOnDragRace.obj.carPositionOnStartRace[idCar];
+
+
+        Game.obj.pRaceMode.SetActive(false);
+        // Restores time, since entering race mode paused the game.
+        Time.timeScale = 1;
+        
+        Rigidbody rig = CreatePlayer.currentCar.GetComponent<Rigidbody>();
+        rig.velocity = new Vector3(0, 0, 0);
+        rig.angularVelocity = new Vector3(0, 0, 0);
+
+        CreatePlayer.currentCar.GetComponent<Drivetrain>().gear = 1;
+        Drivetrain drivetrain = CreatePlayer.currentCar.GetComponent<Drivetrain>();
+        drivetrain.rpm = 0;
+        drivetrain.automatic = false;
+
+        Game.obj.standartControl.SetActive(true);
+        Game.obj.PTimerStartRace.SetActive(true);
+        isStartRace = true;
+    }
+}
