@@ -9,6 +9,7 @@ public class Game : MonoBehaviour
 {
     private float seconds;
     public static Game obj;
+    public static OpenSceens needOpenScene;
     public GameObject carControlIphone;
     public GameObject carControlIphoneX;
     public GameObject carControlIpad;

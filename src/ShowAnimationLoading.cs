@@ -9,5 +9,5 @@ public class ShowAnimationLoading : MonoBehaviour
 		Time.timeScale = 1f;
 	}
 
-	public AnimationLoading animationLoading;
+	public LoadingScene animationLoading;
 }

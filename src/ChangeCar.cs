@@ -1,0 +1,118 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+/// <summary>
+/// Shows one car in the garage: makes it from the car's prefab under this object and applies the
+/// parts saved for it.
+/// </summary>
+public class ChangeCar : MonoBehaviour
+{
+    public static ChangeCar obj;
+
+    [HideInInspector]
+    public GameObject currentCar;
+    [HideInInspector]
+    public int idCurrentCar;    // saved id of the shown car
+    [HideInInspector]
+    public int indexCar;        // its index in SetCarInfo.obj.cars
+
+    int idShownCar = -1;
+
+    void Awake()
+    {
+        obj = this;
+    }
+
+    void Start()
+    {
+        ChangeCarNow(ObscuredPrefs.GetInt("IdCar"));
+    }
+
+    /// <summary>
+    /// Callers either move indexCar (next / previous car) and pass the id of the car still shown,
+    /// or pass the id of another car (back to the saved one); passing the shown car's id with
+    /// indexCar unchanged remakes it with its parts.
+    /// </summary>
+    public void ChangeCarNow(int idCar)
+    {
+        if (idCar != idShownCar)
+        {
+            indexCar = ConvertIdToGPId.GPIdToId(idCar);
+        }
+        idCurrentCar = ConvertIdToGPId.ToIdGP(indexCar);
+        idShownCar = idCurrentCar;
+
+        if (currentCar != null)
+        {
+            Destroy(currentCar);
+        }
+        CarInfo car = SetCarInfo.obj.cars[indexCar];
+        currentCar = Instantiate(car.carPrefab, transform, false);
+        currentCar.transform.localPosition = car.initialPositionLocalCoord;
+
+        UseElements use = SetCarInfo.obj.useElements;
+        SetTuning();
+        if (use.useWheelUpgrade)
+        {
+            SetWheel();
+        }
+        if (use.useSuspension)
+        {
+            SetSuspension.SetSuspensionNow(idCurrentCar, currentCar);
+        }
+        if (use.useGlassUpgrade)
+        {
+            SetGlassColor.SetGlassColorNow(idCurrentCar, ObscuredPrefs.GetInt("MaterialIdGlass" + idCurrentCar), currentCar);
+        }
+        if (use.useLightUpgrade)
+        {
+            SetLight();
+        }
+        if (use.useNeonUpgrade)
+        {
+            SetNeonNow();
+        }
+    }
+
+    /// <summary>
+    /// Takes the stock heights of the wheel pivots as the base the saved ride height is added to,
+    /// then fits the saved wheels.
+    /// </summary>
+    void SetWheel()
+    {
+        SetNewWheel.wheelsFrontPositionY = SetNewWheel.findChildInHierarchy(currentCar, "WheelFL").localPosition.y;
+        SetNewWheel.wheelsRearPositionY = SetNewWheel.findChildInHierarchy(currentCar, "WheelRL").localPosition.y;
+        SetWheelWithoutPosition();
+    }
+
+    /// <summary>
+    /// Puts back the installed wheels with their saved size, height, rim colour and camber, e.g.
+    /// after another wheel was tried on.
+    /// </summary>
+    public void SetWheelWithoutPosition()
+    {
+        SetNewWheel.SetNewWheelNow(idCurrentCar, ObscuredPrefs.GetInt("IdWheel" + idCurrentCar), currentCar);
+        SetNewWheel.SetCamber(currentCar);
+    }
+
+    public void SetLight()
+    {
+        SetLightColor.SetNewLightColor(idCurrentCar, ObscuredPrefs.GetInt("IdLight" + idCurrentCar), currentCar);
+    }
+
+    /// <summary>
+    /// Puts back the installed neon (-1: none) after another one was tried on.
+    /// </summary>
+    public void SetNeonNow()
+    {
+        SetNeon.SetNewNeon(idCurrentCar, ObscuredPrefs.GetInt("IdNeon" + idCurrentCar), currentCar);
+    }
+
+    /// <summary>
+    /// Puts back the saved paint of the body and its tuning parts.
+    /// </summary>
+    public void SetTuning()
+    {
+        SetNewTuning.UpdateColor(idCurrentCar);
+    }
+}

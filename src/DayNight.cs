@@ -1,0 +1,8 @@
+/// <summary>
+/// Time of day of a run, from the "Day" pref.
+/// </summary>
+public enum DayNight
+{
+	Day,
+	Night
+}
