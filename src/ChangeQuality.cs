@@ -165,9 +165,9 @@ public class ChangeQuality : MonoBehaviour
 			}
 		}
 
-		// Anti-aliasing is applied only in the buttons-only path, so a slider change leaves it as
-		// it is.
-		if (onlyButtons) {
+		// As in SetQualityPrivate, the saved anti-aliasing is applied whenever QualitySettings
+		// changes, so the preset's own value does not stay.
+		if (!onlyButtons) {
 			SetAntiAliasing (idCurrentQuality);
 		}
 		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("GraphicsLevel", idCurrentQuality);

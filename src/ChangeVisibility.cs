@@ -16,7 +16,7 @@ public class ChangeVisibility : MonoBehaviour
 		// Visibility goes linearly from RangeMin to RangeMax; for example 100..500 at 0.25 gives
 		// 200.
 		float visibility = Mathf.Lerp (minValue, maxValue, visibilityValue);
-		lable.text = visibility.ToString () + Language.Get (" METER_RANGE");
+		lable.text = visibility.ToString () + " " + Language.Get ("METER_RANGE");
 		slider.value = visibilityValue;
 	}
 

@@ -9,6 +9,10 @@ public class EventDelegate
 
     Callback mCallback;
 
+    public EventDelegate()
+    {
+    }
+
     public EventDelegate(Callback call)
     {
         mCallback = call;

@@ -5,14 +5,13 @@ using UnityEngine;
 
 public class UIToggle : MonoBehaviour
 {
-    public static List<UIToggle> list = new List<UIToggle>();
     public static UIToggle current;
 
     public int group = 0;
     public bool optionCanBeNone = false;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    bool mIsActive;
+    [SerializeField] bool mIsActive;
 
     public bool value
     {
@@ -21,16 +20,6 @@ public class UIToggle : MonoBehaviour
         {
             if (group == 0 || value || optionCanBeNone) Set(value);
         }
-    }
-
-    void OnEnable()
-    {
-        list.Add(this);
-    }
-
-    void OnDisable()
-    {
-        list.Remove(this);
     }
 
     void OnClick()
@@ -43,7 +32,7 @@ public class UIToggle : MonoBehaviour
         if (mIsActive == state) return;
         if (group != 0 && state)
         {
-            foreach (UIToggle other in list.ToArray())
+            foreach (UIToggle other in FindObjectsOfType(typeof(UIToggle)))
             {
                 if (other != this && other.group == group) other.Set(false);
             }

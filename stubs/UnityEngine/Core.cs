@@ -639,6 +639,7 @@ namespace UnityEngine
                 case null: return null;
                 case Object o: return map.TryGetValue(o, out var clone) ? clone : o;
                 case string _: return value;
+                case Delegate _: return null;
                 case Array a:
                     var arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                     for (int i = 0; i < a.Length; i++) arr.SetValue(CopyValue(a.GetValue(i), map), i);
@@ -649,7 +650,7 @@ namespace UnityEngine
                     return newList;
             }
             var type = value.GetType();
-            if (type.IsClass && type.IsSerializable && !(value is Delegate))
+            if (type.IsClass && type.IsSerializable)
             {
                 var copy = Activator.CreateInstance(type, true);
                 CopyFields(value, copy, map);
