@@ -68,7 +68,10 @@ namespace UnityEngine
                 foreach (var c in go.components)
                     if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
             }
-            return found.ToArray();
+            // As in Unity, the array is of the type asked for, so `as T[]` works on it.
+            var result = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(result);
+            return result;
         }
     }
 
@@ -625,10 +628,11 @@ namespace UnityEngine
 
         static void CopyFields(object from, object to, Dictionary<object, object> map)
         {
-            // Unity copies what it serializes: public fields and [SerializeField] ones, down to its own base classes.
+            // Unity copies what it serializes: public fields and [SerializeField] ones, down to its own base classes,
+            // and the whole state of its own and the packages' components (the stand-ins).
             for (var t = from.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly)
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField)) || t.Assembly == typeof(Engine).Assembly) && !f.IsNotSerialized && !f.IsInitOnly)
                         f.SetValue(to, CopyValue(f.GetValue(from), map));
         }
 
