@@ -40,9 +40,7 @@ public class BtnNextCar : MonoBehaviour
             changeStateBtnSelect.ChangeState(true);
             changeCar.indexCar++;
 
-            // Passes idCurrentCar, not the new index; ChangeCarNow is expected to pick the car
-            // from the updated indexCar.
-            changeCar.ChangeCarNow(changeCar.idCurrentCar);
+            changeCar.ChangeCarNow(ConvertIdToGPId.ToIdGP(changeCar.indexCar));
 
             if (changeCar.indexCar == nrTotalCars)
             {

@@ -36,7 +36,7 @@ public class BtnPrevCar : MonoBehaviour {
             changeStateBtnSelect.ChangeState(true);
             changeCar.indexCar--;
 
-            changeCar.ChangeCarNow(changeCar.idCurrentCar);
+            changeCar.ChangeCarNow(ConvertIdToGPId.ToIdGP(changeCar.indexCar));
 
             if (changeCar.indexCar == 0)
             {

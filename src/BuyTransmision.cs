@@ -6,12 +6,12 @@ using UnityEngine;
 /// </summary>
 public class BuyTransmision : MonoBehaviour {
 	public static void BuyTransmisionNow(int idCurrentCar, int idElement){
-		if(SetCarInfo.obj.cars[idCurrentCar].transmisionUpgrade[idElement].wheelDrive){
+		if(SetCarInfo.obj.cars[ConvertIdToGPId.GPIdToId(idCurrentCar)].transmisionUpgrade[idElement].wheelDrive){
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool ("WheelDrive" + idCurrentCar.ToString (), true);
 		}
 		// Only elements with gear ratios update the id; buying an element with a lower index keeps
 		// the higher one.
-		if(SetCarInfo.obj.cars[idCurrentCar].transmisionUpgrade[idElement].gearRatio.Length > 0){
+		if(SetCarInfo.obj.cars[ConvertIdToGPId.GPIdToId(idCurrentCar)].transmisionUpgrade[idElement].gearRatio.Length > 0){
 			int lastId = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt ("LastBuyedDrivetrainId" + idCurrentCar.ToString ());
 			if(lastId <= idElement){
 				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("LastBuyedDrivetrainId" + idCurrentCar.ToString (), idElement);

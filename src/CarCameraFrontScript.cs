@@ -476,8 +476,6 @@ public class CarCameraFrontScript : MonoBehaviour
             float headDeviceZ = DoGetDeviceRoll(true);
             float headDeviceY = DoGetDeviceRoll(false);
            
-            // The initial yaw gets added twice, here and again in the next statement.
-            headDeviceY = initialLocalAngles.y + headDeviceY;
             transform.localEulerAngles = new Vector3(initialLocalAngles.x + v, initialLocalAngles.y + headDeviceY + h,
                initialLocalAngles.z + headDeviceZ);
             
@@ -527,20 +525,18 @@ public class CarCameraFrontScript : MonoBehaviour
                         }
                     }
                     
-                    h = h + finalSpeedX;
-                    v = v + finalSpeedY;
-
-                    // The inversion flips the accumulated angle, not just this frame's change, so
-                    // with inversion on the angle changes sign every frame a touch is held.
                     if (inverseHeight)
                     {
-                        v = -v;
+                        finalSpeedY = -finalSpeedY;
                     }
 
                     if (inverseRight)
                     {
-                        h = -h;
+                        finalSpeedX = -finalSpeedX;
                     }
+
+                    h = h + finalSpeedX;
+                    v = v + finalSpeedY;
 
                     // Clamping keeps the look within the configured maxima, so the later 360 check
                     // can only match when a maximum is 360 or more.

@@ -16,8 +16,6 @@ public class ChangeCar : MonoBehaviour
     [HideInInspector]
     public int indexCar;        // its index in SetCarInfo.obj.cars
 
-    int idShownCar = -1;
-
     void Awake()
     {
         obj = this;
@@ -29,18 +27,12 @@ public class ChangeCar : MonoBehaviour
     }
 
     /// <summary>
-    /// Callers either move indexCar (next / previous car) and pass the id of the car still shown,
-    /// or pass the id of another car (back to the saved one); passing the shown car's id with
-    /// indexCar unchanged remakes it with its parts.
+    /// Shows the car saved under idCar (the first car for an id no car has) with its saved parts.
     /// </summary>
     public void ChangeCarNow(int idCar)
     {
-        if (idCar != idShownCar)
-        {
-            indexCar = ConvertIdToGPId.GPIdToId(idCar);
-        }
+        indexCar = ConvertIdToGPId.GPIdToId(idCar);
         idCurrentCar = ConvertIdToGPId.ToIdGP(indexCar);
-        idShownCar = idCurrentCar;
 
         if (currentCar != null)
         {

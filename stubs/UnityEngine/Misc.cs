@@ -94,7 +94,7 @@ namespace UnityEngine
         public static implicit operator LayerMask(int intVal) => new LayerMask { value = intVal };
     }
 
-    // No physics scene: rays hit nothing.
+    // No physics is simulated; a ray hits the world boxes of the enabled colliders on active objects.
     public static partial class Physics
     {
         public const int DefaultRaycastLayers = -5;
@@ -103,16 +103,39 @@ namespace UnityEngine
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity,
             int layerMask = DefaultRaycastLayers)
-        {
-            hitInfo = default;
-            return false;
-        }
+            => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo,
             float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
             hitInfo = default;
-            return false;
+            Vector3 dir = direction.normalized;
+            foreach (Collider c in Object.FindObjectsOfType(typeof(Collider)))
+            {
+                if (!c.enabled || c.isTrigger || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+                float near = Enter(origin, dir, c.bounds);
+                if (near <= maxDistance && (hitInfo.collider == null || near < hitInfo.distance))
+                    hitInfo = new RaycastHit { collider = c, distance = near, point = origin + dir * near };
+            }
+            return hitInfo.collider != null;
+        }
+
+        // Distance along the ray to where it enters the box (slab test), or infinity where it misses.
+        static float Enter(Vector3 o, Vector3 d, Bounds b)
+        {
+            float near = 0f, far = Mathf.Infinity;
+            for (int i = 0; i < 3; i++)
+            {
+                if (Mathf.Abs(d[i]) < 1e-6f)
+                {
+                    if (o[i] < b.min[i] || o[i] > b.max[i]) return Mathf.Infinity;
+                    continue;
+                }
+                float t1 = (b.min[i] - o[i]) / d[i], t2 = (b.max[i] - o[i]) / d[i];
+                near = Mathf.Max(near, Mathf.Min(t1, t2));
+                far = Mathf.Min(far, Mathf.Max(t1, t2));
+            }
+            return near <= far ? near : Mathf.Infinity;
         }
     }
 

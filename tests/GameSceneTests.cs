@@ -1,0 +1,325 @@
+using System;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityStandardAssets.ImageEffects;
+using Xunit;
+
+/// <summary>The driving scene (index 2), filled as the game holds it and started by loading it.</summary>
+public class GameSceneTests : SceneTest
+{
+    GameObject iphone, ipad, rain, day, night, photoPanel, dashDayOut, limit8000;
+    UILabel speedLabel, timeLabel, distanceLabel;
+    changeCameraWithButton nextView;
+    FloatingOrigin origin;
+
+    void LoadGame(WeatherType weather = WeatherType.Clear)
+    {
+        EngineHost.AddScene(2, "game");
+        SceneManager.sceneLoaded += (s, m) => Fill(weather);
+        SceneManager.LoadScene(2);
+        EngineHost.Step();
+    }
+
+    void Fill(WeatherType weather)
+    {
+        Make("InfoScenes").AddComponent<InfoScenes>();
+        var info = Make("SetCarInfo").AddComponent<SetCarInfo>();
+        info.cars = new[] { Car(1), Car(2) };
+        info.color = new[] { Color.white, Color.red };
+        info.materialCars = new[] { new Material((Shader)null), new Material((Shader)null) };
+        info.useElements = new UseElements { useLightUpgrade = false, useNeonUpgrade = false, useWheelUpgrade = false, useGlassUpgrade = false };
+        Make("SFX").AddComponent<SetSFXVolume>();
+        Make("Score").AddComponent<ScoreSettings>();
+        var env = Make("Environment").AddComponent<EnvironmentSettings>();
+        env.weather = weather;
+        env.RoadLanes = new RoadLane[0];
+        env.roadModules = new EnvironmentSettings.RoadModule[0];
+        var fog = EngineHost.Prefab(Make("Fog"));
+        env.dayConfiguration = new DayConfiguration { fogPrefab = fog };
+        env.nightConfiguration = new NightConfiguration { fogPrefab = fog };
+        Make("Traffic").AddComponent<CreateSmartTraffic>();
+        var player = Make("Player").AddComponent<CreatePlayer>();
+        origin = Make("FloatingOrigin").AddComponent<FloatingOrigin>();
+        origin.objectsForMoving = new[] { player.transform };
+        var weatherObjects = Make("Weather").AddComponent<ActivateObject>();
+        weatherObjects.rainObjects = new[] { rain = Hidden("Rain") };
+        weatherObjects.snowObjects = new GameObject[0];
+        weatherObjects.dayObjects = new[] { day = Hidden("Day") };
+        weatherObjects.nightObjects = new[] { night = Hidden("Night") };
+        Make("Raycast").AddComponent<ActivateScriptAfterTime>();
+
+        var ui = Make("UI Root");
+        var game = Make("Game", ui).AddComponent<Game>();
+        game.textureOnGameOver = Make("GameOver", ui);
+        game.textureOnGameOver.AddComponent<UITexture>();
+        var s = Make("Settings", ui).AddComponent<Settings>();
+        var police = Make("PoliceLabel");
+        police.AddComponent<Animator>();
+        Make("Label", police).AddComponent<UILabel>();
+        s.prefabLabelPolice = EngineHost.Prefab(police);
+        s.parentLabelPolice = ui;
+        s.everyPlayPanelGo = new GameObject[0];
+        game.carControlIphone = iphone = Controls(ui, out s.btnLeftIphone, out s.btnRightIphone, out s.btnGearUpIphone, out s.btnGearDownIphone, out s.btnN2OIphone);
+        game.carControlIphoneX = Controls(ui, out s.btnLeftIphoneX, out s.btnRightIphoneX, out s.btnGearUpIphoneX, out s.btnGearDownIphoneX, out s.btnN2OIphoneX);
+        game.carControlIpad = ipad = Controls(ui, out s.btnLeftIpad, out s.btnRightIpad, out s.btnGearUpIpad, out s.btnGearDownIpad, out s.btnN2OIpad);
+
+        Make("Timer", ui).AddComponent<Timer>();
+        speedLabel = Label<ShowSpeed>(ui);
+        timeLabel = Label<ShowTime>(ui);
+        distanceLabel = Label<SetLabelDistance>(ui);
+        var dash = Make("Speedometer", ui).AddComponent<Speedometer>();
+        dash.dashboardDay = new Dashboard1 { interior = Make("DayIn", ui), exterior = dashDayOut = Make("DayOut", ui) };
+        dash.dashboardNight = new Dashboard1 { interior = Make("NightIn", ui), exterior = Make("NightOut", ui) };
+        var limits = Make("Limits", ui).AddComponent<ChangeTextureLimitsFromMaxRpm>();
+        limits.speedometerInfo = new[] { new ChangeTextureLimitsFromMaxRpm.SpeedometerInfo { textureLimit = Hidden("7000") },
+            new ChangeTextureLimitsFromMaxRpm.SpeedometerInfo { textureLimit = limit8000 = Hidden("8000"), minRpmLimit = 8000f } };
+        nextView = Make("BtnNextView", ui).AddComponent<changeCameraWithButton>();
+        photoPanel = Hidden("PhotoPanel");
+        photoPanel.AddComponent<changeCameraWithButton>().photoMode = true;
+    }
+
+    /// <summary>A car with a chase camera (view 0) and, two levels down, the in-car camera (view 1).</summary>
+    static CarInfo Car(int id)
+    {
+        var car = Make("Car" + id);
+        car.AddComponent<Rigidbody>();
+        car.AddComponent<Drivetrain>();
+        car.AddComponent<MobileCarController>();
+        car.AddComponent<Arcader>();
+        car.AddComponent<Axles>();
+        car.AddComponent<Vibration>();
+        var chase = View(Make("ChaseCamera", car), true);
+        chase.gameObject.AddComponent<CarCameraScript>();
+        var front = View(Make("FrontCamera", Make("Interior", car)), false);
+        front.transform.localEulerAngles = new Vector3(0f, 10f, 0f);
+        front.gameObject.SetActive(false);
+        front.gameObject.AddComponent<CarCameraFrontScript>();
+        car.AddComponent<changeCamera>().cameras = new[] { chase, front };
+        return new CarInfo
+        {
+            idGoogplePlay = id, carPrefab = EngineHost.Prefab(car), transmisionUpgrade = new TransmisionUpgrade[0],
+            engineUpgrade = new[] { new EngineUpgrade { minRPM = 800f, maxRPM = 7000f, shiftUpRPM = 6000f, shiftDownRp = 2500f },
+                new EngineUpgrade { minRPM = 900f, maxRPM = 8500f, shiftUpRPM = 7500f, shiftDownRp = 3000f } },
+            suspensionUpgrade = new[] { new SuspensionUpgrade { suspensionRate = 5000f } },
+        };
+    }
+
+    static Camera View(GameObject go, bool exterior)
+    {
+        go.tag = "MainCamera";
+        go.AddComponent<DepthOfField>();
+        go.AddComponent<ChangeVisibilitySpeedometer>().isVisible = exterior;
+        return go.AddComponent<Camera>();
+    }
+
+    static GameObject Controls(GameObject ui, out UIButton left, out UIButton right, out UIButton up, out UIButton down, out GameObject n2o)
+    {
+        var layout = Hidden("Controls", ui);
+        left = Button(layout, typeof(RotateLeft));
+        right = Button(layout, typeof(RotateRight));
+        up = Button(layout, null);
+        down = Button(layout, typeof(DecrementGear));
+        n2o = Button(layout, typeof(N2OIncementSpeed)).gameObject;
+        n2o.SetActive(false);
+        Button(layout, typeof(IncrementSpeed));
+        Button(layout, typeof(DecrementSpeed));
+        return layout;
+    }
+
+    static UIButton Button(GameObject parent, Type script)
+    {
+        var go = Make(script?.Name ?? "GearUp", parent);
+        if (script != null) go.AddComponent(script);
+        return go.AddComponent<UIButton>();
+    }
+
+    static UILabel Label<T>(GameObject ui) where T : Component
+    {
+        var go = Make(typeof(T).Name, ui);
+        go.AddComponent<T>();
+        return go.AddComponent<UILabel>();
+    }
+
+    static GameObject Hidden(string name, GameObject parent = null)
+    {
+        var go = Make(name, parent);
+        go.SetActive(false);
+        return go;
+    }
+
+    static void Press<T>(GameObject layout, bool down) where T : Component
+        => UICamera.Notify(layout.GetComponentInChildren<T>(true).gameObject, "OnPress", down);
+
+    static Drivetrain Drive() => CreatePlayer.currentCar.GetComponent<Drivetrain>();
+
+    [Fact]
+    public void TheSelectedCarIsMadeWithItsBoughtParts()
+    {
+        ObscuredPrefs.SetInt("IdCar", 2);
+        ObscuredPrefs.SetInt("N2OLastId2", 0);
+        ObscuredPrefs.SetBool("2IsBuyedElement1", true);
+        ObscuredPrefs.SetBool("2IsBuyedElementSuspension0", true);
+        ObscuredPrefs.SetInt("MaterialId2", 1);
+        LoadGame();
+
+        Assert.Equal("Car2(Clone)", CreatePlayer.currentCar.name);
+        Assert.Same(CreatePlayer.currentCar.transform, Player.myTransform);
+        Assert.Equal(8500f, Drive().maxRPM);
+        Assert.Equal(5000f, CreatePlayer.currentCar.GetComponent<Axles>().frontAxle.suspensionRate);
+        Assert.Equal(Color.red, SetCarInfo.obj.materialCars[1].color);
+        Assert.True(iphone.activeSelf);
+        Assert.True(iphone.GetComponentInChildren<N2OIncementSpeed>(true).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void NitroNotBoughtKeepsItsButtonHidden()
+    {
+        ObscuredPrefs.SetInt("IdCar", 2);
+        ObscuredPrefs.SetInt("N2OLastId2", -1);
+        LoadGame();
+
+        Assert.Equal(7000f, Drive().maxRPM);
+        Assert.False(iphone.GetComponentInChildren<N2OIncementSpeed>(true).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void SavedSettingsAreAppliedWhenTheSceneStarts()
+    {
+        ObscuredPrefs.SetInt("IdControl", 1);
+        ObscuredPrefs.SetBool("Fog", true);
+        ObscuredPrefs.SetBool("Day", true);
+        ObscuredPrefs.SetInt("IdArcader", 0);
+        LoadGame(WeatherType.Rain);
+        EngineHost.Step();
+
+        Assert.False(iphone.GetComponentInChildren<RotateLeft>(true).gameObject.activeSelf);
+        Assert.True(MobileCarController._accelerometer);
+        Assert.True(iphone.GetComponentInChildren<DecrementGear>(true).gameObject.activeSelf);
+        Assert.False(Drive().automatic);
+        Assert.False(CreatePlayer.currentCar.GetComponent<Arcader>().enabled);
+        Assert.Same(CreatePlayer.currentCar.transform, CreatePlayer.obj.fogGO.transform.parent);
+        Assert.True(rain.activeSelf && day.activeSelf);
+        Assert.False(night.activeSelf);
+    }
+
+    [Fact]
+    public void ThrottleDrivesTheCarAndTheBrakeSlowsIt()
+    {
+        LoadGame();
+        Assert.True(iphone.activeSelf);
+        Assert.False(ipad.activeSelf);
+
+        Press<IncrementSpeed>(iphone, true);
+        EngineHost.Run(3f);
+        Press<IncrementSpeed>(iphone, false);
+        float speed = Drive().currentspeed;
+        Assert.True(speed > 30f && Drive().gear > 2, speed + " km/h, gear " + Drive().gear);
+
+        Press<DecrementSpeed>(iphone, true);
+        EngineHost.Run(1f);
+        Press<DecrementSpeed>(iphone, false);
+        Assert.True(Drive().currentspeed < speed - 30f);
+    }
+
+    [Fact]
+    public void ANarrowScreenGetsTheIpadControls()
+    {
+        Screen.width = 1024;
+        Screen.height = 768;
+        try { LoadGame(); }
+        finally { Screen.width = 1920; Screen.height = 1080; }
+
+        Assert.True(ipad.activeSelf);
+        Assert.False(iphone.activeSelf);
+    }
+
+    [Fact]
+    public void HudShowsSpeedTimeAndDistance()
+    {
+        ObscuredPrefs.SetBool("2IsBuyedElement1", true);
+        ObscuredPrefs.SetInt("IdCar", 2);
+        LoadGame();
+        Assert.Equal("0.00 km", distanceLabel.text);
+
+        Press<IncrementSpeed>(iphone, true);
+        EngineHost.Run(5.5f);
+        Press<IncrementSpeed>(iphone, false);
+
+        Assert.True(int.Parse(speedLabel.text) > 0);
+        Assert.Equal("00:05", timeLabel.text);
+        Assert.Matches(@"^0\.(0[5-9]|1\d) km$", distanceLabel.text);
+        Assert.True(dashDayOut.activeSelf);
+        Assert.True(limit8000.activeSelf);
+    }
+
+    [Fact]
+    public void PhotoModeStopsTheClock()
+    {
+        LoadGame();
+        EngineHost.Run(2.5f);
+        photoPanel.SetActive(true);
+        EngineHost.Run(3f);
+        Assert.Equal("00:02", timeLabel.text);
+
+        photoPanel.SetActive(false);
+        EngineHost.Run(1.5f);
+        Assert.Equal("00:03", timeLabel.text);
+    }
+
+    [Fact]
+    public void FloatingOriginShiftsTheWorldBackWithoutLosingDistance()
+    {
+        LoadGame();
+        origin.threshold = 20f;
+        Press<IncrementSpeed>(iphone, true);
+        EngineHost.Run(3f);
+        Press<IncrementSpeed>(iphone, false);
+
+        Assert.True(CreatePlayer.currentCar.transform.position.magnitude <= 21f);
+        Assert.True(CreatePlayer.obj.transform.position.magnitude > 0f);
+        Assert.True(Player.distance > 25f, Player.distance.ToString());
+    }
+
+    [Fact]
+    public void NextViewSwitchesTheCameraAndIsKeptForTheCar()
+    {
+        ObscuredPrefs.SetInt("IdCar", 2);
+        LoadGame();
+        var cameras = changeCamera.obj.cameras;
+        Assert.True(cameras[0].gameObject.activeSelf);
+
+        Tap(nextView);
+        Assert.False(cameras[0].gameObject.activeSelf);
+        Assert.True(cameras[1].gameObject.activeSelf);
+        Assert.Equal(1, ObscuredPrefs.GetInt("IdCamera2"));
+
+        SceneManager.LoadScene(2);
+        EngineHost.Step();
+        Assert.True(changeCamera.obj.cameras[1].gameObject.activeSelf);
+        Assert.False(changeCamera.obj.cameras[0].gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void InCarViewKeepsItsYawAndAnInvertedDragTurnsOneWay()
+    {
+        ObscuredPrefs.SetInt("IdCamera0", 1);
+        LoadGame();
+        var front = changeCamera.obj.cameras[1].GetComponent<CarCameraFrontScript>();
+        front.inverseRight = true;
+        EngineHost.Step();
+        Assert.Equal(10f, front.transform.localEulerAngles.y, 3);
+
+        Input.touches = new[] { new Touch { deltaPosition = new Vector2(100f, 0f) } };
+        try
+        {
+            UICamera.Notify(front.gameObject, "OnPress", true);
+            EngineHost.Run(4f / 60f);
+            UICamera.Notify(front.gameObject, "OnPress", false);
+        }
+        finally { Input.touches = new Touch[0]; }
+        EngineHost.Step();
+        // Each frame's drag of 100 px on a 1920 px, 400 dpi screen turns 150 * 100 / 1920 degrees, flipped.
+        Assert.Equal(10f - 4 * 150f * 100f / 1920f, Mathf.DeltaAngle(0f, front.transform.localEulerAngles.y), 2);
+    }
+}

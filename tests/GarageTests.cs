@@ -1,0 +1,274 @@
+using System;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using Xunit;
+
+public class GarageTests : SceneTest
+{
+    static OnChangeStateBtn Button(string name, GameObject parent)
+    {
+        var state = Make(name, parent).AddComponent<OnChangeStateBtn>();
+        state.btn = state.gameObject.AddComponent<UIButton>();
+        return state;
+    }
+
+    static GameObject Panel(string name, GameObject parent)
+    {
+        var panel = Make(name, parent);
+        panel.SetActive(false);
+        return panel;
+    }
+
+    static UILabel Label(GameObject parent) => Make("Label", parent).AddComponent<UILabel>();
+
+    static string Shown(Garage.Scene g) => g.changeCar.currentCar.name;
+
+    [Fact]
+    public void NextAndPrevBrowseTheCarsShowTheirInfoGreyOutAtTheEndsAndBackRestoresTheSavedCar()
+    {
+        ObscuredPrefs.SetInt("IdCar", Garage.Ids[1]);
+        ScoreCar.SetTotalScoreCar(0, 200);
+        ScoreCar.SetScoreCar(Garage.Ids[2], 70);
+        OnChangeStateBtn next = null, prev = null;
+        ShowCostCar cost = null;
+        ShowCloseInfo close = null;
+        ShowScoreCar score = null;
+        UIScrollBar bar = null;
+        var g = Garage.Build(s =>
+        {
+            next = Button("Next", s.uiRoot);
+            prev = Button("Prev", s.uiRoot);
+            var select = Button("Select", s.uiRoot);
+            var btnNext = next.gameObject.AddComponent<BtnNextCar>();
+            var btnPrev = prev.gameObject.AddComponent<BtnPrevCar>();
+            btnNext.changeStateBtnNext = btnPrev.changeStateBtnNext = next;
+            btnNext.changeStateBtnPrev = btnPrev.changeStateBtnPrev = prev;
+            btnNext.changeStateBtnSelect = btnPrev.changeStateBtnSelect = select;
+            btnNext.changeCar = btnPrev.changeCar = s.changeCar;
+            btnNext.setCarInfo = btnPrev.setCarInfo = s.info;
+            cost = Panel("Price", s.uiRoot).AddComponent<ShowCostCar>();
+            cost.lblCarName = Label(cost.gameObject);
+            cost.lblPrice = Label(cost.gameObject);
+            close = Panel("Closed", s.uiRoot).AddComponent<ShowCloseInfo>();
+            close.lblCarName = Label(close.gameObject);
+            close.lblCarInfo = Label(close.gameObject);
+            score = Panel("Score", s.uiRoot).AddComponent<ShowScoreCar>();
+            score.lblCarName = Label(score.gameObject);
+            score.lblCarScore = Label(score.gameObject);
+            var center = Make("Cars", s.uiRoot).AddComponent<SetScrollBarOnCenter>();
+            bar = center.scrollBar = center.gameObject.AddComponent<UIScrollBar>();
+            bar.value = 0.5f;
+            Make("Back", s.uiRoot).AddComponent<ChangeCarOnBackMenu>();
+        });
+        EngineHost.Step();
+        Assert.StartsWith("Car1", Shown(g));
+        Assert.True(next.btn.isEnabled && prev.btn.isEnabled);
+        Assert.Equal(0f, bar.value);
+
+        Tap(next);
+        Assert.StartsWith("Car2", Shown(g));
+        Assert.False(next.btn.isEnabled);
+        cost.gameObject.SetActive(true);
+        close.gameObject.SetActive(true);
+        score.gameObject.SetActive(true);
+        Assert.Equal("Truck", cost.lblCarName.text);
+        Assert.Equal("Price: 1000", cost.lblPrice.text);
+        Assert.Equal("Earn 800 POINTS.", close.lblCarInfo.text);
+        Assert.Equal("Score: 70", score.lblCarScore.text);
+
+        Tap(prev);
+        Tap(prev);
+        Assert.StartsWith("Car0", Shown(g));
+        Assert.Equal(Garage.Ids[0], g.changeCar.idCurrentCar);
+        Assert.False(prev.btn.isEnabled);
+        Assert.True(next.btn.isEnabled);
+
+        UICamera.Notify(GameObject.Find("Back"), "OnClick", null);
+        Assert.StartsWith("Car1", Shown(g));
+    }
+
+    [Fact]
+    public void BuyingTheBrowsedCarTakesItsPriceOpensItAndSyncsIt()
+    {
+        ScoreCar.SetTotalScoreCar(0, 1500);
+        BuyCarOnClick buy = null;
+        var g = Garage.Build(s => buy = Make("Buy", s.uiRoot).AddComponent<BuyCarOnClick>());
+        EngineHost.Step();
+        g.changeCar.ChangeCarNow(Garage.Ids[2]);
+
+        Tap(buy);
+        Assert.Equal(500, ScoreCar.GetTotalScoreCar(0));
+        Assert.True(ObscuredPrefs.GetBool("IsOpenCar30"));
+        Assert.Equal(30, ObscuredPrefs.GetInt("IdCar"));
+        Assert.False(NotifyOutDate.IsOutDate());
+        Assert.Contains("\"IsOpenCar30\":true", CloudStore.Read());
+        Assert.Equal(Language.Get("SYNC_SAVED"), g.syncStatus.text);
+    }
+
+    [Fact]
+    public void SelectedCarIsShownAfterARestart()
+    {
+        OnChangeStateBtn select = null;
+        var g = Garage.Build(s =>
+        {
+            select = Button("Select", s.uiRoot);
+            select.gameObject.AddComponent<SelectCar>().changeStateBtn = select;
+        });
+        EngineHost.Step();
+        g.changeCar.ChangeCarNow(Garage.Ids[1]);
+
+        Tap(select);
+        Assert.False(select.btn.isEnabled);
+        Assert.Contains("\"IdCar\":20", CloudStore.Read());
+
+        EngineHost.Reset(Application.persistentDataPath);
+        g = Garage.Build();
+        EngineHost.Step();
+        Assert.StartsWith("Car1", Shown(g));
+    }
+
+    [Fact]
+    public void SyncWritesTheCloudOnlyWhenTheProgressIsOutOfDate()
+    {
+        var g = Garage.Build();
+        ObscuredPrefs.SetInt("TotalTimePlayed", 120);
+        NotifyOutDate.SetOutDate(true);
+        g.sync.StartSyncronizeWithoutUI();
+
+        ObscuredPrefs.SetInt("TotalTimePlayed", 500);
+        g.sync.StartSyncronizeWithoutUI();
+        Assert.Contains("\"TotalTimePlayed\":120", CloudStore.Read());
+        Assert.Equal(120, g.sync.totalTimePlayedCloud);
+    }
+
+    [Fact]
+    public void NewBadgesShowWhileANewItemIsNotBought()
+    {
+        SetCarAndLevelAsNew menu = null;
+        SetElementAsNew upgrades = null;
+        Garage.Build(s =>
+        {
+            s.info.cars[2].isNew = true;
+            s.info.cars[0].whellUpgrade[1].isNew = true;
+            menu = Panel("MainMenu", s.uiRoot).AddComponent<SetCarAndLevelAsNew>();
+            menu.spriteNewCar = Make("NewCar", menu.gameObject);
+            menu.spriteNewLevel = Make("NewLevel", menu.gameObject);
+            upgrades = Panel("Upgrades", s.uiRoot).AddComponent<SetElementAsNew>();
+            upgrades.spriteNew = Make("New", upgrades.gameObject);
+        });
+        EngineHost.Step();
+
+        menu.gameObject.SetActive(true);
+        upgrades.gameObject.SetActive(true);
+        Assert.True(menu.spriteNewCar.activeSelf);
+        Assert.False(menu.spriteNewLevel.activeSelf);
+        Assert.True(upgrades.spriteNew.activeSelf);
+
+        ObscuredPrefs.SetBool("IsOpenCar30", true);
+        ObscuredPrefs.SetBool("10IsBuyedElementWheel1", true);
+        menu.OnEnable();
+        upgrades.OnEnable();
+        Assert.False(menu.spriteNewCar.activeSelf);
+        Assert.False(upgrades.spriteNew.activeSelf);
+    }
+
+    [Fact]
+    public void TurntableSpinsTheCarUntilHeldTheCameraFollowsAndTheCarViewTurnsIt()
+    {
+        AnimationRotate.directionRotate = 1;
+        AnimationCamera view = null;
+        GameObject touch = null, camera = null;
+        var g = Garage.Build(s =>
+        {
+            var turn = Make("Turntable").AddComponent<AnimationRotate>();
+            turn.changeCar = s.changeCar;
+            turn.speedRotate = 90f;
+            touch = Make("Touch", s.uiRoot);
+            touch.AddComponent<StopAnimationCarOnPress>().animationRotate = turn;
+            camera = Make("GarageCamera");
+            camera.AddComponent<CarCameraScriptForMenu>().carGO = s.changeCar.gameObject;
+            view = Panel("CarView", s.uiRoot).AddComponent<AnimationCamera>();
+            view.target = Make("Camera");
+            view.target.transform.localPosition = new Vector3(0, 1, -5);
+            view.time = 1f;
+            view.finalPosition = new Vector3(0, 2, -3);
+            view.finalRotationCar = new Vector3(0, 45, 0);
+            view.PRotateGO = touch;
+            view.animationRotate = turn;
+        });
+        EngineHost.Step();
+        var car = g.changeCar.currentCar.transform;
+        float yaw = car.eulerAngles.y + 22.5f;
+
+        EngineHost.Step(0.25f);
+        Assert.Equal(yaw, car.eulerAngles.y, 3);
+        UICamera.Notify(touch, "OnPress", true);
+        EngineHost.Step(0.25f);
+        Assert.Equal(yaw, car.eulerAngles.y, 3);
+        UICamera.Notify(touch, "OnPress", false);
+        Assert.True(view.animationRotate.enabled);
+        Assert.Equal(-6.4f, camera.transform.position.z, 3);
+
+        view.gameObject.SetActive(true);
+        Assert.False(view.animationRotate.enabled || touch.activeSelf);
+        EngineHost.Run(1.2f);
+        Assert.Equal(2f, view.target.transform.localPosition.y, 3);
+        Assert.Equal(45f, car.eulerAngles.y, 2);
+        view.gameObject.SetActive(false);
+        Assert.Equal(new Vector3(0, 1, -5), view.target.transform.localPosition);
+        Assert.True(view.animationRotate.enabled && touch.activeSelf);
+    }
+
+    [Fact]
+    public void InteriorViewStartsTheDashboardAndEngineAndLeavingItStopsThem()
+    {
+        ShowInterioCamera show = null;
+        ChangeCamera toggle = null;
+        var g = Garage.Build(s =>
+        {
+            show = Make("BtnInterior", s.uiRoot).AddComponent<ShowInterioCamera>();
+            show.changeCar = s.changeCar;
+            show.currentMenu = Make("CarMenu", s.uiRoot);
+            show.interiorMenu = Panel("InteriorMenu", s.uiRoot);
+            show.chooseCarCamera = Make("ChooseCarCamera").AddComponent<Camera>();
+            show.chooseCarCamera.gameObject.AddComponent<AudioListener>();
+            toggle = Make("BtnCamera", show.interiorMenu).AddComponent<ChangeCamera>();
+            toggle.changeCar = s.changeCar;
+            toggle.currentCamera = show.chooseCarCamera.gameObject;
+        });
+        EngineHost.Step();
+        var car = g.changeCar.currentCar;
+        var drivetrain = car.GetComponent<Drivetrain>();
+
+        Tap(show);
+        Assert.True(show.interiorMenu.activeSelf);
+        Assert.False(show.currentMenu.activeSelf);
+        Assert.True(car.transform.Find("Fixed_Camera_2").gameObject.activeSelf);
+        Assert.True(car.GetComponentInChildren<DashBoard>().enabled && drivetrain.enabled);
+        Assert.Equal(drivetrain.minRPM, drivetrain.rpm, 3);
+
+        Tap(toggle);
+        Tap(toggle);
+        Assert.False(car.transform.Find("Fixed_Camera_2").gameObject.activeSelf);
+        Assert.True(toggle.currentCamera.activeSelf);
+        Assert.False(car.GetComponentInChildren<DashBoard>(true).enabled || drivetrain.enabled);
+        Assert.Equal(0f, drivetrain.rpm);
+    }
+
+    [Fact]
+    public void WalletShowsPointsAndKilometresAndFollowsPurchases()
+    {
+        ScoreCar.SetTotalScoreCar(0, 1500);
+        DistanceLevel.SetTotalDistance(0, 12.7f);
+        var g = Garage.Build();
+        EngineHost.Step();
+        Assert.Equal("1500", g.currency.labelPoints.text);
+        Assert.Equal("12", g.currency.labelKilometers.text);
+
+        ScoreCar.SetTotalScoreCar(0, 900);
+        ShowingScores.update = true;
+        EngineHost.Step();
+        EngineHost.Step();
+        Assert.Equal("900", g.currency.labelPoints.text);
+    }
+}
