@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Enabled when a police car starts driving: while enabled, its ScriptPolice counts among
-/// CreateSmartTraffic's active police.
+/// CreateSmartTraffic's active police, and the player-to-police distance slider shows while any
+/// police car is active.
 /// </summary>
 public class ActivatePolice : MonoBehaviour
 {
@@ -19,10 +20,13 @@ public class ActivatePolice : MonoBehaviour
 	void OnEnable()
 	{
 		CreateSmartTraffic.obj.listActivePolice.Add(scriptPolice);
+		ReferenceSliderDistance.obj.gameObject.SetActive(true);
 	}
 
 	void OnDisable()
 	{
 		CreateSmartTraffic.obj.listActivePolice.Remove(scriptPolice);
+		if (CreateSmartTraffic.obj.listActivePolice.Count == 0)
+			ReferenceSliderDistance.obj.gameObject.SetActive(false);
 	}
 }

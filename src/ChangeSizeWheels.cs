@@ -42,7 +42,7 @@ public class ChangeSizeWheels : MonoBehaviour
 
         slider = gameObject.GetComponent<UISlider>();
 
-        // Per-car scale limits are read once in Awake, from the car selected at that moment.
+        // Scale limits of the car selected at that moment; OnEnable takes the shown car's again.
         maxScaleWheelX = SetCarInfo.obj.cars[ChangeCar.obj.indexCar].maxWheelScaleX;
         maxScaleWheelYZ = SetCarInfo.obj.cars[ChangeCar.obj.indexCar].maxWheelScaleYZ;
 
@@ -93,6 +93,7 @@ public class ChangeSizeWheels : MonoBehaviour
 
         currentCar = ChangeCar.obj.currentCar;
         indexCar = ChangeCar.obj.indexCar;
+        maxScale = axis == Axis.X ? SetCarInfo.obj.cars[indexCar].maxWheelScaleX : SetCarInfo.obj.cars[indexCar].maxWheelScaleYZ;
         slider.value = getScale;
     }
 

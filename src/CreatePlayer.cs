@@ -54,7 +54,9 @@ public class CreatePlayer : MonoBehaviour
 			SetNeon.SetNewNeon(idCar, ObscuredPrefs.GetInt("IdNeon" + idCar), currentCar);
 		}
 
+		// The prefab is the garage's, whose drivetrain stays off until its interior view (ChangeCamera).
 		Drivetrain drivetrain = currentCar.GetComponent<Drivetrain>();
+		drivetrain.enabled = true;
 		if (use.useEngineUpgrade)
 		{
 			SetEngine(car, idCar, drivetrain);

@@ -138,17 +138,27 @@ public class CreateSmartTraffic : MonoBehaviour
 
         int lanesGLCount = enviroment.RoadLanes.Length;
         lanesWayPoint = new W.WayPointPointer[lanesGLCount];
+        // A car changes lane only among the lanes going its way: these limits are their outermost lanes.
+        W.WayPointPtr_NextWPDToEnvLast.leftLastLine = int.MinValue;
+        W.WayPointPtr_NextWPDToEnvLast.rightLastLine = int.MaxValue;
+        W.WayPointPtr_NextWPDToEnvFirst.leftLastLine = int.MaxValue;
+        W.WayPointPtr_NextWPDToEnvFirst.rightLastLine = int.MinValue;
         for (int i = 0; i < lanesGLCount; i++)
         {
             // Any direction other than BACK walks the lane toward its last waypoint.
             bool isLast = enviroment.RoadLanes[i].direction == W.DIRECT_BACK.BACK ? false : true;
+            int lane = enviroment.RoadLanes[i].traficLane;
             if (isLast)
             {
                 lanesWayPoint[i] = new W.WayPointPtr_NextWPDToEnvLast(enviroment.RoadLanes[i].traficLane);
+                W.WayPointPtr_NextWPDToEnvLast.leftLastLine = Mathf.Max(W.WayPointPtr_NextWPDToEnvLast.leftLastLine, lane);
+                W.WayPointPtr_NextWPDToEnvLast.rightLastLine = Mathf.Min(W.WayPointPtr_NextWPDToEnvLast.rightLastLine, lane);
             }
             else
             {
                 lanesWayPoint[i] = new W.WayPointPtr_NextWPDToEnvFirst(enviroment.RoadLanes[i].traficLane);
+                W.WayPointPtr_NextWPDToEnvFirst.leftLastLine = Mathf.Min(W.WayPointPtr_NextWPDToEnvFirst.leftLastLine, lane);
+                W.WayPointPtr_NextWPDToEnvFirst.rightLastLine = Mathf.Max(W.WayPointPtr_NextWPDToEnvFirst.rightLastLine, lane);
             }
         }
 

@@ -144,6 +144,7 @@ public class NeonScrollController : MonoBehaviour
 			buttonBuy.SetActive (false);
 			buttonClose.SetActive (false);
 			buttonUninstall.SetActive (true);
+			buttonInstall.GetComponent<InstallNeonOnClick> ().idNeon = indexCentral;
 		}
 	}
 

@@ -24,24 +24,37 @@ public class RoadLane
 		int total = 0;
 		foreach (LaneTC tc in traficCars)
 		{
-			if (tc.useDuplicate < tc.maxDublicate)
-				total += tc.Probability;
+			total += Weight(tc);
 		}
 
 		int pick = Random.Range(0, total);
 		for (int i = 0; i < traficCars.Length; i++)
 		{
 			LaneTC tc = traficCars[i];
-			if (tc.useDuplicate >= tc.maxDublicate)
+			int weight = Weight(tc);
+			if (weight == 0)
 				continue;
-			if (pick < tc.Probability)
+			if (pick < weight)
 			{
 				tc.useDuplicate++;
 				tc.CarGO.GetComponent<SmartAICar2_3>().indexCar = i;
 				return tc.CarGO;
 			}
-			pick -= tc.Probability;
+			pick -= weight;
 		}
 		return null;
+	}
+
+	/// <summary>
+	/// Police cars come only where the level allows police, in the share the saved police
+	/// difficulty gives (CreateSmartTraffic.coefPolice).
+	/// </summary>
+	static int Weight(LaneTC tc)
+	{
+		if (tc.useDuplicate >= tc.maxDublicate)
+			return 0;
+		if (tc.CarGO.GetComponent<SmartAICar2_3>().isPolice)
+			return PoliceSettings.usePoliceStatic ? (int)(tc.Probability * CreateSmartTraffic.obj.coefPolice) : 0;
+		return tc.Probability;
 	}
 }

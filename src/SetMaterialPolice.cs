@@ -25,17 +25,19 @@ public class SetMaterialPolice : MonoBehaviour
     /// </summary>
     void Start()
     {
+        Material[] materials = policeMesh.materials;
         int fogLightMaterialId = materialPolice.fogLightMaterialId;
-        policeMesh.materials[fogLightMaterialId] = materialPolice.fogLightMaterial;
-        policeMesh.materials[fogLightMaterialId].SetFloat("_Intensity", 0.5f);
+        materials[fogLightMaterialId] = materialPolice.fogLightMaterial;
+        materials[fogLightMaterialId].SetFloat("_Intensity", 0.5f);
 
         int blueIdFlasher = materialPolice.blueFlasherMaterialId;
-        policeMesh.materials[blueIdFlasher] = materialPolice.blueFlasherMaterial;
-        policeMesh.materials[blueIdFlasher].SetFloat("_Intensity", 0f);
+        materials[blueIdFlasher] = materialPolice.blueFlasherMaterial;
+        materials[blueIdFlasher].SetFloat("_Intensity", 0f);
 
         int redIdFlasher = materialPolice.redFlasherMaterialId;
-        policeMesh.materials[redIdFlasher] = materialPolice.redFlasherMaterial;
-        policeMesh.materials[redIdFlasher].SetFloat("_Intensity", 0f);
+        materials[redIdFlasher] = materialPolice.redFlasherMaterial;
+        materials[redIdFlasher].SetFloat("_Intensity", 0f);
+        policeMesh.materials = materials;
     }
     
     void Update()

@@ -121,12 +121,10 @@ public class SetNewWheel : MonoBehaviour {
 				float maxWheelScaleX  = SetCarInfo.obj.cars[indexCarToInitialized].maxWheelScaleX;
 				float maxWheelScaleYZ = SetCarInfo.obj.cars[indexCarToInitialized].maxWheelScaleYZ;
 
-				// These keys use ChangeCar's current car rather than idCurrentCar, so they match
-				// only when the passed car is the current one.
-				float WheelScaleFrontX = ObscuredPrefs.GetFloat("SizeWheelFrontX" + ChangeCar.obj.idCurrentCar.ToString());
-				float WheelScaleFrontYZ = ObscuredPrefs.GetFloat("SizeWheelFrontYZ" + ChangeCar.obj.idCurrentCar.ToString());
-				float WheelScaleRearX  = ObscuredPrefs.GetFloat("SizeWheelRearX" + ChangeCar.obj.idCurrentCar.ToString());
-				float WheelScaleRearYZ = ObscuredPrefs.GetFloat("SizeWheelRearYZ" + ChangeCar.obj.idCurrentCar.ToString());
+				float WheelScaleFrontX = ObscuredPrefs.GetFloat("SizeWheelFrontX" + idCurrentCar.ToString());
+				float WheelScaleFrontYZ = ObscuredPrefs.GetFloat("SizeWheelFrontYZ" + idCurrentCar.ToString());
+				float WheelScaleRearX  = ObscuredPrefs.GetFloat("SizeWheelRearX" + idCurrentCar.ToString());
+				float WheelScaleRearYZ = ObscuredPrefs.GetFloat("SizeWheelRearYZ" + idCurrentCar.ToString());
 
 				// Slider values run 0..1: at 0 the scale is initialWheelScale, at 1 it is the
 				// car's maximum. X scales the width, YZ the diameter; front and rear are separate.
@@ -208,10 +206,10 @@ public class SetNewWheel : MonoBehaviour {
 		//Уничтожаем новые, созданные колёса
 		DestroyImmediate(gameObjectWheels);
 
-		float increaserFront = ObscuredPrefs.GetFloat("HeightFrontWheels" + ChangeCar.obj.idCurrentCar.ToString());
+		float increaserFront = ObscuredPrefs.GetFloat("HeightFrontWheels" + idCurrentCar.ToString());
 		// The lerp runs from max to min, so a higher saved slider value lowers the wheel.
 		float heightFront = Mathf.Lerp(ConfigurationPlayer.obj.maxHeightWheels, ConfigurationPlayer.obj.minHeightWheels, increaserFront);//высота колёс
-		float increaserRear = ObscuredPrefs.GetFloat("HeightRearWheels" + ChangeCar.obj.idCurrentCar.ToString());
+		float increaserRear = ObscuredPrefs.GetFloat("HeightRearWheels" + idCurrentCar.ToString());
 		float heightRear = Mathf.Lerp(ConfigurationPlayer.obj.maxHeightWheels, ConfigurationPlayer.obj.minHeightWheels, increaserRear);//высота колёс
 
 		GameObject currentWheelFL2 = findChildInHierarchy(currentCar, "WheelFL").gameObject;

@@ -1,6 +1,7 @@
 /// <summary>
-/// Kinds of road trigger the player drives through: front and back keep to the straight road,
-/// left and right take the intersection's branches.
+/// Kinds of road trigger the player drives through: after front or back, CreateSmartTraffic spawns
+/// traffic on the EnvironmentFront list (waypoint direction 1), after left or right on
+/// EnvironmentDirect (direction 0).
 /// </summary>
 public class TriggerType
 {

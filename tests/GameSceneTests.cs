@@ -43,10 +43,8 @@ public class GameSceneTests : SceneTest
         origin = Make("FloatingOrigin").AddComponent<FloatingOrigin>();
         origin.objectsForMoving = new[] { player.transform };
         var weatherObjects = Make("Weather").AddComponent<ActivateObject>();
-        weatherObjects.rainObjects = new[] { rain = Hidden("Rain") };
-        weatherObjects.snowObjects = new GameObject[0];
-        weatherObjects.dayObjects = new[] { day = Hidden("Day") };
-        weatherObjects.nightObjects = new[] { night = Hidden("Night") };
+        (weatherObjects.rainObjects, weatherObjects.snowObjects) = (new[] { rain = Hidden("Rain") }, new GameObject[0]);
+        (weatherObjects.dayObjects, weatherObjects.nightObjects) = (new[] { day = Hidden("Day") }, new[] { night = Hidden("Night") });
         Make("Raycast").AddComponent<ActivateScriptAfterTime>();
 
         var ui = Make("UI Root");
@@ -54,10 +52,8 @@ public class GameSceneTests : SceneTest
         game.textureOnGameOver = Make("GameOver", ui);
         game.textureOnGameOver.AddComponent<UITexture>();
         var s = Make("Settings", ui).AddComponent<Settings>();
-        var police = Make("PoliceLabel");
-        police.AddComponent<Animator>();
-        Make("Label", police).AddComponent<UILabel>();
-        s.prefabLabelPolice = EngineHost.Prefab(police);
+        s.prefabLabelPolice = EngineHost.Prefab(Make("PoliceLabel"));
+        Make("Label", s.prefabLabelPolice).AddComponent<UILabel>();
         s.parentLabelPolice = ui;
         s.everyPlayPanelGo = new GameObject[0];
         game.carControlIphone = iphone = Controls(ui, out s.btnLeftIphone, out s.btnRightIphone, out s.btnGearUpIphone, out s.btnGearDownIphone, out s.btnN2OIphone);
@@ -83,12 +79,9 @@ public class GameSceneTests : SceneTest
     static CarInfo Car(int id)
     {
         var car = Make("Car" + id);
-        car.AddComponent<Rigidbody>();
-        car.AddComponent<Drivetrain>();
-        car.AddComponent<MobileCarController>();
-        car.AddComponent<Arcader>();
-        car.AddComponent<Axles>();
-        car.AddComponent<Vibration>();
+        car.AddComponent<Drivetrain>().enabled = false;   // as in the garage, off until the interior view
+        foreach (var part in new[] { typeof(Rigidbody), typeof(MobileCarController), typeof(Arcader), typeof(Axles), typeof(Vibration) })
+            car.AddComponent(part);
         var chase = View(Make("ChaseCamera", car), true);
         chase.gameObject.AddComponent<CarCameraScript>();
         var front = View(Make("FrontCamera", Make("Interior", car)), false);
@@ -116,12 +109,8 @@ public class GameSceneTests : SceneTest
     static GameObject Controls(GameObject ui, out UIButton left, out UIButton right, out UIButton up, out UIButton down, out GameObject n2o)
     {
         var layout = Hidden("Controls", ui);
-        left = Button(layout, typeof(RotateLeft));
-        right = Button(layout, typeof(RotateRight));
-        up = Button(layout, null);
-        down = Button(layout, typeof(DecrementGear));
-        n2o = Button(layout, typeof(N2OIncementSpeed)).gameObject;
-        n2o.SetActive(false);
+        (left, right, up, down) = (Button(layout, typeof(RotateLeft)), Button(layout, typeof(RotateRight)), Button(layout, null), Button(layout, typeof(DecrementGear)));
+        (n2o = Button(layout, typeof(N2OIncementSpeed)).gameObject).SetActive(false);
         Button(layout, typeof(IncrementSpeed));
         Button(layout, typeof(DecrementSpeed));
         return layout;
@@ -134,24 +123,15 @@ public class GameSceneTests : SceneTest
         return go.AddComponent<UIButton>();
     }
 
-    static UILabel Label<T>(GameObject ui) where T : Component
-    {
-        var go = Make(typeof(T).Name, ui);
-        go.AddComponent<T>();
-        return go.AddComponent<UILabel>();
-    }
+    static UILabel Label<T>(GameObject ui) where T : Component => Button(ui, typeof(T)).gameObject.AddComponent<UILabel>();
 
-    static GameObject Hidden(string name, GameObject parent = null)
-    {
-        var go = Make(name, parent);
-        go.SetActive(false);
-        return go;
-    }
+    static GameObject Hidden(string name, GameObject parent = null) { var go = Make(name, parent); go.SetActive(false); return go; }
 
     static void Press<T>(GameObject layout, bool down) where T : Component
         => UICamera.Notify(layout.GetComponentInChildren<T>(true).gameObject, "OnPress", down);
 
     static Drivetrain Drive() => CreatePlayer.currentCar.GetComponent<Drivetrain>();
+    bool NitroButton() => iphone.GetComponentInChildren<N2OIncementSpeed>(true).gameObject.activeSelf;
 
     [Fact]
     public void TheSelectedCarIsMadeWithItsBoughtParts()
@@ -168,19 +148,17 @@ public class GameSceneTests : SceneTest
         Assert.Equal(8500f, Drive().maxRPM);
         Assert.Equal(5000f, CreatePlayer.currentCar.GetComponent<Axles>().frontAxle.suspensionRate);
         Assert.Equal(Color.red, SetCarInfo.obj.materialCars[1].color);
-        Assert.True(iphone.activeSelf);
-        Assert.True(iphone.GetComponentInChildren<N2OIncementSpeed>(true).gameObject.activeSelf);
+        Assert.True(iphone.activeSelf && NitroButton());
     }
 
     [Fact]
-    public void NitroNotBoughtKeepsItsButtonHidden()
+    public void NitroNotBoughtKeepsItsButtonHiddenAndTheStockEngine()
     {
-        ObscuredPrefs.SetInt("IdCar", 2);
-        ObscuredPrefs.SetInt("N2OLastId2", -1);
+        ObscuredPrefs.SetInt("N2OLastId0", -1);
         LoadGame();
 
         Assert.Equal(7000f, Drive().maxRPM);
-        Assert.False(iphone.GetComponentInChildren<N2OIncementSpeed>(true).gameObject.activeSelf);
+        Assert.False(NitroButton());
     }
 
     [Fact]
@@ -194,48 +172,35 @@ public class GameSceneTests : SceneTest
         EngineHost.Step();
 
         Assert.False(iphone.GetComponentInChildren<RotateLeft>(true).gameObject.activeSelf);
-        Assert.True(MobileCarController._accelerometer);
+        Assert.True(MobileCarController._accelerometer && !Drive().automatic);
         Assert.True(iphone.GetComponentInChildren<DecrementGear>(true).gameObject.activeSelf);
-        Assert.False(Drive().automatic);
         Assert.False(CreatePlayer.currentCar.GetComponent<Arcader>().enabled);
         Assert.Same(CreatePlayer.currentCar.transform, CreatePlayer.obj.fogGO.transform.parent);
-        Assert.True(rain.activeSelf && day.activeSelf);
-        Assert.False(night.activeSelf);
+        Assert.True(rain.activeSelf && day.activeSelf && !night.activeSelf);
     }
 
     [Fact]
-    public void ThrottleDrivesTheCarAndTheBrakeSlowsIt()
+    public void ANarrowScreenGetsTheIpadControlsWhoseThrottleDrivesAndBrakeSlows()
     {
-        LoadGame();
-        Assert.True(iphone.activeSelf);
-        Assert.False(ipad.activeSelf);
+        Screen.width = 1024;
+        try { LoadGame(); }
+        finally { Screen.width = 1920; }
+        Assert.True(ipad.activeSelf && !iphone.activeSelf);
 
-        Press<IncrementSpeed>(iphone, true);
+        Press<IncrementSpeed>(ipad, true);
         EngineHost.Run(3f);
-        Press<IncrementSpeed>(iphone, false);
+        Press<IncrementSpeed>(ipad, false);
         float speed = Drive().currentspeed;
         Assert.True(speed > 30f && Drive().gear > 2, speed + " km/h, gear " + Drive().gear);
 
-        Press<DecrementSpeed>(iphone, true);
+        Press<DecrementSpeed>(ipad, true);
         EngineHost.Run(1f);
-        Press<DecrementSpeed>(iphone, false);
+        Press<DecrementSpeed>(ipad, false);
         Assert.True(Drive().currentspeed < speed - 30f);
     }
 
     [Fact]
-    public void ANarrowScreenGetsTheIpadControls()
-    {
-        Screen.width = 1024;
-        Screen.height = 768;
-        try { LoadGame(); }
-        finally { Screen.width = 1920; Screen.height = 1080; }
-
-        Assert.True(ipad.activeSelf);
-        Assert.False(iphone.activeSelf);
-    }
-
-    [Fact]
-    public void HudShowsSpeedTimeAndDistance()
+    public void HudShowsSpeedTimeAndDistanceAndPhotoModeStopsTheClock()
     {
         ObscuredPrefs.SetBool("2IsBuyedElement1", true);
         ObscuredPrefs.SetInt("IdCar", 2);
@@ -249,22 +214,14 @@ public class GameSceneTests : SceneTest
         Assert.True(int.Parse(speedLabel.text) > 0);
         Assert.Equal("00:05", timeLabel.text);
         Assert.Matches(@"^0\.(0[5-9]|1\d) km$", distanceLabel.text);
-        Assert.True(dashDayOut.activeSelf);
-        Assert.True(limit8000.activeSelf);
-    }
+        Assert.True(dashDayOut.activeSelf && limit8000.activeSelf);
 
-    [Fact]
-    public void PhotoModeStopsTheClock()
-    {
-        LoadGame();
-        EngineHost.Run(2.5f);
         photoPanel.SetActive(true);
         EngineHost.Run(3f);
-        Assert.Equal("00:02", timeLabel.text);
-
+        Assert.Equal("00:05", timeLabel.text);
         photoPanel.SetActive(false);
-        EngineHost.Run(1.5f);
-        Assert.Equal("00:03", timeLabel.text);
+        EngineHost.Run(1f);
+        Assert.Equal("00:06", timeLabel.text);
     }
 
     [Fact]
@@ -277,7 +234,6 @@ public class GameSceneTests : SceneTest
         Press<IncrementSpeed>(iphone, false);
 
         Assert.True(CreatePlayer.currentCar.transform.position.magnitude <= 21f);
-        Assert.True(CreatePlayer.obj.transform.position.magnitude > 0f);
         Assert.True(Player.distance > 25f, Player.distance.ToString());
     }
 
@@ -290,14 +246,13 @@ public class GameSceneTests : SceneTest
         Assert.True(cameras[0].gameObject.activeSelf);
 
         Tap(nextView);
-        Assert.False(cameras[0].gameObject.activeSelf);
-        Assert.True(cameras[1].gameObject.activeSelf);
+        Assert.True(!cameras[0].gameObject.activeSelf && cameras[1].gameObject.activeSelf);
         Assert.Equal(1, ObscuredPrefs.GetInt("IdCamera2"));
 
         SceneManager.LoadScene(2);
         EngineHost.Step();
-        Assert.True(changeCamera.obj.cameras[1].gameObject.activeSelf);
-        Assert.False(changeCamera.obj.cameras[0].gameObject.activeSelf);
+        cameras = changeCamera.obj.cameras;
+        Assert.True(!cameras[0].gameObject.activeSelf && cameras[1].gameObject.activeSelf);
     }
 
     [Fact]

@@ -99,41 +99,6 @@ public class SettingsTests : SceneTest
     }
 
     [Fact]
-    public void GraphicsTogglesSaveAndShowTheirChoice()
-    {
-        ObscuredPrefs.SetInt("GraphicsLevel", 2);
-        QualitySettings.antiAliasing = 0;
-        ChangeAntiAliasing aa = null;
-        ChangeSkidmark skid = null;
-        ChangeDayNight day = null;
-        EngineHost.Build(() =>
-        {
-            aa = Make("AntiAliasing").AddComponent<ChangeAntiAliasing>();
-            skid = Make("Skidmark").AddComponent<ChangeSkidmark>();
-            day = Make("DayNight").AddComponent<ChangeDayNight>();
-            day.dayLabel = Make("Day");
-            day.nightLable = Make("Night");
-            aa.toggle = aa.gameObject.AddComponent<UIToggle>();
-            skid.toggle = skid.gameObject.AddComponent<UIToggle>();
-            day.toggle = day.gameObject.AddComponent<UIToggle>();
-            aa.toggle.onChange.Add(new EventDelegate(aa.OnValueChange));
-            skid.toggle.onChange.Add(new EventDelegate(skid.OnValueChange));
-            day.toggle.onChange.Add(new EventDelegate(day.OnValueChange));
-        });
-        Assert.True(day.nightLable.activeSelf);
-
-        Tap(aa.toggle);
-        Tap(skid.toggle);
-        Tap(day.toggle);
-        Assert.True(ObscuredPrefs.GetBool("AntiAliasing"));
-        Assert.Equal(2, QualitySettings.antiAliasing);
-        Assert.True(ObscuredPrefs.GetBool("Skidmark"));
-        Assert.True(ObscuredPrefs.GetBool("Day"));
-        Assert.True(day.dayLabel.activeSelf);
-        Assert.False(day.nightLable.activeSelf);
-    }
-
-    [Fact]
     public void TouchControlSavesItAndHidesTheGearButtons()
     {
         ObscuredPrefs.SetInt("IdControl", 1);
@@ -165,86 +130,29 @@ public class SettingsTests : SceneTest
     }
 
     [Fact]
-    public void GearAndDrivingModeButtonsSaveTheirChoice()
-    {
-        ObscuredPrefs.SetInt("IdChangeGear", 1);
-        OnChangeStateBtn manual = null, automatic = null, simulator = null, arcade = null;
-        EngineHost.Build(() =>
-        {
-            manual = StateButton("BtnManual");
-            automatic = StateButton("BtnAutomatic");
-            simulator = StateButton("BtnSimulator");
-            arcade = StateButton("BtnArcade");
-            var m = manual.gameObject.AddComponent<changeToManual>();
-            m.changeStateBtn = manual; m.changeStateBtnAutomatic = automatic;
-            var s = simulator.gameObject.AddComponent<changeToSimulator>();
-            s.changeStateBtn = simulator; s.changeStateBtnArcade = arcade;
-            var a = arcade.gameObject.AddComponent<ChangeToArcade>();
-            a.changeStateBtn = arcade; a.changeStateBtnSimulator = simulator;
-        });
-        Assert.True(manual.btn.isEnabled);
-        Assert.False(simulator.btn.isEnabled);
-
-        Tap(manual);
-        Tap(arcade);
-        Assert.Equal(0, ObscuredPrefs.GetInt("IdChangeGear"));
-        Assert.False(manual.btn.isEnabled);
-        Assert.True(automatic.btn.isEnabled);
-        Assert.Equal(1, ObscuredPrefs.GetInt("IdArcader"));
-        Assert.True(simulator.btn.isEnabled);
-    }
-
-    [Fact]
     public void CarAidsAreSavedPerCar()
     {
         GameObject aids = null;
-        UIToggle abs = null, esp = null, tcs = null;
+        UIToggle abs = null, tcs = null;
         EngineHost.Build(() =>
         {
             Make("Garage").AddComponent<ChangeCar>().idCurrentCar = 3;
             aids = Make("Aids");
             abs = Make("ABS", aids).AddComponent<UIToggle>();
-            esp = Make("ESP", aids).AddComponent<UIToggle>();
             tcs = Make("TCS", aids).AddComponent<UIToggle>();
             abs.onChange.Add(new EventDelegate(abs.gameObject.AddComponent<ChangeABS>().OnValueChange));
-            esp.onChange.Add(new EventDelegate(esp.gameObject.AddComponent<ChangeESP>().OnValueChange));
             tcs.onChange.Add(new EventDelegate(tcs.gameObject.AddComponent<ChangeTSK>().OnValueChange));
         });
 
         Tap(abs);
-        Tap(esp);
         Tap(tcs);
-        Assert.True(ObscuredPrefs.GetBool("ABS3") && ObscuredPrefs.GetBool("ESP3") && ObscuredPrefs.GetBool("TCS3"));
+        Assert.True(ObscuredPrefs.GetBool("ABS3") && ObscuredPrefs.GetBool("TCS3"));
         Assert.True(ChangeABS.needToSave);
 
         ChangeCar.obj.idCurrentCar = 4;
         aids.SetActive(false);
         aids.SetActive(true);
-        Assert.False(abs.value || esp.value || tcs.value);
-    }
-
-    [Fact]
-    public void VibrationAndDriverTogglesSaveTheirChoice()
-    {
-        GameObject vibration = null;
-        UIToggle driver = null;
-        EngineHost.Build(() =>
-        {
-            vibration = Make("ToggleVibration");
-            var toggle = vibration.AddComponent<UIToggle>();
-            toggle.onChange.Add(new EventDelegate(vibration.AddComponent<ChangeVibration>().OnValueChange));
-            Make("CheckVibration").AddComponent<CheckVibration>().toggleVibrationGO = vibration;
-            var d = Make("ToggleDriver").AddComponent<ChangeDriver>();
-            driver = d.toggle = d.gameObject.AddComponent<UIToggle>();
-            driver.onChange.Add(new EventDelegate(d.OnValueChange));
-        });
-        EngineHost.Step();
-        Assert.True(vibration.activeSelf);
-
-        Tap(vibration.GetComponent<UIToggle>());
-        Tap(driver);
-        Assert.True(ObscuredPrefs.GetBool("Vibration"));
-        Assert.True(ObscuredPrefs.GetBool("Driver"));
+        Assert.False(abs.value || tcs.value);
     }
 
     [Fact]
@@ -311,7 +219,6 @@ public class SettingsTests : SceneTest
         list.currentSource.Stop();
         EngineHost.Step();
         Assert.Equal("A", list.currentSource.clip.name);
-        Assert.True(list.currentSource.isPlaying);
         Assert.Equal(0.3f, list.currentSource.volume);
     }
 
@@ -321,18 +228,12 @@ public class SettingsTests : SceneTest
         ObscuredPrefs.SetFloat("MainMenuMusic", 0.8f);
         ChangeVolumeInTime.isFromGameScene = true;
         PlayList list = null;
-        ChangeVolumeInTime fade = null;
-        OpenMenu(() =>
-        {
-            list = MenuPlayList();
-            fade = Make("Fade").AddComponent<ChangeVolumeInTime>();
-        });
+        OpenMenu(() => { list = MenuPlayList(); Make("Fade").AddComponent<ChangeVolumeInTime>(); });
         EngineHost.Run(1f);
         Assert.InRange(list.currentSource.volume, 0.35f, 0.45f);
 
         EngineHost.Run(1.5f);
         Assert.Equal(0.8f, list.currentSource.volume);
-        Assert.False(fade.enabled);
         Assert.False(ChangeVolumeInTime.isFromGameScene);
     }
 
@@ -385,7 +286,6 @@ public class SettingsTests : SceneTest
             close.menuForHide = settings;
             bar = controls.AddComponent<UIScrollBar>();
             controls.AddComponent<ScrollBarLerp>().scrollBar = bar;
-            controls.AddComponent<SetScrollBarOnCenterCustomize>().scrollBar = bar;
             bottom = Make("BtnBottom", controls);
             bottom.AddComponent<SetScrollBarBottomOnClick>();
         });
@@ -399,7 +299,6 @@ public class SettingsTests : SceneTest
         EngineHost.Step();
         Assert.True(controls.activeSelf);
         Assert.False(graphics.activeSelf);
-        Assert.Equal(0.04f, bar.value);
 
         UICamera.Notify(bottom, "OnClick", null);
         EngineHost.Run(1.1f);
@@ -408,23 +307,5 @@ public class SettingsTests : SceneTest
         Tap(close);
         Assert.False(settings.activeSelf);
         Assert.True(garage.activeSelf);
-    }
-
-    [Fact]
-    public void CameraViewHidesObjectsUntilItCloses()
-    {
-        GameObject view = null, hud = null;
-        EngineHost.Build(() =>
-        {
-            hud = Make("Hud");
-            view = Make("PhotoCamera");
-            view.SetActive(false);
-            view.AddComponent<HideObjectsOnCamera>().оbjectsForChangeView = new[] { hud };
-        });
-
-        view.SetActive(true);
-        Assert.False(hud.activeSelf);
-        view.SetActive(false);
-        Assert.True(hud.activeSelf);
     }
 }

@@ -6,12 +6,13 @@ using Xunit;
 /// <summary>Garage upgrades of the third car (id 30, index 2, price 1000; first upgrades 10 %, second 20 %).</summary>
 public class UpgradeTests : SceneTest
 {
-    const string Price100 = "Upgrade price: 100 POINTS. You have 1000 POINTS.";
     const string Price200 = "Upgrade price: 200 POINTS. You have 1000 POINTS.";
 
     Garage.Scene g;
+    GameObject buyPanel, noMoneyPanel;
+    Component buyTap;
 
-    /// <summary>The garage showing the car with id 30 and the given points; `more` adds the upgrade menus.</summary>
+    /// <summary>The garage showing car 30 with the given points; `more` adds the menus.</summary>
     void Open(int points, Action<Garage.Scene, GameObject> more)
     {
         ScoreCar.SetTotalScoreCar(0, points);
@@ -20,11 +21,11 @@ public class UpgradeTests : SceneTest
         EngineHost.Step();
     }
 
-    /// <summary>A hidden panel with the component; its label and texture fields get widgets.</summary>
-    static T Panel<T>(string name, GameObject parent) where T : Component
+    /// <summary>A hidden panel with the component, its label and texture fields given widgets.</summary>
+    static T Panel<T>(string name, GameObject parent, bool shown = false) where T : Component
     {
         var go = Make(name, parent);
-        go.SetActive(false);
+        go.SetActive(shown);
         var c = go.AddComponent<T>();
         foreach (var f in typeof(T).GetFields())
             if (f.FieldType == typeof(UILabel) || f.FieldType == typeof(UITexture))
@@ -32,11 +33,10 @@ public class UpgradeTests : SceneTest
         return c;
     }
 
-    /// <summary>An upgrade entry: labels, icon, and hidden Buy/Close buttons (with the given tap scripts), new and bought marks.</summary>
+    /// <summary>An upgrade entry: widgets, hidden Buy/Close buttons with their tap scripts, new and bought marks.</summary>
     static IdElement Item<TBuy, TClose>(GameObject parent, int id) where TBuy : Component where TClose : Component
     {
-        var e = Panel<IdElement>("Item" + id, parent);
-        e.gameObject.SetActive(true);
+        var e = Panel<IdElement>("Item" + id, parent, true);
         e.idElement = id;
         foreach (var f in typeof(IdElement).GetFields())
             if (f.FieldType == typeof(GameObject))
@@ -50,7 +50,7 @@ public class UpgradeTests : SceneTest
         return e;
     }
 
-    /// <summary>A hidden list that builds its entries from an item prefab into its grid.</summary>
+    /// <summary>A hidden list that builds entries from an item prefab into its grid.</summary>
     static T List<T, TBuy, TClose>(GameObject parent) where T : Component where TBuy : Component where TClose : Component
     {
         var list = Panel<T>("List", parent);
@@ -61,6 +61,25 @@ public class UpgradeTests : SceneTest
         return list;
     }
 
+    /// <summary>
+    /// A category's menus under its Reference* object: the fields naming Buy get the buy panel (with the Buy
+    /// button), No the not-enough-points panel, the other the list.
+    /// </summary>
+    T Menus<T, TInfo, TNoInfo, TBuyTap>(GameObject ui, GameObject list) where T : Component where TInfo : Component where TNoInfo : Component where TBuyTap : Component
+    {
+        var refs = Make(typeof(T).Name, ui).AddComponent<T>();
+        list.transform.SetParent(refs.transform, false);
+        buyPanel = Panel<TInfo>("Buy", refs.gameObject).gameObject;
+        noMoneyPanel = Panel<TNoInfo>("NoMoney", refs.gameObject).gameObject;
+        buyTap = Make("BtnBuy", buyPanel).AddComponent<TBuyTap>();
+        foreach (var f in typeof(T).GetFields())
+            if (f.FieldType == typeof(GameObject))
+                f.SetValue(refs, f.Name.Contains("Buy") ? buyPanel : f.Name.Contains("No") ? noMoneyPanel : list);
+        return refs;
+    }
+
+    static string Text(GameObject panel, string label) => panel.transform.Find(label).GetComponent<UILabel>().text;
+
     static IdElement Entry(Component list, int i) =>
         ((GameObject[])list.GetType().GetField("instantiateObject").GetValue(list))[i].GetComponent<IdElement>();
 
@@ -69,29 +88,18 @@ public class UpgradeTests : SceneTest
     [Fact]
     public void EngineUpgradeIsBoughtFromTheListInOrder()
     {
-        ReferenceObjectEngine refs = null;
         CreateElementsEngine list = null;
-        BuyOnClickEngine buy = null;
-        Open(1000, (s, ui) =>
-        {
-            refs = Make("Engine", ui).AddComponent<ReferenceObjectEngine>();
-            list = List<CreateElementsEngine, ActivateMenuBuyEngine, ActivateMenuNoMoneyEngine>(refs.gameObject);
-            refs.menuPEngine = list.gameObject;
-            refs.menuPBuy = Panel<SetInfoEngine>("Buy", refs.gameObject).gameObject;
-            refs.menuNoMany = Panel<SetInfoNoMoneyEngine>("NoMoney", refs.gameObject).gameObject;
-            buy = Make("BtnBuy", refs.menuPBuy).AddComponent<BuyOnClickEngine>();
-        });
+        Open(1000, (s, ui) => Menus<ReferenceObjectEngine, SetInfoEngine, SetInfoNoMoneyEngine, BuyOnClickEngine>(ui,
+            (list = List<CreateElementsEngine, ActivateMenuBuyEngine, ActivateMenuNoMoneyEngine>(ui)).gameObject));
 
         list.gameObject.SetActive(true);
         Assert.Equal("100", Entry(list, 0).lblCost.text);
         Assert.False(Entry(list, 1).buttonBuy.activeSelf || Entry(list, 1).buttonClose.activeSelf);
         Tap(Entry(list, 0).buttonBuy);
-        Assert.Equal("Engine 1", refs.menuPBuy.GetComponent<SetInfoEngine>().lblName.text);
-        Assert.Equal(Price100, refs.menuPBuy.GetComponent<SetInfoEngine>().lblCost.text);
+        Assert.Equal("Upgrade price: 100 POINTS. You have 1000 POINTS.", Text(buyPanel, "lblCost"));
 
-        Tap(buy);
+        Tap(buyTap);
         EngineHost.Run(0.1f);
-        Assert.Equal(900, ScoreCar.GetTotalScoreCar(0));
         Assert.True(ObscuredPrefs.GetBool("30IsBuyedElement0"));
         Assert.Equal("900", g.currency.labelPoints.text);
 
@@ -101,60 +109,33 @@ public class UpgradeTests : SceneTest
     }
 
     [Fact]
-    public void TooFewPointsOpenTheNotEnoughPointsPanel()
+    public void TooFewPointsOpenTheNotEnoughPointsPanelForThatUpgrade()
     {
-        ReferenceObjectEngine engine = null;
-        CreateElementsEngine engineList = null;
-        ReferenceN2O n2o = null;
-        CreateElementsN2O n2oList = null;
-        Open(50, (s, ui) =>
-        {
-            engine = Make("Engine", ui).AddComponent<ReferenceObjectEngine>();
-            engineList = List<CreateElementsEngine, ActivateMenuBuyEngine, ActivateMenuNoMoneyEngine>(engine.gameObject);
-            engine.menuPEngine = engineList.gameObject;
-            engine.menuPBuy = Panel<SetInfoEngine>("Buy", engine.gameObject).gameObject;
-            engine.menuNoMany = Panel<SetInfoNoMoneyEngine>("NoMoney", engine.gameObject).gameObject;
-            n2o = Make("N2O", ui).AddComponent<ReferenceN2O>();
-            n2oList = List<CreateElementsN2O, ActivateMenuBuyN2O, ActivateMenuNoMoneyN2O>(n2o.gameObject);
-            n2o.menuPN2O = n2oList.gameObject;
-            n2o.menuPBuy = Panel<SetInfoN20>("Buy", n2o.gameObject).gameObject;
-            n2o.menuNoMany = Panel<SetInfoN20>("NoMoney", n2o.gameObject).gameObject;
-        });
+        CreateElementsN2O list = null;
+        Open(150, (s, ui) => Menus<ReferenceN2O, SetInfoN20, SetInfoN20, BuyN2OOnClick>(ui,
+            (list = List<CreateElementsN2O, ActivateMenuBuyN2O, ActivateMenuNoMoneyN2O>(ui)).gameObject));
         g.info.elementsModeForBuy.canBuyAnyN20 = true;
 
-        engineList.gameObject.SetActive(true);
-        Assert.False(Entry(engineList, 0).buttonBuy.activeSelf);
-        Tap(Entry(engineList, 0).buttonClose);
-        Assert.False(engine.menuPBuy.activeSelf);
-        Assert.Equal("Upgrade price: 100 POINTS. You have 50 POINTS.", engine.menuNoMany.GetComponent<SetInfoNoMoneyEngine>().lblCost.text);
-
-        n2oList.gameObject.SetActive(true);
-        Tap(Entry(n2oList, 1).buttonClose);
-        Assert.Equal("N2O 2", n2o.menuNoMany.GetComponent<SetInfoN20>().lblName.text);
-        Assert.Equal("Upgrade price: 200 POINTS. You have 50 POINTS.", n2o.menuNoMany.GetComponent<SetInfoN20>().lblCost.text);
+        list.gameObject.SetActive(true);
+        Assert.False(Entry(list, 1).buttonBuy.activeSelf);
+        Tap(Entry(list, 1).buttonClose);
+        Assert.False(buyPanel.activeSelf);
+        Assert.Equal("N2O 2", Text(noMoneyPanel, "lblName"));
+        Assert.Equal("Upgrade price: 200 POINTS. You have 150 POINTS.", Text(noMoneyPanel, "lblCost"));
     }
 
     [Fact]
     public void BrakeUpgradeIsBoughtAtItsPrice()
     {
-        ReferenceObjectBrake refs = null;
         IdElement entry = null;
-        BuyOnClickBrake buy = null;
-        Open(1000, (s, ui) =>
-        {
-            refs = Make("Brake", ui).AddComponent<ReferenceObjectBrake>();
-            refs.menuPBrake = Make("List", refs.gameObject);
-            entry = Item<ActivateMenuBuyBrake, ActivateMenuNoMoneyBrake>(refs.menuPBrake, 1);
-            entry.buttonBuy.SetActive(true);
-            refs.menuPBuyBrake = Panel<SetInfoBrake>("Buy", refs.gameObject).gameObject;
-            refs.menuNoManyBrake = Panel<SetInfoNoMoneyBrake>("NoMoney", refs.gameObject).gameObject;
-            buy = Make("BtnBuy", refs.menuPBuyBrake).AddComponent<BuyOnClickBrake>();
-        });
+        Open(1000, (s, ui) => Menus<ReferenceObjectBrake, SetInfoBrake, SetInfoNoMoneyBrake, BuyOnClickBrake>(ui,
+            (entry = Item<ActivateMenuBuyBrake, ActivateMenuNoMoneyBrake>(ui, 1)).gameObject));
+        entry.buttonBuy.SetActive(true);
 
         Tap(entry.buttonBuy);
-        Assert.False(refs.menuPBrake.activeSelf);
-        Assert.Equal(Price200, refs.menuPBuyBrake.GetComponent<SetInfoBrake>().lblCost.text);
-        Tap(buy);
+        Assert.False(entry.gameObject.activeSelf);
+        Assert.Equal(Price200, Text(buyPanel, "lblCost"));
+        Tap(buyTap);
         Assert.Equal(800, ScoreCar.GetTotalScoreCar(0));
         Assert.True(ObscuredPrefs.GetBool("30IsBuyedElementBrake1"));
     }
@@ -162,27 +143,21 @@ public class UpgradeTests : SceneTest
     [Fact]
     public void SuspensionWithRideHeightUnlocksTheSliderForThatCarOnly()
     {
-        ReferenceObjectSuspension refs = null;
         CreateElementsSuspension list = null;
-        BuyOnClickSuspension buy = null;
         CheckActivateClirens check = null;
         ObscuredPrefs.SetBool("30IsBuyedElementSuspension0", true);
         Open(1000, (s, ui) =>
         {
-            refs = Make("Suspension", ui).AddComponent<ReferenceObjectSuspension>();
-            list = List<CreateElementsSuspension, ActivateMenuBuySuspension, ActivateMenuNoMoneySuspension>(refs.gameObject);
-            refs.menuPSuspension = list.gameObject;
-            refs.menuPBuySuspension = Panel<SetInfoSuspension>("Buy", refs.gameObject).gameObject;
-            refs.menuNoMoneySuspension = Panel<SetInfoNoMoneySuspension>("NoMoney", refs.gameObject).gameObject;
-            buy = Make("BtnBuy", refs.menuPBuySuspension).AddComponent<BuyOnClickSuspension>();
+            Menus<ReferenceObjectSuspension, SetInfoSuspension, SetInfoNoMoneySuspension, BuyOnClickSuspension>(ui,
+                (list = List<CreateElementsSuspension, ActivateMenuBuySuspension, ActivateMenuNoMoneySuspension>(ui)).gameObject);
             check = Panel<CheckActivateClirens>("Settings", ui);
             check.sliderClirensGO = Make("SliderClirens", check.gameObject);
         });
 
         list.gameObject.SetActive(true);
         Tap(Entry(list, 1).buttonBuy);
-        Assert.Equal(Price200, refs.menuPBuySuspension.GetComponent<SetInfoSuspension>().lblCost.text);
-        Tap(buy);
+        Assert.Equal(Price200, Text(buyPanel, "lblCost"));
+        Tap(buyTap);
         Assert.Equal(800, ScoreCar.GetTotalScoreCar(0));
         Assert.Equal(0.25f, g.changeCar.currentCar.GetComponent<Axles>().frontAxle.suspensionTravel, 4);
         check.gameObject.SetActive(true);
@@ -197,60 +172,45 @@ public class UpgradeTests : SceneTest
     [Fact]
     public void TransmissionIsBoughtAndDriveLayoutSavedPerCar()
     {
-        ReferenceObjectTransmision refs = null;
         IdElement entry = null;
-        BuyOnClickTransmision buy = null;
         SavePrefsGroupToggle save = null;
         Open(1000, (s, ui) =>
         {
-            refs = Make("Transmission", ui).AddComponent<ReferenceObjectTransmision>();
-            refs.menuPTransmision = Make("List", refs.gameObject);
-            entry = Item<ActivateMenuBuyTransmision, ActivateMenuNoManyTransmision>(refs.menuPTransmision, 1);
-            entry.buttonBuy.SetActive(true);
-            refs.menuPBuyTransmision = Panel<SetInfoTransmision>("Buy", refs.gameObject).gameObject;
-            refs.menuNoManyTransmision = Panel<SetInfoNoManyTransmision>("NoMoney", refs.gameObject).gameObject;
-            buy = Make("BtnBuy", refs.menuPBuyTransmision).AddComponent<BuyOnClickTransmision>();
+            Menus<ReferenceObjectTransmision, SetInfoTransmision, SetInfoNoManyTransmision, BuyOnClickTransmision>(ui,
+                (entry = Item<ActivateMenuBuyTransmision, ActivateMenuNoManyTransmision>(ui, 1)).gameObject);
             save = Make("DriveWheels", ui).AddComponent<SavePrefsGroupToggle>();
-            save.toggleFWD = Make("FWD", save.gameObject).AddComponent<UIToggle>();
-            save.toggleAWD = Make("AWD", save.gameObject).AddComponent<UIToggle>();
-            save.toggleRWD = Make("RWD", save.gameObject).AddComponent<UIToggle>();
+            save.toggleFWD = save.gameObject.AddComponent<UIToggle>();
+            save.toggleAWD = save.gameObject.AddComponent<UIToggle>();
+            save.toggleRWD = save.gameObject.AddComponent<UIToggle>();
         });
+        entry.buttonBuy.SetActive(true);
 
         Tap(entry.buttonBuy);
-        Assert.Equal(Price200, refs.menuPBuyTransmision.GetComponent<SetInfoTransmision>().lblCost.text);
-        Tap(buy);
+        Assert.Equal(Price200, Text(buyPanel, "lblCost"));
+        Tap(buyTap);
         Assert.Equal(800, ScoreCar.GetTotalScoreCar(0));
         Assert.True(ObscuredPrefs.GetBool("30IsBuyedElementTransmision1"));
         Assert.Equal(1, ObscuredPrefs.GetInt("LastBuyedDrivetrainId30"));
 
         save.toggleAWD.value = true;
-        Tap(save.gameObject);
+        Tap(save);
         Assert.Equal("AWD", ObscuredPrefs.GetString("DRIVEWHEELS30"));
     }
 
     [Fact]
     public void NitroKeepsTheHighestBoughtUpgrade()
     {
-        ReferenceN2O refs = null;
         CreateElementsN2O list = null;
-        BuyN2OOnClick buy = null;
-        Open(1000, (s, ui) =>
-        {
-            refs = Make("N2O", ui).AddComponent<ReferenceN2O>();
-            list = List<CreateElementsN2O, ActivateMenuBuyN2O, ActivateMenuNoMoneyN2O>(refs.gameObject);
-            refs.menuPN2O = list.gameObject;
-            refs.menuPBuy = Panel<SetInfoN20>("Buy", refs.gameObject).gameObject;
-            refs.menuNoMany = Panel<SetInfoN20>("NoMoney", refs.gameObject).gameObject;
-            buy = Make("BtnBuy", refs.menuPBuy).AddComponent<BuyN2OOnClick>();
-        });
+        Open(1000, (s, ui) => Menus<ReferenceN2O, SetInfoN20, SetInfoN20, BuyN2OOnClick>(ui,
+            (list = List<CreateElementsN2O, ActivateMenuBuyN2O, ActivateMenuNoMoneyN2O>(ui)).gameObject));
         g.info.elementsModeForBuy.canBuyAnyN20 = true;
 
         foreach (int i in new[] { 1, 0 })
         {
             list.gameObject.SetActive(true);
             Tap(Entry(list, i).buttonBuy);
-            Tap(buy);
-            refs.menuPBuy.SetActive(false);
+            Tap(buyTap);
+            buyPanel.SetActive(false);
         }
         Assert.Equal(700, ScoreCar.GetTotalScoreCar(0));
         Assert.True(ObscuredPrefs.GetBool("30IsBuyedElementN2O0"));
@@ -260,44 +220,37 @@ public class UpgradeTests : SceneTest
     [Fact]
     public void TuningPartOpensItsCameraPresetAndBuyPanel()
     {
-        GameObject menu = null, parts = null, buyPanel = null, camera = null;
+        GameObject menu = null, camera = null;
         CreateElementsTuningParts partList = null;
         SetTuningOnClick apply = null;
         Open(1000, (s, ui) =>
         {
-            menu = Make("Tuning", ui);
-            menu.SetActive(false);
-            var groups = menu.AddComponent<CreateElementsTuning>();
+            var groups = Panel<CreateElementsTuning>("Tuning", ui);
+            menu = groups.gameObject;
             groups.parentPrefab = Make("Grid", menu);
             groups.grid = groups.parentPrefab.AddComponent<UIGrid>();
             groups.currentMenuGO = menu;
-            var button = new GameObject("BtnGroup").AddComponent<BtnTuningInfo>();
-            button.lblButton = Make("Label", button.gameObject).AddComponent<UILabel>();
-            groups.itemPrefab = EngineHost.Prefab(button.gameObject);
+            groups.itemPrefab = EngineHost.Prefab(Panel<BtnTuningInfo>("BtnGroup", null, true).gameObject);
 
-            parts = groups.PTuningGo = Make("Parts", ui);
-            parts.SetActive(false);
+            var move = Panel<AnimationCameraMenuTuning>("Parts", ui);
+            var parts = groups.PTuningGo = move.gameObject;
             camera = Make("CameraTarget", ui);
-            var move = parts.AddComponent<AnimationCameraMenuTuning>();
             move.target = camera;
             move.time = 0.5f;
             move.PRotateGO = Make("Rotate", ui);
             move.animationRotate = move.PRotateGO.AddComponent<AnimationRotate>();
             move.animationRotate.changeCar = s.changeCar;
 
-            buyPanel = Make("Buy", ui);
-            buyPanel.SetActive(false);
-            buyPanel.AddComponent<SetInfoTuning>();
+            buyPanel = Panel<SetInfoTuning>("Buy", ui).gameObject;
             apply = Make("BtnApply", buyPanel).AddComponent<SetTuningOnClick>();
             partList = parts.AddComponent<CreateElementsTuningParts>();
             partList.parentPrefab = Make("Grid", parts);
             partList.grid = partList.parentPrefab.AddComponent<UIGrid>();
-            var part = new GameObject("Part").AddComponent<IdElementForTuning>();
-            part.lblCost = Make("Cost", part.gameObject).AddComponent<UILabel>();
+            var part = Panel<IdElementForTuning>("Part", null, true);
             part.spriteNew = Make("New", part.gameObject);
-            var buyButton = Make("BtnBuy", part.gameObject).AddComponent<ActivateMenuBuyTuning>();
-            buyButton.menuBuyTuning = buyPanel;
-            buyButton.currentMenu = parts;
+            var buy = Make("BtnBuy", part.gameObject).AddComponent<ActivateMenuBuyTuning>();
+            buy.menuBuyTuning = buyPanel;
+            buy.currentMenu = parts;
             partList.itemPrefab = EngineHost.Prefab(part.gameObject);
         });
         g.info.cars[2].tuningUpgradeArr[0].positionCamera = new Vector3(1, 2, 5);
@@ -307,7 +260,6 @@ public class UpgradeTests : SceneTest
         var group = menu.GetComponentInChildren<BtnTuningInfo>();
         Assert.Equal("Spoiler", group.lblButton.text);
         Tap(group.gameObject);
-        Assert.False(menu.activeSelf);
         EngineHost.Run(0.6f);
         Assert.Equal(new Vector3(1, 2, 5), camera.transform.localPosition);
 

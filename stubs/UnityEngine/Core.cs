@@ -528,7 +528,7 @@ namespace UnityEngine
         {
             if (!(c is MonoBehaviour mb) || building > 0 || c.destroyed) return;
             bool active = c.go.activeInHierarchy;
-            if (active && !mb.awoken) { mb.awoken = true; Send(mb, "Awake"); }
+            if (active && !mb.awoken) { mb.awoken = true; Send(mb, "Awake"); active = c.go.activeInHierarchy; }
             bool shouldLive = active && mb.enabled;
             if (shouldLive == mb.live) return;
             mb.live = shouldLive;

@@ -93,11 +93,12 @@ public class Drivetrain : MonoBehaviour
         currentspeed = Mathf.Abs(velo) * 3.6f;
     }
 
-    /// <summary>
-    /// Nothing is simulated that could lift the car, so it is always on the ground.
-    /// </summary>
+    // Nothing is simulated that could lift the car: it is on the ground unless the host sets it
+    // afloat (e.g. in water).
+    public bool onGround = true;
+
     public bool OnGround()
     {
-        return true;
+        return onGround;
     }
 }
