@@ -84,7 +84,7 @@ public class ChangeCar : MonoBehaviour
     public void SetWheelWithoutPosition()
     {
         SetNewWheel.SetNewWheelNow(idCurrentCar, ObscuredPrefs.GetInt("IdWheel" + idCurrentCar), currentCar);
-        SetNewWheel.SetCamber(currentCar);
+        SetNewWheel.SetCamber(idCurrentCar, currentCar);
     }
 
     public void SetLight()

@@ -35,7 +35,7 @@ public class CreatePlayer : MonoBehaviour
 			SetNewWheel.wheelsFrontPositionY = SetNewWheel.findChildInHierarchy(currentCar, "WheelFL").localPosition.y;
 			SetNewWheel.wheelsRearPositionY = SetNewWheel.findChildInHierarchy(currentCar, "WheelRL").localPosition.y;
 			SetNewWheel.SetNewWheelNow(idCar, ObscuredPrefs.GetInt("IdWheel" + idCar), currentCar);
-			SetNewWheel.SetCamber(currentCar);
+			SetNewWheel.SetCamber(idCar, currentCar);
 		}
 		if (use.useSuspension)
 		{

@@ -243,12 +243,12 @@ public class SetNewWheel : MonoBehaviour {
 	/// Resets each wheel's parent pivot and then tilts it about the wheel centre around the car's
 	/// forward axis. Left and right get opposite signs so the camber is mirrored.
 	/// </summary>
-	public static void SetCamber(GameObject currentCar) // Наклон колес
+	public static void SetCamber(int idCurrentCar, GameObject currentCar) // Наклон колес
 	{
-		float increaserFront = ObscuredPrefs.GetFloat("CamberFrontWheels" + ChangeCar.obj.idCurrentCar.ToString());
+		float increaserFront = ObscuredPrefs.GetFloat("CamberFrontWheels" + idCurrentCar.ToString());
 		float speedCamberFront = Mathf.Lerp(0f, ConfigurationPlayer.obj.maxCamberAngle, increaserFront);
 
-		float increaserRear = ObscuredPrefs.GetFloat("CamberRearWheels" + ChangeCar.obj.idCurrentCar.ToString());
+		float increaserRear = ObscuredPrefs.GetFloat("CamberRearWheels" + idCurrentCar.ToString());
 		float speedCamberRear = Mathf.Lerp(0f, ConfigurationPlayer.obj.maxCamberAngle, increaserRear);
 
 		GameObject wheelFLObj = findChildInHierarchy(currentCar, "wheel_lf").parent.gameObject;

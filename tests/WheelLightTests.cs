@@ -27,7 +27,7 @@ public class WheelLightTests : SceneTest
     static GameObject Off(string name, GameObject parent) { var go = Make(name, parent); go.SetActive(false); return go; }
     static UITexture Tex(string name, GameObject parent) => Make(name, parent).AddComponent<UITexture>();
 
-    class Wheels { public Garage.Scene g; public GameObject menu, buy, close, install, back, buyPanel, noMoney, settings, sizesBtn, suspensionBtn; public CreateElementForWheel list; public UISlider size, height, camber; }
+    class Wheels { public Garage.Scene g; public GameObject menu, buy, close, install, back, buyPanel, buyWheel, noMoney, settings, sizesBtn, suspensionBtn; public CreateElementForWheel list; public UISlider size, height, camber; }
 
     static Wheels BuildWheels(Action<Garage.Scene> more = null)
     {
@@ -46,7 +46,8 @@ public class WheelLightTests : SceneTest
             w.list = w.menu.AddComponent<CreateElementForWheel>();
             (w.list.itemPrefab, w.list.parentPrefab, w.list.panel, w.list.grid, w.list.panelGO) = (EngineHost.Prefab(item), grid.gameObject, panel, grid, view);
             w.menu.AddComponent<CheckIfCanChangeSize>().buttonWhenCanChangeSize = w.sizesBtn = Make("BtnSizes", w.menu);
-            w.buyPanel = Off("BuyWheel", s.uiRoot); w.buyPanel.AddComponent<SetInfoWheel>();
+            w.buyPanel = Off("BuyWheel", s.uiRoot);
+            (w.buyWheel = Make("Buy", w.buyPanel)).AddComponent<BuyWheelOnClick>().setInfoWheel = w.buyPanel.AddComponent<SetInfoWheel>();
             w.noMoney = Off("NoMoneyWheel", s.uiRoot); w.noMoney.AddComponent<SetInfoNoManyWheel>().lblCost = Make("Text", w.noMoney).AddComponent<UILabel>();
             var buy = (w.buy = Off("Buy", w.menu)).AddComponent<ActivateMenuBuyWheel>(); buy.currentMenu = w.menu; buy.menuBuyWheel = w.buyPanel;
             var close = (w.close = Off("Close", w.menu)).AddComponent<ActivateMenuNoManyWheel>(); close.currentMenu = w.menu; close.menuNoManyWheel = w.noMoney;
@@ -95,11 +96,11 @@ public class WheelLightTests : SceneTest
         Tap(w.buy.transform);
         Assert.True(w.buyPanel.activeSelf && !w.menu.activeSelf);
         Assert.Equal(1, w.buyPanel.GetComponent<SetInfoWheel>().idElement);
+        Tap(w.buyWheel.transform);
+        Assert.Equal(50, ObscuredPrefs.GetInt("ScoreCar"));
         Tap(w.back.transform);
         Assert.Same(OptionRim(w.g, 0), FittedRim(w.g));
 
-        // src has no handler that buys a wheel on the buy panel; mark it owned as one would.
-        ObscuredPrefs.SetBool(Id + "IsBuyedElementWheel1", true);
         w.buyPanel.SetActive(false);
         w.menu.SetActive(true);
         Tap(Tile(w, 1));
