@@ -378,8 +378,12 @@ namespace UnityEngine
     public static class Application
     {
         static string dataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-data");
-        /// <summary>Where saves go; the host or a test points it at a folder of its own.</summary>
-        public static string persistentDataPath { get => dataPath; set { dataPath = value; PlayerPrefs.Reload(); } }
+        /// <summary>Where saves go; the host or a test points it at a folder of its own. It exists, as on a device.</summary>
+        public static string persistentDataPath
+        {
+            get { System.IO.Directory.CreateDirectory(dataPath); return dataPath; }
+            set { dataPath = value; PlayerPrefs.Reload(); }
+        }
         public static bool isPlaying => true;
         public static bool quitRequested { get; private set; }
         public static void Quit() { quitRequested = true; }
@@ -471,7 +475,7 @@ namespace UnityEngine
         /// <summary>Destroys every object, clears the scenes and the clocks, and points the prefs at a new folder.</summary>
         public static void Reset(string dataFolder)
         {
-            foreach (var go in Engine.objects) go.destroyed = true;
+            foreach (var go in Engine.objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
             Engine.objects.Clear(); Engine.behaviours.Clear(); Engine.pendingDestroy.Clear(); Engine.timedDestroy.Clear();
             Engine.scenes.Clear(); Engine.pendingLoad = null; Engine.building = 0;
             SceneManager.active = default;
