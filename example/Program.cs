@@ -16,6 +16,7 @@ static class Program
     static BuyCarOnClick btnBuy;
     static StartGame btnPlay;
     static ShowCostCar price;
+    static DrivingScene game;
 
     static void Main()
     {
@@ -25,6 +26,7 @@ static class Program
         SceneManager.sceneLoaded += (scene, mode) =>
         {
             if (scene.buildIndex == 1) FillMenu();
+            if (scene.buildIndex == 2) (game = new DrivingScene()).Fill();
         };
         if (!ObscuredPrefs.GetBool("IsOpenCar" + Garage.Ids[1]))
             ScoreCar.SetTotalScoreCar(0, 600);
@@ -43,7 +45,33 @@ static class Program
         EngineHost.Run(0.1f);
         Console.WriteLine("  sync: " + garage.syncStatus.text);
         Tap(btnPlay);
-        Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
+        Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name + ", car: " + CreatePlayer.currentCar.name);
+
+        CreatePlayer.currentCar.GetComponent<CarController>().throttle = 1f;
+        EngineHost.Run(5f);
+        var drive = CreatePlayer.currentCar.GetComponent<Drivetrain>();
+        Console.WriteLine("  after 5 s of throttle: " + (int)drive.currentspeed + " km/h in gear " + drive.gear + ", " + (int)Player.distance + " m");
+        Tap(game.pause);
+        Console.WriteLine("  paused: menu shown " + game.pauseMenu.activeInHierarchy + ", time scale " + Time.timeScale + ", sync: " + game.syncStatus.text);
+        Tap(game.resume);
+        Console.WriteLine("  resumed: time scale " + Time.timeScale);
+
+        var input = CreatePlayer.currentCar.GetComponent<CarController>();
+        (input.throttle, input.brake) = (0f, 1f);
+        EngineHost.Run(4f);
+        Console.WriteLine("  after 4 s of brake: " + (int)drive.currentspeed + " km/h");
+        Console.WriteLine("The car rolls into the water and floats");
+        game.water.SendMessage("OnTriggerEnter", game.Car);
+        game.Drive.onGround = false;
+        for (float t = 0f; t < 10f && !game.gameOverMenu.activeInHierarchy; t += 1f / 60f)
+        {
+            game.water.SendMessage("OnTriggerStay", game.Car);
+            EngineHost.Step();
+        }
+        Console.WriteLine("  game over menu shown: " + game.gameOverMenu.activeInHierarchy + ", time scale " + Time.timeScale);
+        Tap(game.restart);
+        EngineHost.Step();
+        Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name + ", time scale " + Time.timeScale);
     }
 
     static void Tap(Component button)
