@@ -220,6 +220,45 @@ public class GarageTests : SceneTest
     }
 
     [Fact]
+    public void SwipingAcrossTheCarTurnsItAndTheTurntableFollowsTheSwipe()
+    {
+        RotateWithMouse swipe = null;
+        var g = Garage.Build(s =>
+        {
+            var cam = Make("GarageCamera").AddComponent<Camera>();
+            cam.transform.position = new Vector3(0, 1, -20);
+            Make("CarCollider").AddComponent<BoxCollider>().size = new Vector3(4, 4, 8);
+            swipe = Make("Touch", s.uiRoot).AddComponent<RotateWithMouse>();
+            (swipe.cam, swipe.changeCar) = (cam, s.changeCar);
+        });
+        EngineHost.Step();
+        var car = g.changeCar.currentCar.transform;
+        float yaw = car.eulerAngles.y;
+        try
+        {
+            UICamera.Notify(swipe.gameObject, "OnPress", true);
+            Input.SetMouseButton(0, true);
+            Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+            Input.touches = new[] { new Touch { deltaPosition = new Vector2(-Screen.width, 0) } };
+            EngineHost.Step();
+            Assert.Equal(yaw + swipe.speed, car.eulerAngles.y, 3);
+            Assert.Equal(1, AnimationRotate.directionRotate);
+
+            Input.touches = new[] { new Touch { deltaPosition = new Vector2(Screen.width / 2f, 0) } };
+            EngineHost.Step();
+            Assert.Equal(-1, AnimationRotate.directionRotate);
+            UICamera.Notify(swipe.gameObject, "OnPress", false);
+            EngineHost.Step();
+            Assert.True(car.eulerAngles.y < yaw + swipe.speed);
+        }
+        finally
+        {
+            Input.SetMouseButton(0, false);
+            Input.touches = new Touch[0];
+        }
+    }
+
+    [Fact]
     public void InteriorViewStartsTheDashboardAndEngineAndLeavingItStopsThem()
     {
         ShowInterioCamera show = null;
