@@ -47,8 +47,8 @@ public static class Garage
             s.config.maxHeightWheels = 0.1f;
             s.config.maxCamberAngle = 10f;
             FillCarInfo(s.info);
-            s.levels.levels = new[] { new LevelInfo { nameLevel = "City" }, new LevelInfo { nameLevel = "Desert", needScoreLevel = 2000 } };
-            s.levels.menuHint = new HintInfo[0];
+            s.levels.levels = new[] { Level("City", 0), Level("Desert", 2000) };
+            s.levels.menuHint = new[] { new HintInfo { text = "Tap Play to drive" } };
 
             var neon = new GameObject("Neon");
             s.neon = neon.AddComponent<ReferenceNeon>();
@@ -113,6 +113,9 @@ public static class Garage
             };
         }
     }
+
+    static LevelInfo Level(string name, int price) =>
+        new LevelInfo { nameLevel = name, needScoreLevel = price, levelHint = new[] { new HintInfo { text = "Overtake close to score more" } } };
 
     static GeneralUpgrade[] General(string name) =>
         new[] { new GeneralUpgrade { name = name + " 1", description = name + " one" }, new GeneralUpgrade { name = name + " 2", description = name + " two" } };

@@ -14,7 +14,7 @@ static class Program
     static UpdateMenus btnSettings;
     static BtnNextCar btnNext;
     static BuyCarOnClick btnBuy;
-    static StartGame btnPlay;
+    static ShowAnimationLoading btnPlay;
     static ShowCostCar price;
     static DrivingScene game;
 
@@ -45,6 +45,8 @@ static class Program
         EngineHost.Run(0.1f);
         Console.WriteLine("  sync: " + garage.syncStatus.text);
         Tap(btnPlay);
+        Console.WriteLine("  loading: " + btnPlay.animationLoading.labelNameLevel.text + " - " + btnPlay.animationLoading.textHint.text);
+        EngineHost.Run(2.5f);
         Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name + ", car: " + CreatePlayer.currentCar.name);
 
         CreatePlayer.currentCar.GetComponent<CarController>().throttle = 1f;
@@ -134,7 +136,17 @@ static class Program
             price.lblPrice = Make("Price", price.gameObject).AddComponent<UILabel>();
             price.gameObject.SetActive(false);
             btnBuy = Make("BtnBuyCar", mainMenu).AddComponent<BuyCarOnClick>();
-            btnPlay = Make("BtnPlay", mainMenu).AddComponent<StartGame>();
+            var music = Make("Music", g.uiRoot).AddComponent<PlayList>();
+            music.audioVolume = music.gameObject.AddComponent<AudioVolume>();
+            music.audioVolume.slider = music.gameObject.AddComponent<UISlider>();
+            music.audioClip = new[] { AudioClip.Create("Track", 44100, 1, 44100, false) };
+            music.currentSource = music.gameObject.AddComponent<AudioSource>();
+            var loading = Make("Loading", g.uiRoot).AddComponent<LoadingScene>();
+            (loading.enabled, loading.isStartLoad) = (false, true);
+            loading.labelNameLevel = Make("LevelName", loading.gameObject).AddComponent<UILabel>();
+            loading.textHint = Make("Hint", loading.gameObject).AddComponent<UILabel>();
+            btnPlay = Make("BtnPlay", mainMenu).AddComponent<ShowAnimationLoading>();
+            btnPlay.animationLoading = loading;
         });
     }
 }
