@@ -102,6 +102,7 @@ public class PhotoRecordTests : SceneTest
         Tap(optionMenu.GetComponentInChildren<ShareOnClickAndClear>());
         Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(file)[..4]);
         Assert.Equal("", NativeShare.LastSharedText);
+        Assert.Equal(file, NativeShare.LastSharedPath);
         Tap(optionMenu.GetComponentInChildren<DeleteScreenshotOnClick>());
         Assert.False(File.Exists(file));
 
