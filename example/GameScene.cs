@@ -68,7 +68,7 @@ public class DrivingScene
         info.cars = new[] { new CarInfo { carPrefab = CarPrefab() } };
         info.color = new[] { Color.white };
         info.materialCars = new[] { new Material((Shader)null) };
-        info.useElements = new UseElements { useLightUpgrade = false, useNeonUpgrade = false, useEngineUpgrade = false, useTransmisionUpgrade = false,
+        info.useElements = new UseElements { useLightUpgrade = false, useNeonUpgrade = false, useEngineUpgrade = false, useTransmisionUpgrade = false, useBrakeUpgrade = false,
             useWheelUpgrade = false, useN2OUpgrade = false, useGlassUpgrade = false, useSuspension = false };
         Make("SetLevelInfo").AddComponent<SetLevelInfo>().levels = new[] { new LevelInfo { nameLevel = "City" } };
         var score = Make("Score").AddComponent<ScoreSettings>();

@@ -3,8 +3,9 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Makes the player's car when the driving scene starts: the selected car ("IdCar") from its
-/// prefab, under this object at its place, with the parts the garage shows on it and the bought
-/// engine and gearbox. The floating origin moves the car by moving this object.
+/// prefab, under this object at its place, with the parts the garage shows on it, the bought
+/// engine, gearbox, brake and drive layout, and the driving aids chosen for it. The floating
+/// origin moves the car by moving this object.
 /// </summary>
 public class CreatePlayer : MonoBehaviour
 {
@@ -23,8 +24,10 @@ public class CreatePlayer : MonoBehaviour
 	void Awake()
 	{
 		obj = this;
-		int idCar = ObscuredPrefs.GetInt("IdCar");
-		CarInfo car = SetCarInfo.obj.cars[ConvertIdToGPId.GPIdToId(idCar)];
+		// As ChangeCar: an id no car has (nothing selected yet) gives the first car, read under its own id.
+		int indexCar = ConvertIdToGPId.GPIdToId(ObscuredPrefs.GetInt("IdCar"));
+		int idCar = ConvertIdToGPId.ToIdGP(indexCar);
+		CarInfo car = SetCarInfo.obj.cars[indexCar];
 		currentCar = Instantiate(car.carPrefab, transform, false);
 
 		// The same parts, in the same way, as ChangeCar puts on the garage car.
@@ -65,6 +68,25 @@ public class CreatePlayer : MonoBehaviour
 		{
 			drivetrain.gearRatios = car.transmisionUpgrade[ObscuredPrefs.GetInt("LastBuyedDrivetrainId" + idCar)].gearRatio;
 		}
+		Axles axles = currentCar.GetComponent<Axles>();
+		if (use.useBrakeUpgrade)
+		{
+			SetBrake(car, idCar, axles);
+		}
+		// The layout saved by the garage's toggles ("AWD", "FWD", "RWD"); none saved keeps the prefab's.
+		string driveWheels = ObscuredPrefs.GetString("DRIVEWHEELS" + idCar);
+		if (use.useTransmisionUpgrade && ObscuredPrefs.GetBool("WheelDrive" + idCar) && driveWheels != "")
+		{
+			axles.frontAxle.powered = driveWheels != "RWD";
+			axles.rearAxle.powered = driveWheels != "FWD";
+		}
+		if (use.useSafetySystem)
+		{
+			CarController controller = currentCar.GetComponent<CarController>();
+			controller.ABS = ObscuredPrefs.GetBool("ABS" + idCar);
+			controller.ESP = ObscuredPrefs.GetBool("ESP" + idCar);
+			controller.TCS = ObscuredPrefs.GetBool("TCS" + idCar);
+		}
 
 		currentCar.AddComponent<Player>();
 		currentCar.AddComponent<Raycast>();
@@ -84,6 +106,21 @@ public class CreatePlayer : MonoBehaviour
 				drivetrain.maxRPM = engine.maxRPM;
 				drivetrain.shiftUpRPM = engine.shiftUpRPM;
 				drivetrain.shiftDownRPM = engine.shiftDownRp;
+				return;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Brake elements are bought the same way: the last one bought gives both axles its torque.
+	/// </summary>
+	void SetBrake(CarInfo car, int idCar, Axles axles)
+	{
+		for (int i = car.brakeUpgrade.Length - 1; i >= 0; i--)
+		{
+			if (ObscuredPrefs.GetBool(idCar + "IsBuyedElementBrake" + i))
+			{
+				axles.frontAxle.brakeFrictionTorque = axles.rearAxle.brakeFrictionTorque = car.brakeUpgrade[i].brakeFrictionTorque;
 				return;
 			}
 		}

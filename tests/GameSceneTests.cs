@@ -89,12 +89,14 @@ public class GameSceneTests : SceneTest
         front.gameObject.SetActive(false);
         front.gameObject.AddComponent<CarCameraFrontScript>();
         car.AddComponent<changeCamera>().cameras = new[] { chase, front };
+        car.GetComponent<Axles>().rearAxle = new Axle { powered = true, brakeFrictionTorque = 800 };
         return new CarInfo
         {
             idGoogplePlay = id, carPrefab = EngineHost.Prefab(car), transmisionUpgrade = new TransmisionUpgrade[0],
             engineUpgrade = new[] { new EngineUpgrade { minRPM = 800f, maxRPM = 7000f, shiftUpRPM = 6000f, shiftDownRp = 2500f },
                 new EngineUpgrade { minRPM = 900f, maxRPM = 8500f, shiftUpRPM = 7500f, shiftDownRp = 3000f } },
             suspensionUpgrade = new[] { new SuspensionUpgrade { suspensionRate = 5000f } },
+            brakeUpgrade = new[] { new BrakeUpgrade { brakeFrictionTorque = 1000 }, new BrakeUpgrade { brakeFrictionTorque = 1500 } },
         };
     }
 
@@ -109,7 +111,7 @@ public class GameSceneTests : SceneTest
     static GameObject Controls(GameObject ui, out UIButton left, out UIButton right, out UIButton up, out UIButton down, out GameObject n2o)
     {
         var layout = Hidden("Controls", ui);
-        (left, right, up, down) = (Button(layout, typeof(RotateLeft)), Button(layout, typeof(RotateRight)), Button(layout, null), Button(layout, typeof(DecrementGear)));
+        (left, right, up, down) = (Button(layout, typeof(RotateLeft)), Button(layout, typeof(RotateRight)), Button(layout, typeof(IncrementGear)), Button(layout, typeof(DecrementGear)));
         (n2o = Button(layout, typeof(N2OIncementSpeed)).gameObject).SetActive(false);
         Button(layout, typeof(IncrementSpeed));
         Button(layout, typeof(DecrementSpeed));
@@ -118,8 +120,8 @@ public class GameSceneTests : SceneTest
 
     static UIButton Button(GameObject parent, Type script)
     {
-        var go = Make(script?.Name ?? "GearUp", parent);
-        if (script != null) go.AddComponent(script);
+        var go = Make(script.Name, parent);
+        go.AddComponent(script);
         return go.AddComponent<UIButton>();
     }
 
@@ -149,6 +151,50 @@ public class GameSceneTests : SceneTest
         Assert.Equal(5000f, CreatePlayer.currentCar.GetComponent<Axles>().frontAxle.suspensionRate);
         Assert.Equal(Color.red, SetCarInfo.obj.materialCars[1].color);
         Assert.True(iphone.activeSelf && NitroButton());
+    }
+
+    [Fact]
+    public void WithNoCarSelectedTheFirstCarIsMadeWithThePaintSavedForItsId()
+    {
+        ObscuredPrefs.SetInt("MaterialId1", 1);
+        LoadGame();
+        Assert.Equal("Car1(Clone)", CreatePlayer.currentCar.name);
+        Assert.Equal(Color.red, SetCarInfo.obj.materialCars[0].color);
+    }
+
+    [Fact]
+    public void BoughtBrakeDriveLayoutAndAidsReachThatCarOnly()
+    {
+        ObscuredPrefs.SetInt("IdCar", 2);
+        ObscuredPrefs.SetBool("2IsBuyedElementBrake1", true);
+        ObscuredPrefs.SetBool("WheelDrive2", true);
+        ObscuredPrefs.SetString("DRIVEWHEELS2", "FWD");
+        ObscuredPrefs.SetBool("ABS2", true);
+        LoadGame();
+        var axles = CreatePlayer.currentCar.GetComponent<Axles>();
+        Assert.True(axles.rearAxle.brakeFrictionTorque == 1500f && axles.frontAxle.powered && !axles.rearAxle.powered);
+        Assert.True(CreatePlayer.currentCar.GetComponent<CarController>().ABS);
+
+        ObscuredPrefs.SetInt("IdCar", 1);
+        SceneManager.LoadScene(2);
+        EngineHost.Step();
+        axles = CreatePlayer.currentCar.GetComponent<Axles>();
+        Assert.True(axles.rearAxle.brakeFrictionTorque == 800f && !axles.frontAxle.powered && axles.rearAxle.powered);
+        Assert.False(CreatePlayer.currentCar.GetComponent<CarController>().ABS);
+    }
+
+    [Fact]
+    public void InManualGearUpFromNeutralPutsTheCarInFirstAndThrottleMovesIt()
+    {
+        ObscuredPrefs.SetInt("IdControl", 1);
+        LoadGame();
+        Press<IncrementGear>(iphone, true);
+        EngineHost.Step();
+        Assert.Equal(2, Drive().gear);
+
+        Press<IncrementSpeed>(iphone, true);
+        EngineHost.Run(1f);
+        Assert.True(Drive().currentspeed > 10f && Drive().gear == 2);
     }
 
     [Fact]

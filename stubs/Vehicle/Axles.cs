@@ -1,4 +1,5 @@
-// Stand-in for the vehicle physics package's Axles: holds the car's axles, their wheels and suspension values.
+// Stand-in for the vehicle physics package's Axles: holds the car's axles, their wheels, suspension values,
+// brake torque and whether they are driven.
 using System;
 using UnityEngine;
 
@@ -19,4 +20,6 @@ public class Axle
     public float bumpRate;
     public float reboundRate;
     public float antiRollBarRate;
+    public float brakeFrictionTorque;
+    public bool powered;
 }

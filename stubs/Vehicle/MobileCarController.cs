@@ -8,6 +8,7 @@ public class MobileCarController : CarController
     public static bool brakengui;
     public static bool handbrakengui;
     public static bool geardowngui;
+    public static bool gearupgui;
     public static float _steerInput;
     public static bool _accelerometer;
 
@@ -31,7 +32,7 @@ public class MobileCarController : CarController
         brake = brakengui ? 1f : 0f;
         handbrake = handbrakengui ? 1f : 0f;
 
-        // A press of the gear-down button shifts once; the flag is cleared here.
+        // A press of a gear button shifts once; the flag is cleared here.
         if (geardowngui)
         {
             geardowngui = false;
@@ -39,6 +40,15 @@ public class MobileCarController : CarController
             if (drivetrain != null && drivetrain.gear > 0)
             {
                 drivetrain.gear--;
+            }
+        }
+        if (gearupgui)
+        {
+            gearupgui = false;
+            Drivetrain drivetrain = GetComponent<Drivetrain>();
+            if (drivetrain != null && drivetrain.gear < drivetrain.gearRatios.Length - 1)
+            {
+                drivetrain.gear++;
             }
         }
     }
