@@ -29,7 +29,7 @@ public class BuyN2OOnClick : MonoBehaviour
 		// No balance check here; the buy button is only shown when points cover the cost.
 		scoreCar -= costElement;
 		ScoreCar.SetTotalScoreCar (idCurrentCar, scoreCar);
-		var lastId = ObscuredPrefs.GetInt ("N2OLastId" + idCurrentCar);
+		var lastId = ObscuredPrefs.GetInt ("N2OLastId" + idCurrentCar, -1);
 		// Keeps the highest bought index, so buying a lower element later never moves it back.
 		if (lastId <= idElement) {
 			ObscuredPrefs.SetInt ("N2OLastId" + idCurrentCar, idElement);

@@ -18,7 +18,7 @@ public class BuyOnClickTransmision : MonoBehaviour {
 		indexCar = ChangeCar.obj.indexCar;
 		scoreCar = ScoreCar.GetTotalScoreCar (idCurrentCar);
 		idElement = setInfoTransmision.idElement;
-		// The cost SetInfoTransmision set when the dialog was shown.
+		// The cost CreateElementsTransmision set when the list was shown.
 		costElement = SetCarInfo.obj.cars [indexCar].transmisionUpgrade [idElement].cost;
 		scoreCar = scoreCar - costElement;
 		ScoreCar.SetTotalScoreCar (idCurrentCar, scoreCar);

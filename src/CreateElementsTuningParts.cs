@@ -2,9 +2,9 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
-/// Builds one entry per part of the tuning group chosen by BtnTuningInfo on enable: its price and
-/// either the buy or the not-enough-points button, both given the entry's id. Destroys them on
-/// disable.
+/// Builds one entry per part of the tuning group chosen by BtnTuningInfo on enable: its price and,
+/// unless it is bought (then marked installed), either the buy or the not-enough-points button, both
+/// given the entry's id. Destroys them on disable.
 /// </summary>
 public class CreateElementsTuningParts : MonoBehaviour
 {
@@ -31,20 +31,21 @@ public class CreateElementsTuningParts : MonoBehaviour
             idElement.lblCost.text = cost.ToString();
             bool isBuyedElement = ObscuredPrefs.GetBool(idCurrentCar + "IsBuyedElementTuning" + group.name + i);
             idElement.spriteNew.SetActive(group.tuningInfoArr[i].isNew && !isBuyedElement);
+            idElement.textureInstall.gameObject.SetActive(isBuyedElement);
             foreach (ActivateMenuBuyTuning buy in instantiateObject[i].GetComponentsInChildren<ActivateMenuBuyTuning>(true))
             {
                 buy.idElementTuning = idElement;
-                buy.gameObject.SetActive(canPay);
+                buy.gameObject.SetActive(canPay && !isBuyedElement);
             }
             foreach (ActivateMenuByTuning buy in instantiateObject[i].GetComponentsInChildren<ActivateMenuByTuning>(true))
             {
                 buy.idElementWheel = idElement;
-                buy.gameObject.SetActive(canPay);
+                buy.gameObject.SetActive(canPay && !isBuyedElement);
             }
             foreach (ActivateMenuNoManuTuning noMany in instantiateObject[i].GetComponentsInChildren<ActivateMenuNoManuTuning>(true))
             {
                 noMany.idElementTuning = idElement;
-                noMany.gameObject.SetActive(!canPay);
+                noMany.gameObject.SetActive(!canPay && !isBuyedElement);
             }
         }
         grid.Reposition();

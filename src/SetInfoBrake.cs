@@ -28,7 +28,6 @@ public class SetInfoBrake : MonoBehaviour {
 
         // The points shown belong to idCurrentCar, while the cost is read by indexCar.
         scoreCar = ScoreCar.GetTotalScoreCar(idCurrentCar);
-        SetCarInfo.obj.cars[indexCar].brakeUpgrade[idElement].cost = SetCarInfo.obj.cars[indexCar].needScoreCar * SetCarInfo.obj.upgradesPrices.brakePricePercent[idElement] / 100;
 
         lblCost.text = Language.Get("UPGRADE_PRICE") + " " + SetCarInfo.obj.cars[indexCar].brakeUpgrade[idElement].cost.ToString() + " " + Language.Get("POINTS") + ". " + Language.Get("YOU_HAVE") + " " + scoreCar + " " + Language.Get("POINTS") + ".";
     }

@@ -27,7 +27,6 @@ public class SetInfoNoMoneyBrake : MonoBehaviour {
         iconTexture.mainTexture = SetCarInfo.obj.brakeGeneralUpgrade[idElement].icon;
 
         scoreCar = ScoreCar.GetTotalScoreCar(idCurrentCar);
-        SetCarInfo.obj.cars[indexCar].brakeUpgrade[idElement].cost = SetCarInfo.obj.cars[indexCar].needScoreCar * SetCarInfo.obj.upgradesPrices.brakePricePercent[idElement] / 100;
 
         lblCost.text = Language.Get("UPGRADE_PRICE") + " " + SetCarInfo.obj.cars[indexCar].brakeUpgrade[idElement].cost.ToString() + " " + Language.Get("POINTS") + ". " + Language.Get("YOU_HAVE") + " " + scoreCar + " " + Language.Get("POINTS") + ".";
     }

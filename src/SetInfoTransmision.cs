@@ -22,10 +22,8 @@ public class SetInfoTransmision : MonoBehaviour
         indexCar = ChangeCar.obj.indexCar;
         idCurrentCar = ChangeCar.obj.idCurrentCar;
 
-        // No list computes transmission prices, so the cost is set here, as the other lists do: a
-        // percent of the car's price, for the buy to read.
+        // Reads the cost stored by CreateElementsTransmision.
         TransmisionUpgrade upgrade = SetCarInfo.obj.cars[indexCar].transmisionUpgrade[idElement];
-        upgrade.cost = SetCarInfo.obj.cars[indexCar].needScoreCar * SetCarInfo.obj.upgradesPrices.transmisionPricePercent[idElement] / 100;
 
         scoreCar = ScoreCar.GetTotalScoreCar(idCurrentCar);
 

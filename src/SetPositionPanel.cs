@@ -25,7 +25,7 @@ public class SetPositionPanel : MonoBehaviour
 		int idCar = ObscuredPrefs.GetInt("IdCar");
 		// A stored -1 means the current car has no boost fitted; any other value shows the boost
 		// panel.
-		int lastIdN2O = ObscuredPrefs.GetInt("N2OLastId" + idCar.ToString());
+		int lastIdN2O = ObscuredPrefs.GetInt("N2OLastId" + idCar.ToString(), -1);
 
 		// Starts without police: layout 2 with boost, 0 without.
 		if(lastIdN2O != -1)
@@ -44,7 +44,7 @@ public class SetPositionPanel : MonoBehaviour
 	public void ResizeWithPolice(bool withPolice)
 	{
 		int idCar = ObscuredPrefs.GetInt("IdCar");
-		int lastIdN2O = ObscuredPrefs.GetInt("N2OLastId" + idCar.ToString());
+		int lastIdN2O = ObscuredPrefs.GetInt("N2OLastId" + idCar.ToString(), -1);
 
 		if(withPolice)
 		{

@@ -122,7 +122,7 @@ public class Settings : MonoBehaviour
             {
                 // A saved id of -1 means no nitro for this car, so the N2O buttons are left as
                 // they are.
-                int idNitro = ObscuredPrefs.GetInt("N2OLastId" + id);
+                int idNitro = ObscuredPrefs.GetInt("N2OLastId" + id, -1);
                 if (idNitro != -1)
                 {
                     btnN2OIphoneX.SetActive(true);

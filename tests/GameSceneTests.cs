@@ -154,7 +154,6 @@ public class GameSceneTests : SceneTest
     [Fact]
     public void NitroNotBoughtKeepsItsButtonHiddenAndTheStockEngine()
     {
-        ObscuredPrefs.SetInt("N2OLastId0", -1);
         LoadGame();
 
         Assert.Equal(7000f, Drive().maxRPM);

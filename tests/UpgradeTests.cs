@@ -125,19 +125,25 @@ public class UpgradeTests : SceneTest
     }
 
     [Fact]
-    public void BrakeUpgradeIsBoughtAtItsPrice()
+    public void BrakeListOffersWhatThePointsCoverAndMarksTheBought()
     {
-        IdElement entry = null;
-        Open(1000, (s, ui) => Menus<ReferenceObjectBrake, SetInfoBrake, SetInfoNoMoneyBrake, BuyOnClickBrake>(ui,
-            (entry = Item<ActivateMenuBuyBrake, ActivateMenuNoMoneyBrake>(ui, 1)).gameObject));
-        entry.buttonBuy.SetActive(true);
+        CreateElementsBrake list = null;
+        Open(150, (s, ui) => Menus<ReferenceObjectBrake, SetInfoBrake, SetInfoNoMoneyBrake, BuyOnClickBrake>(ui,
+            (list = List<CreateElementsBrake, ActivateMenuBuyBrake, ActivateMenuNoMoneyBrake>(ui)).gameObject));
+        g.info.elementsModeForBuy.canBuyAnyBrake = true;
 
-        Tap(entry.buttonBuy);
-        Assert.False(entry.gameObject.activeSelf);
-        Assert.Equal(Price200, Text(buyPanel, "lblCost"));
+        list.gameObject.SetActive(true);
+        Assert.Equal("Brake 2", Entry(list, 1).lblName.text);
+        Assert.Equal("200", Entry(list, 1).lblCost.text);
+        Assert.True(Entry(list, 1).buttonClose.activeSelf && !Entry(list, 1).buttonBuy.activeSelf);
+        Tap(Entry(list, 0).buttonBuy);
+        Assert.Equal("Upgrade price: 100 POINTS. You have 150 POINTS.", Text(buyPanel, "lblCost"));
         Tap(buyTap);
-        Assert.Equal(800, ScoreCar.GetTotalScoreCar(0));
-        Assert.True(ObscuredPrefs.GetBool("30IsBuyedElementBrake1"));
+        Assert.Equal(50, ScoreCar.GetTotalScoreCar(0));
+        Assert.True(ObscuredPrefs.GetBool("30IsBuyedElementBrake0"));
+
+        list.gameObject.SetActive(true);
+        Assert.True(Entry(list, 0).boughtIcon.activeSelf && !Entry(list, 0).buttonBuy.activeSelf);
     }
 
     [Fact]
@@ -172,20 +178,22 @@ public class UpgradeTests : SceneTest
     [Fact]
     public void TransmissionIsBoughtAndDriveLayoutSavedPerCar()
     {
-        IdElement entry = null;
+        CreateElementsTransmision list = null;
         SavePrefsGroupToggle save = null;
+        ObscuredPrefs.SetBool("30IsBuyedElementTransmision0", true);
         Open(1000, (s, ui) =>
         {
             Menus<ReferenceObjectTransmision, SetInfoTransmision, SetInfoNoManyTransmision, BuyOnClickTransmision>(ui,
-                (entry = Item<ActivateMenuBuyTransmision, ActivateMenuNoManyTransmision>(ui, 1)).gameObject);
+                (list = List<CreateElementsTransmision, ActivateMenuBuyTransmision, ActivateMenuNoManyTransmision>(ui)).gameObject);
             save = Make("DriveWheels", ui).AddComponent<SavePrefsGroupToggle>();
             save.toggleFWD = save.gameObject.AddComponent<UIToggle>();
             save.toggleAWD = save.gameObject.AddComponent<UIToggle>();
             save.toggleRWD = save.gameObject.AddComponent<UIToggle>();
         });
-        entry.buttonBuy.SetActive(true);
 
-        Tap(entry.buttonBuy);
+        list.gameObject.SetActive(true);
+        Assert.True(Entry(list, 0).boughtIcon.activeSelf);
+        Tap(Entry(list, 1).buttonBuy);
         Assert.Equal(Price200, Text(buyPanel, "lblCost"));
         Tap(buyTap);
         Assert.Equal(800, ScoreCar.GetTotalScoreCar(0));
@@ -218,7 +226,7 @@ public class UpgradeTests : SceneTest
     }
 
     [Fact]
-    public void TuningPartOpensItsCameraPresetAndBuyPanel()
+    public void TuningPartOpensItsCameraPresetAndIsBought()
     {
         GameObject menu = null, camera = null;
         CreateElementsTuningParts partList = null;
@@ -271,5 +279,9 @@ public class UpgradeTests : SceneTest
 
         Tap(apply.gameObject);
         Assert.Equal(Color.red, g.info.materialCars[2].color);
+        Assert.Equal(900, ScoreCar.GetTotalScoreCar(0));
+        partList.gameObject.SetActive(true);
+        Assert.True(partList.instantiateObject[1].GetComponent<IdElementForTuning>().textureInstall.gameObject.activeSelf);
+        Assert.False(partList.instantiateObject[1].GetComponentInChildren<ActivateMenuBuyTuning>(true).gameObject.activeSelf);
     }
 }
