@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// Builds the garage part of the menu scene as it holds it: InfoScenes, SetCarInfo with three cars made from
 /// prefabs (wheels, axles, glass, head lights, dashboard, drivetrain, interior camera), two levels, ChangeCar,
-/// ConfigurationPlayer, ReferenceNeon, CheckNewElements, SynchronizationManager, ShowingScores, CurrencyUpdater.
+/// ConfigurationPlayer, ReferenceNeon, CheckNewElements, SynchronizationManager, ShowingScores, CurrencyUpdater,
+/// and the car menu: Next, Prev and the panels ChangeCar switches: open car (score, Select), price (Buy), closed car.
 /// </summary>
 public static class Garage
 {
@@ -26,6 +27,11 @@ public static class Garage
         public UILabel syncStatus;
         public CurrencyUpdater currency;
         public GameObject uiRoot;
+        public ShowScoreCar openCar;
+        public ShowCostCar price;
+        public ShowCloseInfo closedCar;
+        public OnChangeStateBtn next, prev, select;
+        public BuyCarOnClick buy;
     }
 
     /// <summary>
@@ -71,10 +77,41 @@ public static class Garage
             s.currency = wallet.AddComponent<CurrencyUpdater>();
             s.currency.labelPoints = Child(wallet, "Points").AddComponent<UnityEngine.UI.Text>();
             s.currency.labelKilometers = Child(wallet, "Kilometers").AddComponent<UnityEngine.UI.Text>();
+            CarMenu(s);
             more?.Invoke(s);
         });
         return s;
     }
+
+    static void CarMenu(Scene s)
+    {
+        var menu = Child(s.uiRoot, "CarMenu");
+        s.openCar = Child(menu, "OpenCar").AddComponent<ShowScoreCar>();
+        (s.openCar.lblCarName, s.openCar.lblCarScore) = (Label(s.openCar, "Name"), Label(s.openCar, "Score"));
+        s.select = Button(s.openCar.gameObject, "BtnSelectCar");
+        s.select.gameObject.AddComponent<SelectCar>().changeStateBtn = s.select;
+        s.price = Child(menu, "PriceCar").AddComponent<ShowCostCar>();
+        (s.price.lblCarName, s.price.lblPrice) = (Label(s.price, "Name"), Label(s.price, "Price"));
+        s.buy = Child(s.price.gameObject, "BtnBuyCar").AddComponent<BuyCarOnClick>();
+        s.closedCar = Child(menu, "ClosedCar").AddComponent<ShowCloseInfo>();
+        (s.closedCar.lblCarName, s.closedCar.lblCarInfo) = (Label(s.closedCar, "Name"), Label(s.closedCar, "Info"));
+        (s.changeCar.panelOpenCar, s.changeCar.panelBuyCar, s.changeCar.panelCloseCar) = (s.openCar.gameObject, s.price.gameObject, s.closedCar.gameObject);
+        foreach (var panel in new Component[] { s.openCar, s.price, s.closedCar }) panel.gameObject.SetActive(false);
+        (s.next, s.prev) = (Button(menu, "BtnNextCar"), Button(menu, "BtnPrevCar"));
+        var next = s.next.gameObject.AddComponent<BtnNextCar>();
+        var prev = s.prev.gameObject.AddComponent<BtnPrevCar>();
+        (next.changeStateBtnNext, next.changeStateBtnPrev, next.changeStateBtnSelect, next.changeCar, next.setCarInfo) = (s.next, s.prev, s.select, s.changeCar, s.info);
+        (prev.changeStateBtnNext, prev.changeStateBtnPrev, prev.changeStateBtnSelect, prev.changeCar, prev.setCarInfo) = (s.next, s.prev, s.select, s.changeCar, s.info);
+    }
+
+    static OnChangeStateBtn Button(GameObject parent, string name)
+    {
+        var state = Child(parent, name).AddComponent<OnChangeStateBtn>();
+        state.btn = state.gameObject.AddComponent<UIButton>();
+        return state;
+    }
+
+    static UILabel Label(Component parent, string name) => Child(parent.gameObject, name).AddComponent<UILabel>();
 
     static void FillCarInfo(SetCarInfo info)
     {

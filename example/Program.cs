@@ -12,10 +12,7 @@ static class Program
     static Garage.Scene garage;
     static GameObject mainMenu, settingsMenu;
     static UpdateMenus btnSettings;
-    static BtnNextCar btnNext;
-    static BuyCarOnClick btnBuy;
     static ShowAnimationLoading btnPlay;
-    static ShowCostCar price;
     static DrivingScene game;
 
     static void Main()
@@ -38,10 +35,9 @@ static class Program
 
         Tap(btnSettings);
         Tap(settingsMenu.GetComponentInChildren<UpdateMenus>());
-        Tap(btnNext);
-        price.gameObject.SetActive(true);
-        Console.WriteLine("  " + price.lblCarName.text + ", " + price.lblPrice.text);
-        Tap(btnBuy);
+        Tap(garage.next);
+        Console.WriteLine("  " + garage.price.lblCarName.text + ", " + garage.price.lblPrice.text);
+        Tap(garage.buy);
         EngineHost.Run(0.1f);
         Console.WriteLine("  sync: " + garage.syncStatus.text);
         Tap(btnPlay);
@@ -99,13 +95,6 @@ static class Program
         return go;
     }
 
-    static OnChangeStateBtn StateButton(string name, GameObject parent)
-    {
-        var state = Make(name, parent).AddComponent<OnChangeStateBtn>();
-        state.btn = state.gameObject.AddComponent<UIButton>();
-        return state;
-    }
-
     static void FillMenu()
     {
         garage = Garage.Build(g =>
@@ -119,23 +108,6 @@ static class Program
             var back = Make("BtnBack", settingsMenu).AddComponent<UpdateMenus>();
             back.menusToEnable = new[] { mainMenu };
             back.menusToDisable = new[] { settingsMenu };
-
-            var next = StateButton("BtnNextCar", mainMenu);
-            var prev = StateButton("BtnPrevCar", mainMenu);
-            var select = StateButton("BtnSelectCar", mainMenu);
-            select.gameObject.AddComponent<SelectCar>().changeStateBtn = select;
-            btnNext = next.gameObject.AddComponent<BtnNextCar>();
-            var btnPrev = prev.gameObject.AddComponent<BtnPrevCar>();
-            btnNext.changeStateBtnNext = btnPrev.changeStateBtnNext = next;
-            btnNext.changeStateBtnPrev = btnPrev.changeStateBtnPrev = prev;
-            btnNext.changeStateBtnSelect = btnPrev.changeStateBtnSelect = select;
-            btnNext.changeCar = btnPrev.changeCar = g.changeCar;
-            btnNext.setCarInfo = btnPrev.setCarInfo = g.info;
-            price = Make("PricePanel", mainMenu).AddComponent<ShowCostCar>();
-            price.lblCarName = Make("Name", price.gameObject).AddComponent<UILabel>();
-            price.lblPrice = Make("Price", price.gameObject).AddComponent<UILabel>();
-            price.gameObject.SetActive(false);
-            btnBuy = Make("BtnBuyCar", mainMenu).AddComponent<BuyCarOnClick>();
             var music = Make("Music", g.uiRoot).AddComponent<PlayList>();
             music.audioVolume = music.gameObject.AddComponent<AudioVolume>();
             music.audioVolume.slider = music.gameObject.AddComponent<UISlider>();

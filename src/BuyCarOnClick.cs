@@ -39,6 +39,7 @@ public class BuyCarOnClick : MonoBehaviour {
 
         ScoreCar.SetTotalScoreCar(idPrevCar, scoreCar);
         ObscuredPrefs.SetBool("IsOpenCar" + idCurrentCar.ToString(), true);
+        ShowingScores.update = true;
 
         ChangeCar.obj.ChangeCarNow(idCurrentCar);
         // Stores the selected car id so that choice persists.

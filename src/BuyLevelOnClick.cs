@@ -23,6 +23,7 @@ public class BuyLevelOnClick : MonoBehaviour
         // enough distance.
         float result = distanceLevel - costElement;
         DistanceLevel.SetTotalDistance(0, result);
+        ShowingScores.update = true;
         ObscuredPrefs.SetBool("IsOpenLevel" + idCurrentLevel, true);
         ObscuredPrefs.SetInt("IdLevel", LevelNavigation.idCurrentLevel);
         needToSave = true;

@@ -2,8 +2,8 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
-/// Shows one car in the garage: makes it from the car's prefab under this object and applies the
-/// parts saved for it.
+/// Shows one car in the garage: makes it from the car's prefab under this object, applies the
+/// parts saved for it and shows the car menu's panel for it.
 /// </summary>
 public class ChangeCar : MonoBehaviour
 {
@@ -15,6 +15,9 @@ public class ChangeCar : MonoBehaviour
     public int idCurrentCar;    // saved id of the shown car
     [HideInInspector]
     public int indexCar;        // its index in SetCarInfo.obj.cars
+
+    // The car menu's panels: the open car's (Select, score), the price with Buy, what is still to earn.
+    public GameObject panelOpenCar, panelBuyCar, panelCloseCar;
 
     void Awake()
     {
@@ -64,6 +67,15 @@ public class ChangeCar : MonoBehaviour
         {
             SetNeonNow();
         }
+
+        // One panel comes with the car, switched off first so that its OnEnable reads this car.
+        GameObject[] panels = { panelOpenCar, panelBuyCar, panelCloseCar };
+        foreach (GameObject panel in panels)
+        {
+            panel?.SetActive(false);
+        }
+        int shown = ObscuredPrefs.GetBool("IsOpenCar" + idCurrentCar) ? 0 : ScoreCar.GetTotalScoreCar(idCurrentCar) >= car.needScoreCar ? 1 : 2;
+        panels[shown]?.SetActive(true);
     }
 
     /// <summary>

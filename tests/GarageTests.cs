@@ -5,13 +5,6 @@ using Xunit;
 
 public class GarageTests : SceneTest
 {
-    static OnChangeStateBtn Button(string name, GameObject parent)
-    {
-        var state = Make(name, parent).AddComponent<OnChangeStateBtn>();
-        state.btn = state.gameObject.AddComponent<UIButton>();
-        return state;
-    }
-
     static GameObject Panel(string name, GameObject parent)
     {
         var panel = Make(name, parent);
@@ -19,42 +12,18 @@ public class GarageTests : SceneTest
         return panel;
     }
 
-    static UILabel Label(GameObject parent) => Make("Label", parent).AddComponent<UILabel>();
-
     static string Shown(Garage.Scene g) => g.changeCar.currentCar.name;
 
     [Fact]
-    public void NextAndPrevBrowseTheCarsShowTheirInfoGreyOutAtTheEndsAndBackRestoresTheSavedCar()
+    public void NextAndPrevBrowseTheCarsShowTheirPanelGreyOutAtTheEndsAndBackRestoresTheSavedCar()
     {
         ObscuredPrefs.SetInt("IdCar", Garage.Ids[1]);
+        ObscuredPrefs.SetBool("IsOpenCar20", true);
         ScoreCar.SetTotalScoreCar(0, 200);
-        ScoreCar.SetScoreCar(Garage.Ids[2], 70);
-        OnChangeStateBtn next = null, prev = null;
-        ShowCostCar cost = null;
-        ShowCloseInfo close = null;
-        ShowScoreCar score = null;
+        ScoreCar.SetScoreCar(Garage.Ids[1], 70);
         UIScrollBar bar = null;
         var g = Garage.Build(s =>
         {
-            next = Button("Next", s.uiRoot);
-            prev = Button("Prev", s.uiRoot);
-            var select = Button("Select", s.uiRoot);
-            var btnNext = next.gameObject.AddComponent<BtnNextCar>();
-            var btnPrev = prev.gameObject.AddComponent<BtnPrevCar>();
-            btnNext.changeStateBtnNext = btnPrev.changeStateBtnNext = next;
-            btnNext.changeStateBtnPrev = btnPrev.changeStateBtnPrev = prev;
-            btnNext.changeStateBtnSelect = btnPrev.changeStateBtnSelect = select;
-            btnNext.changeCar = btnPrev.changeCar = s.changeCar;
-            btnNext.setCarInfo = btnPrev.setCarInfo = s.info;
-            cost = Panel("Price", s.uiRoot).AddComponent<ShowCostCar>();
-            cost.lblCarName = Label(cost.gameObject);
-            cost.lblPrice = Label(cost.gameObject);
-            close = Panel("Closed", s.uiRoot).AddComponent<ShowCloseInfo>();
-            close.lblCarName = Label(close.gameObject);
-            close.lblCarInfo = Label(close.gameObject);
-            score = Panel("Score", s.uiRoot).AddComponent<ShowScoreCar>();
-            score.lblCarName = Label(score.gameObject);
-            score.lblCarScore = Label(score.gameObject);
             var center = Make("Cars", s.uiRoot).AddComponent<SetScrollBarOnCenter>();
             bar = center.scrollBar = center.gameObject.AddComponent<UIScrollBar>();
             bar.value = 0.5f;
@@ -62,43 +31,55 @@ public class GarageTests : SceneTest
         });
         EngineHost.Step();
         Assert.StartsWith("Car1", Shown(g));
-        Assert.True(next.btn.isEnabled && prev.btn.isEnabled);
+        Assert.True(g.next.btn.isEnabled && g.prev.btn.isEnabled);
         Assert.Equal(0f, bar.value);
+        Assert.True(g.select.gameObject.activeInHierarchy);
+        Assert.Equal("Score: 70", g.openCar.lblCarScore.text);
 
-        Tap(next);
+        Tap(g.next);
         Assert.StartsWith("Car2", Shown(g));
-        Assert.False(next.btn.isEnabled);
-        cost.gameObject.SetActive(true);
-        close.gameObject.SetActive(true);
-        score.gameObject.SetActive(true);
-        Assert.Equal("Truck", cost.lblCarName.text);
-        Assert.Equal("Price: 1000", cost.lblPrice.text);
-        Assert.Equal("Earn 800 POINTS.", close.lblCarInfo.text);
-        Assert.Equal("Score: 70", score.lblCarScore.text);
+        Assert.False(g.next.btn.isEnabled);
+        Assert.Equal("Truck", g.closedCar.lblCarName.text);
+        Assert.Equal("Earn 800 POINTS.", g.closedCar.lblCarInfo.text);
+        Assert.False(g.buy.gameObject.activeInHierarchy || g.select.gameObject.activeInHierarchy);
 
-        Tap(prev);
-        Tap(prev);
+        Tap(g.prev);
+        Tap(g.prev);
         Assert.StartsWith("Car0", Shown(g));
         Assert.Equal(Garage.Ids[0], g.changeCar.idCurrentCar);
-        Assert.False(prev.btn.isEnabled);
-        Assert.True(next.btn.isEnabled);
+        Assert.False(g.prev.btn.isEnabled);
+        Assert.True(g.next.btn.isEnabled);
 
         UICamera.Notify(GameObject.Find("Back"), "OnClick", null);
         Assert.StartsWith("Car1", Shown(g));
     }
 
     [Fact]
+    public void NextOntoACarThePointsCoverShowsItsPriceWithBuy()
+    {
+        ScoreCar.SetTotalScoreCar(0, 600);
+        var g = Garage.Build();
+        EngineHost.Step();
+
+        Tap(g.next);
+        Assert.Equal("Sedan", g.price.lblCarName.text);
+        Assert.Equal("Price: 500", g.price.lblPrice.text);
+        Assert.True(g.buy.gameObject.activeInHierarchy);
+        Assert.False(g.closedCar.gameObject.activeSelf || g.select.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
     public void BuyingTheBrowsedCarTakesItsPriceOpensItAndSyncsIt()
     {
         ScoreCar.SetTotalScoreCar(0, 1500);
-        BuyCarOnClick buy = null;
-        var g = Garage.Build(s => buy = Make("Buy", s.uiRoot).AddComponent<BuyCarOnClick>());
+        var g = Garage.Build();
         EngineHost.Step();
         g.changeCar.ChangeCarNow(Garage.Ids[2]);
 
-        Tap(buy);
+        Tap(g.buy);
         Assert.Equal(500, ScoreCar.GetTotalScoreCar(0));
         Assert.True(ObscuredPrefs.GetBool("IsOpenCar30"));
+        Assert.True(g.select.gameObject.activeInHierarchy && !g.price.gameObject.activeSelf);
         Assert.Equal(30, ObscuredPrefs.GetInt("IdCar"));
         Assert.False(NotifyOutDate.IsOutDate());
         Assert.Contains("\"IsOpenCar30\":true", CloudStore.Read());
@@ -108,17 +89,13 @@ public class GarageTests : SceneTest
     [Fact]
     public void SelectedCarIsShownAfterARestart()
     {
-        OnChangeStateBtn select = null;
-        var g = Garage.Build(s =>
-        {
-            select = Button("Select", s.uiRoot);
-            select.gameObject.AddComponent<SelectCar>().changeStateBtn = select;
-        });
+        ObscuredPrefs.SetBool("IsOpenCar20", true);
+        var g = Garage.Build();
         EngineHost.Step();
         g.changeCar.ChangeCarNow(Garage.Ids[1]);
 
-        Tap(select);
-        Assert.False(select.btn.isEnabled);
+        Tap(g.select);
+        Assert.False(g.select.btn.isEnabled);
         Assert.Contains("\"IdCar\":20", CloudStore.Read());
 
         EngineHost.Reset(Application.persistentDataPath);
@@ -220,7 +197,7 @@ public class GarageTests : SceneTest
     }
 
     [Fact]
-    public void SwipingAcrossTheCarTurnsItAndTheTurntableFollowsTheSwipe()
+    public void SwipingAcrossTheCarTurnsItAndTheTurntableFollowsTheSwipeButASwipeBesideItDoesNot()
     {
         RotateWithMouse swipe = null;
         var g = Garage.Build(s =>
@@ -238,8 +215,11 @@ public class GarageTests : SceneTest
         {
             UICamera.Notify(swipe.gameObject, "OnPress", true);
             Input.SetMouseButton(0, true);
-            Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+            Input.mousePosition = Vector3.zero;
             Input.touches = new[] { new Touch { deltaPosition = new Vector2(-Screen.width, 0) } };
+            EngineHost.Step();
+            Assert.Equal(yaw, car.eulerAngles.y, 3);
+            Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
             EngineHost.Step();
             Assert.Equal(yaw + swipe.speed, car.eulerAngles.y, 3);
             Assert.Equal(1, AnimationRotate.directionRotate);
@@ -295,7 +275,7 @@ public class GarageTests : SceneTest
     }
 
     [Fact]
-    public void WalletShowsPointsAndKilometresAndFollowsPurchases()
+    public void WalletShowsPointsAndKilometresAndFollowsACarBought()
     {
         ScoreCar.SetTotalScoreCar(0, 1500);
         DistanceLevel.SetTotalDistance(0, 12.7f);
@@ -304,10 +284,10 @@ public class GarageTests : SceneTest
         Assert.Equal("1500", g.currency.labelPoints.text);
         Assert.Equal("12", g.currency.labelKilometers.text);
 
-        ScoreCar.SetTotalScoreCar(0, 900);
-        ShowingScores.update = true;
+        Tap(g.next);
+        Tap(g.buy);
         EngineHost.Step();
         EngineHost.Step();
-        Assert.Equal("900", g.currency.labelPoints.text);
+        Assert.Equal("1000", g.currency.labelPoints.text);
     }
 }

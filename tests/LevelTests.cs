@@ -19,6 +19,7 @@ public class LevelTests : SceneTest
         public UILabel price;
         public ShowAnimationLoading play;
         public LevelInfo[] levels;
+        public CurrencyUpdater wallet;
 
         public static LevelInfo Level(string name, int price, bool isNew) => new LevelInfo
         {
@@ -80,6 +81,9 @@ public class LevelTests : SceneTest
                 BuildCommon(levels, PlayList.SoundType.MenuMusic);
                 var sync = Make("Sync").AddComponent<SynchronizationManager>();
                 status = Add<UILabel>("Status", sync.gameObject);
+                Make("Scores").AddComponent<ShowingScores>();
+                wallet = Make("Wallet").AddComponent<CurrencyUpdater>();
+                (wallet.labelPoints, wallet.labelKilometers) = (Add<UnityEngine.UI.Text>("Points", wallet.gameObject), Add<UnityEngine.UI.Text>("Km", wallet.gameObject));
                 sync.syncronizationSettings = new SyncronizationSettings { syncPanelGPG = new SyncronizationInfoGPGSync { synchronizationStatus = status } };
 
                 var panel = Make("Levels");
@@ -171,12 +175,15 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void BuyTapSpendsKilometresOpensAndSelectsTheLevel()
+    public void BuyTapSpendsKilometresOpensAndSelectsTheLevelAndTheWalletShowsWhatIsLeft()
     {
         var m = new Menu(12.5f);
         Tap(m.next);
         Tap(m.buy);
+        EngineHost.Step();
+        EngineHost.Step();
 
+        Assert.Equal("2", m.wallet.labelKilometers.text);
         Assert.Equal(2.5f, DistanceLevel.GetTotalDistance());
         Assert.True(ObscuredPrefs.GetBool("IsOpenLevel1"));
         Assert.Equal(1, ObscuredPrefs.GetInt("IdLevel"));

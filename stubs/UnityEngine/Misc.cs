@@ -114,7 +114,7 @@ namespace UnityEngine
             {
                 if (!c.enabled || c.isTrigger || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 float near = Enter(origin, dir, c.bounds);
-                if (near <= maxDistance && (hitInfo.collider == null || near < hitInfo.distance))
+                if (near < Mathf.Infinity && near <= maxDistance && (hitInfo.collider == null || near < hitInfo.distance))
                     hitInfo = new RaycastHit { collider = c, distance = near, point = origin + dir * near };
             }
             return hitInfo.collider != null;
