@@ -145,7 +145,7 @@ public class DrivingScene
         stuck.timeStopEngine = 2f;
         stuck.timeGameOver = 4f;
         engineStop = Make("EngineStop").AddComponent<AudioSource>();
-        engineStop.clip = AudioClip.Create("stop", 100, 1, 44100, false);
+        engineStop.clip = AudioClip.Create("stop", 88200, 1, 44100, false);
         engineStop.gameObject.AddComponent<DataEngineStopSound>().audioSource = engineStop;
     }
 }

@@ -27,12 +27,12 @@ public class ChangeQuality : MonoBehaviour
 		nrTotalQuality = QualitySettings.names.Length;
 
 		idCurrentQuality = GetIdCurrentQuality ();
-		// With a slider only the slider is set; without one the buttons and label are set from the
-		// saved level without changing QualitySettings.
+		// With a slider only the slider is set; without one the saved level is applied to
+		// QualitySettings, which the buttons step from, and shown on the buttons and label.
 		if (slider != null) {
 			SetSliderValue (idCurrentQuality);
 		} else {
-			SetQualityPrivateOldVersion (idCurrentQuality, true);
+			SetQualityPrivateOldVersion (idCurrentQuality, false);
 		}
 
 	}

@@ -31,6 +31,8 @@ public class EnvironmentSettings : MonoBehaviour
 	public static EnvironmentSettings obj;
 
 	public WeatherType weather;
+	// Seconds a snow flake stays on the glass unless a wiper touches it.
+	public int snowflakeLifeTime;
 	[HideInInspector]
 	public DayNight dayNight;
 	public DayConfiguration dayConfiguration;
@@ -46,6 +48,7 @@ public class EnvironmentSettings : MonoBehaviour
 	{
 		obj = this;
 		dayNight = ObscuredPrefs.GetBool("Day") ? DayNight.Day : DayNight.Night;
+		Snowflake.destroyAfterTime = snowflakeLifeTime;
 
 		foreach (RoadModule module in roadModules)
 		{

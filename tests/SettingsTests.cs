@@ -24,32 +24,51 @@ public class SettingsTests : SceneTest
         EngineHost.Step();
     }
 
+    // The garage's graphics panel as the scene holds it: Prev and Next buttons and the level's name.
+    static ChangeQuality QualityPanel()
+    {
+        var quality = Make("Quality").AddComponent<ChangeQuality>();
+        quality.changeStateBtnPrev = StateButton("BtnPrev");
+        quality.changeStateBtnNext = StateButton("BtnNext");
+        quality.changeStateBtnPrev.gameObject.AddComponent<btnPrevQaulity>().changeQuality = quality;
+        quality.changeStateBtnNext.gameObject.AddComponent<btnNextQaulity>().changeQuality = quality;
+        quality.labelNameQuality = Make("Label").AddComponent<UILabel>();
+        return quality;
+    }
+
     [Fact]
-    public void NextQualityRaisesTheLevelWithSavedAntiAliasing()
+    public void NextQualityOnAFreshInstallRaisesTheLevelWithSavedAntiAliasing()
     {
         ObscuredPrefs.SetBool("AntiAliasing", true);
-        QualitySettings.SetQualityLevel(0);
+        QualitySettings.SetQualityLevel(2);   // the engine's level, the saved one being 0
         ChangeQuality quality = null;
-        btnNextQaulity next = null;
-        EngineHost.Build(() =>
-        {
-            quality = Make("Quality").AddComponent<ChangeQuality>();
-            quality.changeStateBtnPrev = StateButton("BtnPrev");
-            quality.changeStateBtnNext = StateButton("BtnNext");
-            next = quality.changeStateBtnNext.gameObject.AddComponent<btnNextQaulity>();
-            next.changeQuality = quality;
-            quality.labelNameQuality = Make("Label").AddComponent<UILabel>();
-        });
+        EngineHost.Build(() => quality = QualityPanel());
         EngineHost.Step();
         Assert.False(quality.changeStateBtnPrev.btn.isEnabled);
 
-        Tap(next);
+        Tap(quality.changeStateBtnNext);
         EngineHost.Step();
         Assert.Equal(1, QualitySettings.GetQualityLevel());
         Assert.Equal(2, QualitySettings.antiAliasing);
         Assert.Equal(1, ObscuredPrefs.GetInt("GraphicsLevel"));
         Assert.Equal(QualitySettings.names[1], quality.labelNameQuality.text);
         Assert.True(quality.changeStateBtnPrev.btn.isEnabled);
+    }
+
+    [Fact]
+    public void PrevQualityStepsDownFromTheSavedLevel()
+    {
+        ObscuredPrefs.SetInt("GraphicsLevel", 2);
+        QualitySettings.SetQualityLevel(0);
+        ChangeQuality quality = null;
+        EngineHost.Build(() => quality = QualityPanel());
+        EngineHost.Step();
+
+        Tap(quality.changeStateBtnPrev);
+        EngineHost.Step();
+        Assert.Equal(1, QualitySettings.GetQualityLevel());
+        Assert.Equal(1, ObscuredPrefs.GetInt("GraphicsLevel"));
+        Assert.Equal("Medium", quality.labelNameQuality.text);
     }
 
     [Fact]
@@ -198,7 +217,7 @@ public class SettingsTests : SceneTest
         Make("References").AddComponent<ReferenceSliderMusicVolume>().sliderMusicVolume = music.gameObject;
         var list = Make("PlayList").AddComponent<PlayList>();
         list.currentSource = list.gameObject.AddComponent<AudioSource>();
-        list.audioClip = new[] { AudioClip.Create("A", 100, 1, 44100, false), AudioClip.Create("B", 100, 1, 44100, false) };
+        list.audioClip = new[] { AudioClip.Create("A", 441000, 1, 44100, false), AudioClip.Create("B", 441000, 1, 44100, false) };
         return list;
     }
 
@@ -216,8 +235,9 @@ public class SettingsTests : SceneTest
         ReferenceSliderMusicVolume.obj.sliderMusicVolume.GetComponent<UISlider>().value = 0.3f;
         Assert.Equal(0.3f, list.currentSource.volume);
 
-        list.currentSource.Stop();
-        EngineHost.Step();
+        EngineHost.Run(9.5f, 0.5f);
+        Assert.Equal("B", list.currentSource.clip.name);
+        EngineHost.Run(1f, 0.5f);   // the 10 s track has ended
         Assert.Equal("A", list.currentSource.clip.name);
         Assert.Equal(0.3f, list.currentSource.volume);
     }

@@ -60,15 +60,16 @@ public class SyncTests : SceneTest
     }
 
     [Fact]
-    public void ASnowflakeTouchingAWiperIsRemoved()
+    public void ASnowflakeLastsTheLevelsTimeUnlessAWiperTouchesIt()
     {
-        Snowflake.destroyAfterTime = 30;
         try
         {
             Snowflake flake = null, other = null;
             Collider wiper = null, glass = null;
             EngineHost.Build(() =>
             {
+                var env = Make("Environment").AddComponent<EnvironmentSettings>();
+                (env.weather, env.snowflakeLifeTime, env.roadModules) = (WeatherType.Snow, 30, new EnvironmentSettings.RoadModule[0]);
                 flake = Make("Snowflake").AddComponent<Snowflake>();
                 other = Make("Snowflake").AddComponent<Snowflake>();
                 wiper = Make("wiperLeft").AddComponent<BoxCollider>();
@@ -80,7 +81,9 @@ public class SyncTests : SceneTest
             Assert.True(flake == null);
             Assert.False(other == null);
 
-            EngineHost.Run(31f, 0.25f);
+            EngineHost.Run(29f, 0.25f);
+            Assert.False(other == null);
+            EngineHost.Run(2f, 0.25f);
             Assert.True(other == null);
         }
         finally { Snowflake.destroyAfterTime = 0; }

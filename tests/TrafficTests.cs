@@ -65,6 +65,7 @@ public class TrafficTests : SceneTest
         var siren = go.AddComponent<SoundPolice>();
         siren.audioSource = go.AddComponent<AudioSource>();
         siren.audioSource.clip = AudioClip.Create("Siren", 1, 1, 44100, false);
+        siren.audioSource.loop = true;
         siren.enabled = false;
         go.AddComponent<FogLight>().enabled = false;
         var mesh = go.AddComponent<MeshRenderer>();
@@ -128,6 +129,7 @@ public class TrafficTests : SceneTest
             var reference = player.gameObject.AddComponent<SignalReference>();
             reference.audioSource = player.gameObject.AddComponent<AudioSource>();
             reference.audioSource.clip = AudioClip.Create("Horn", 1, 1, 44100, false);
+            reference.audioSource.loop = true;
             reference.changeLaneTraficOnRaycastHit = player.gameObject.AddComponent<ChangeLaneTraficOnRaycastHit>();
         });
         EngineHost.Run(0.1f);

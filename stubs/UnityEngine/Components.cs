@@ -152,6 +152,7 @@ namespace UnityEngine
     {
         bool playing;
         bool paused;
+        float startedAt;
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
@@ -160,11 +161,13 @@ namespace UnityEngine
         public bool mute { get; set; }
         public bool ignoreListenerPause { get; set; }
 
-        public bool isPlaying => playing && !paused;
+        // A clip that is not looped stops once its length has passed; sound plays in real time.
+        public bool isPlaying => playing && !paused && (loop || Time.realtimeSinceStartup - startedAt < clip.length);
 
         public void Play()
         {
             playing = clip != null;
+            startedAt = Time.realtimeSinceStartup;
             paused = false;
         }
 

@@ -8,9 +8,10 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        static int level = 5;
+        static int level = 2;
 
-        public static string[] names { get; } = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
+        // The three levels the game's project settings define (ChangeQuality is made for three).
+        public static string[] names { get; } = { "Low", "Medium", "High" };
         public static int antiAliasing { get; set; }
 
         public static int GetQualityLevel() => level;
