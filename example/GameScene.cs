@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityStandardAssets.ImageEffects;
 
-/// <summary>The driving scene (index 2) with the parts pause, game over, score, drag race, water and recording use.</summary>
+/// <summary>The driving scene (index 2) with the parts pause, game over, score, drag race, water, police and recording use.</summary>
 public class DrivingScene
 {
     public Game game;
@@ -104,8 +104,14 @@ public class DrivingScene
         gameOverInfo = Make("GameOverInfo", ui).AddComponent<UILabel>();
         game.GOGameOverInfo = gameOverInfo.gameObject;
         game.Arrest = "ARRESTED";
+        game.Crash = "CRASHED";
         Make("Timer", ui).AddComponent<Timer>();
         Make("Distance", ui).AddComponent<UILabel>().gameObject.AddComponent<SetLabelDistance>();
+        Make("SliderDistance", ui).AddComponent<UISlider>().gameObject.AddComponent<ReferenceSliderDistance>();
+        var panels = Make("Panels", ui).AddComponent<SetPositionPanel>();
+        (panels.pLifeGO, panels.pN2OGO, panels.pDistancePcAndPolice) = (Make("Life", ui), Make("N2O", ui), Make("PolicePanel", ui));
+        var env = Make("Environment").AddComponent<EnvironmentSettings>();
+        (env.RoadLanes, env.roadModules) = (new[] { new RoadLane { spawnDistance = 200f } }, new EnvironmentSettings.RoadModule[0]);
 
         var settings = Make("Settings", ui).AddComponent<Settings>();
         settings.prefabLabelPolice = EngineHost.Prefab(Make("PoliceLabel"));

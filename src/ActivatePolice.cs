@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Enabled when a police car starts driving: while enabled, its ScriptPolice counts among
-/// CreateSmartTraffic's active police, and the player-to-police distance slider shows while any
-/// police car is active.
+/// CreateSmartTraffic's active police, and while any police car is active the police label, the
+/// police layout of the HUD panels and the player-to-police distance slider show.
 /// </summary>
 public class ActivatePolice : MonoBehaviour
 {
@@ -21,12 +21,34 @@ public class ActivatePolice : MonoBehaviour
 	{
 		CreateSmartTraffic.obj.listActivePolice.Add(scriptPolice);
 		ReferenceSliderDistance.obj.gameObject.SetActive(true);
+		Settings.obj.animatorPoliceGO.SetActive(true);
+		SetPositionPanel.obj.ResizeWithPolice(true);
+	}
+
+	/// <summary>
+	/// The slider shows the nearest active police car: 1 at its lane's spawn distance, 0 at the
+	/// player's car.
+	/// </summary>
+	void Update()
+	{
+		float nearest = 1f;
+		foreach (ScriptPolice police in CreateSmartTraffic.obj.listActivePolice)
+		{
+			SmartAICar2_3 car = police.GetComponent<SmartAICar2_3>();
+			float spawnDistance = EnvironmentSettings.obj.RoadLanes[car.EnvLaneNumSrc].spawnDistance;
+			nearest = Mathf.Min(nearest, (car.transform.position - Player.carPosition).magnitude / spawnDistance);
+		}
+		ReferenceSliderDistance.obj.GetComponent<UISlider>().value = nearest;
 	}
 
 	void OnDisable()
 	{
 		CreateSmartTraffic.obj.listActivePolice.Remove(scriptPolice);
 		if (CreateSmartTraffic.obj.listActivePolice.Count == 0)
+		{
 			ReferenceSliderDistance.obj.gameObject.SetActive(false);
+			Settings.obj.animatorPoliceGO.SetActive(false);
+			SetPositionPanel.obj.ResizeWithPolice(false);
+		}
 	}
 }

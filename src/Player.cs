@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player's car in the driving scene: keeps its position for the traffic and the distance
-/// driven this run, and asks the floating origin to recentre the world as it goes.
+/// driven this run, asks the floating origin to recentre the world as it goes, and ends the run
+/// when it hits another car.
 /// </summary>
 public class Player : MonoBehaviour
 {
@@ -39,6 +40,19 @@ public class Player : MonoBehaviour
 		{
 			FloatingOrigin.obj.UpdatePosition();
 		}
+	}
+
+	/// <summary>
+	/// Hitting a traffic car ends the run with the crash message; an active police car (its
+	/// ActivatePolice enabled) ends it with the arrest message.
+	/// </summary>
+	void OnCollisionEnter(Collision collision)
+	{
+		SmartAICar2_3 car = collision.collider.GetComponentInParent<SmartAICar2_3>();
+		if (car == null)
+			return;
+		ActivatePolice police = car.GetComponent<ActivatePolice>();
+		Game.obj.PauseAndShowGameOver(police != null && police.enabled ? Game.obj.Arrest : Game.obj.Crash);
 	}
 
 	/// <summary>

@@ -34,7 +34,8 @@ public class Raycast : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A car scores once when it comes into the rays; it scores again only after leaving them.
+	/// A car scores once when it comes into the rays; it scores again only once it has left them
+	/// clearly (twice rayZone along the car) or gone out of side range.
 	/// </summary>
 	void CheckCars(List<SmartAICar2_3> cars)
 	{
@@ -42,11 +43,11 @@ public class Raycast : MonoBehaviour
 		{
 			Vector3 local = transform.InverseTransformPoint(car.transform.position);
 			float distanceFactor = DistanceFactor(Mathf.Abs(local.x));
-			if (Mathf.Abs(local.z) > rayZone || distanceFactor == 0f)
+			if (Mathf.Abs(local.z) > 2f * rayZone || distanceFactor == 0f)
 			{
 				carsInRays.Remove(car);
 			}
-			else if (carsInRays.Add(car))
+			else if (Mathf.Abs(local.z) <= rayZone && carsInRays.Add(car))
 			{
 				totalScore += ScoreSettings.obj.standardScore * distanceFactor * SpeedFactor(drivetrain.currentspeed);
 			}

@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A traffic car. Each Update it drives toward targetWayPoint (lowered by coefHeight) at maxSpeed
-/// km/h, then takes the next waypoint of its lane from wayPointPtr; physics is not simulated.
+/// A traffic car. Each Update it drives toward wayPointPtr's waypoint (lowered by coefHeight) at
+/// maxSpeed km/h, then takes the next waypoint of its lane; targetWayPoint turns zero at the end of
+/// the waypoints. Physics is not simulated.
 /// When the waypoints run out or the player is farther than spawnDistance it is removed and
 /// queued again with CreateSmartTraffic, to reappear at the edge of the player's range in its lane.
 /// </summary>
@@ -66,7 +67,7 @@ public class SmartAICar2_3 : MonoBehaviour
 		float step = maxSpeed / 3.6f * Time.deltaTime;
 		while (true)
 		{
-			Vector3 target = targetWayPoint;
+			Vector3 target = wayPointPtr.WayPoint(direction);   // read each frame, so a world shift moves it
 			target.y -= coefHeight;
 			Vector3 toTarget = target - transform.position;
 			if (toTarget.magnitude > step)

@@ -53,6 +53,24 @@ public class GameFlowTests : SceneTest
         Assert.False(AudioListener.pause);
     }
 
+    [Theory]
+    [InlineData(false, "CRASHED")]
+    [InlineData(true, "ARRESTED")]
+    public void HittingATrafficCarEndsTheRunAndAnActivePoliceCarArrests(bool police, string message)
+    {
+        var s = DrivingScene.Load();
+        var car = Make(police ? "PoliceCar" : "TrafficCar");
+        car.AddComponent<SmartAICar2_3>().enabled = false;
+        if (police) { car.AddComponent<ScriptPolice>(); car.AddComponent<ActivatePolice>(); }
+        s.Car.SendMessage("OnCollisionEnter", new Collision(car.AddComponent<BoxCollider>()));
+        Assert.Equal(message, s.gameOverInfo.text);
+        EngineHost.Run(0.5f);
+        Assert.False(s.gameOverMenu.activeSelf);
+        EngineHost.Run(0.6f);
+        Assert.True(s.gameOverMenu.activeInHierarchy);
+        Assert.Equal(0f, Time.timeScale);
+    }
+
     [Fact]
     public void PauseAddsTheRunOnceToTheLevelAndTheCar()
     {

@@ -9,7 +9,7 @@ public class TrafficTests : SceneTest
 {
     CreateSmartTraffic traffic;
     Transform player;
-    GameObject slider, pausePanel;
+    GameObject slider, pausePanel, n2oPanel;
 
     // A straight road along z from -500 to 500: ten modules with a waypoint every 10 m, lane i at x = 2 + 4i.
     void BuildRoad(System.Func<RoadLane[]> lanes, bool police = false)
@@ -19,25 +19,31 @@ public class TrafficTests : SceneTest
             var env = Make("Environment").AddComponent<EnvironmentSettings>();
             env.RoadLanes = lanes();
             env.roadModules = new EnvironmentSettings.RoadModule[10];
+            var road = Make("Road");
             for (int m = 0; m < 10; m++)
             {
                 env.roadModules[m] = new EnvironmentSettings.RoadModule { lanes = new Transform[3] };
                 for (int l = 0; l < 3; l++)
                 {
-                    var lane = Make("Lane" + l, Make("Module" + m)).transform;
+                    var lane = Make("Lane" + l, Make("Module" + m, road)).transform;
                     for (int j = 0; j <= 10; j++)
                         Make("WP", lane.gameObject).transform.position = new Vector3(2 + 4 * l, 0, -500 + 100 * m + 10 * j);
                     env.roadModules[m].lanes[l] = lane;
                 }
             }
-            Make("TrafficParent").AddComponent<TrafficParentReference>();
+            var cars = Make("TrafficParent").AddComponent<TrafficParentReference>();
             traffic = Make("Traffic").AddComponent<CreateSmartTraffic>();
             player = Make("PlayerCar").AddComponent<Player>().transform;
-            Make("FloatingOrigin").AddComponent<FloatingOrigin>().objectsForMoving = new Transform[0];
+            Make("FloatingOrigin").AddComponent<FloatingOrigin>().objectsForMoving = new[] { road.transform, cars.transform, player };
             Make("Police").AddComponent<PoliceSettings>().usePolice = police;
             Make("InfoScenes").AddComponent<InfoScenes>();
             slider = Make("SliderDistance");
+            slider.AddComponent<UISlider>();
             slider.AddComponent<ReferenceSliderDistance>();
+            var settings = Make("Settings").AddComponent<Settings>();
+            (settings.enabled, settings.prefabLabelPolice, settings.parentLabelPolice) = (false, EngineHost.Prefab(new GameObject("PoliceLabel")), Make("HUD"));   // only its police label here
+            var panels = Make("Panels").AddComponent<SetPositionPanel>();
+            (panels.pLifeGO, panels.pN2OGO, panels.pDistancePcAndPolice) = (Make("Life"), n2oPanel = Make("N2O"), Make("PolicePanel"));
             pausePanel = Make("Pause");
             pausePanel.SetActive(false);
             pausePanel.AddComponent<ChangeVisibilityDirection>().isVisible = false;
@@ -214,6 +220,71 @@ public class TrafficTests : SceneTest
 
         pausePanel.SetActive(true);
         Assert.False(slider.activeSelf);
+    }
+
+    [Fact]
+    public void WhilePoliceChaseTheirLabelAndLayoutShowAndTheSliderFallsAsTheyCloseIn()
+    {
+        ObscuredPrefs.SetInt("PoliceDificulty", (int)PoliceSpawn.PoliceDificulty.Hard);
+        BuildRoad(() => new[] { Lane(0, DIRECT, 1, Car(true)) }, police: true);
+        EngineHost.Run(0.1f);
+        var police = Cars(0).Single();
+        Assert.True(Settings.obj.animatorPoliceGO.activeSelf);
+        Assert.Equal(0f, n2oPanel.transform.localPosition.x);   // boost centred between health and police
+
+        player.position = police.transform.position + new Vector3(0, 0, 100);
+        EngineHost.Step();
+        var distance = slider.GetComponent<UISlider>();
+        Assert.Equal(0.5f, distance.value, 2);
+        EngineHost.Run(1f);
+        Assert.Equal((player.position - police.transform.position).magnitude / 200f, distance.value, 3);
+        Assert.InRange(distance.value, 0.4f, 0.45f);
+
+        player.position = new Vector3(300, 0, 0);   // far off the road: the police car is gone
+        EngineHost.Step();
+        Assert.False(Settings.obj.animatorPoliceGO.activeSelf || slider.activeSelf);
+        Assert.Equal(-200f, n2oPanel.transform.localPosition.x);
+    }
+
+    [Fact]
+    public void AfterAWorldShiftNoTrafficCarTurnsRoundOrLeavesItsLane()
+    {
+        BuildRoad(() => new[] { Lane(0, DIRECT, 4, Car()), Lane(1, BACK, 4, Car()) });
+        EngineHost.Run(0.5f);
+        FloatingOrigin.obj.threshold = 100f;
+        player.position = new Vector3(4, 0, 120);
+        for (int frame = 0; frame < 30; frame++)
+        {
+            EngineHost.Step();
+            Assert.Equal(Vector3.zero, player.position);
+            for (int lane = 0; lane < 2; lane++)
+                Assert.All(Cars(lane), c => Assert.True(Mathf.Abs(c.transform.position.x - (4 * lane - 2)) < 0.01f && c.transform.forward.z * (1 - 2 * lane) > 0.99f));
+        }
+    }
+
+    [Fact]
+    public void ACarPassedGoingTheSameWayScoresOnce()
+    {
+        var lane = Lane(0, DIRECT, 1, Car());
+        lane.TCMinSpeed = lane.TCMaxSpeed = 100f;
+        BuildRoad(() => new[] { lane });
+        EngineHost.Build(() =>
+        {
+            var score = Make("Score").AddComponent<ScoreSettings>();
+            score.standardScore = 10f;
+            score.DistanceCoefficients = new[] { new DistanceCoefficient { distance = 5f, coefficient = 1f } };
+            score.SpeedCoefficients = new[] { new SpeedCoefficient { speed = 0f, coefficient = 1f } };
+            player.gameObject.AddComponent<Drivetrain>();   // the player's car, as CreatePlayer makes it
+            player.gameObject.AddComponent<Rigidbody>();
+            player.gameObject.AddComponent<Raycast>();
+        });
+        EngineHost.Run(0.1f);
+        var car = Cars(0).Single();
+        player.position = car.transform.position + new Vector3(4, 0, -4);
+        player.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 115f / 3.6f);
+        EngineHost.Run(5f);
+        Assert.True(player.position.z > car.transform.position.z + 5f);
+        Assert.Equal(10f, Raycast.totalScore);
     }
 
     [Theory]

@@ -26,6 +26,13 @@ namespace UnityEngine
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
 
+    // What OnCollisionEnter receives; the host makes one with the other collider, as it sends triggers.
+    public class Collision
+    {
+        public Collision(Collider other) { collider = other; }
+        public Collider collider { get; }
+    }
+
     public partial class BoxCollider : Collider
     {
         public Vector3 center { get; set; }
