@@ -228,6 +228,7 @@ public class TrafficTests : SceneTest
     public void WhilePoliceChaseTheirLabelAndLayoutShowAndTheSliderFallsAsTheyCloseIn()
     {
         ObscuredPrefs.SetInt("PoliceDificulty", (int)PoliceSpawn.PoliceDificulty.Hard);
+        ObscuredPrefs.SetInt("N2OLastId0", 0);   // the car has nitro: health, boost and police panels
         BuildRoad(() => new[] { Lane(0, DIRECT, 1, Car(true)) }, police: true);
         EngineHost.Run(0.1f);
         var police = Cars(0).Single();
