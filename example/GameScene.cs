@@ -8,7 +8,7 @@ public class DrivingScene
 {
     public Game game;
     public GameObject controls, standard, mainMenu, pauseMenu, gameOverMenu, raceMenu, countdown, results, best;
-    public GameObject recordPanel, videoTab, replayMenu, noVideoMenu;
+    public GameObject recordPanel, videoTab, replayMenu, noVideoMenu, photoPanel;
     public PauseOnClick pause;
     public ResumeOnClick resume;
     public UIButton quit;
@@ -55,6 +55,7 @@ public class DrivingScene
         var view = Make("ChaseCamera", car);
         view.tag = "MainCamera";
         view.AddComponent<DepthOfField>();
+        view.AddComponent<CarCameraScript>();
         car.AddComponent<changeCamera>().cameras = new[] { view.AddComponent<Camera>() };
         return EngineHost.Prefab(car);
     }
@@ -119,7 +120,10 @@ public class DrivingScene
         Make("RecordTimer", ui).AddComponent<EveryPlayTimer>();
         var video = (videoTab = Make("VideoTab", pauseMenu, false)).AddComponent<ShowNotVideo>();
         video.menuWhenExistVideo = replayMenu = Make("Replay", pauseMenu, false);
+        Make("BtnReplay", replayMenu).AddComponent<ShowReplay>();
+        Make("BtnShare", replayMenu).AddComponent<ShowSharingModal>();
         video.menuWhenNotExistVideo = noVideoMenu = Make("NoVideo", pauseMenu, false);
+        (photoPanel = Make("PhotoPanel", pauseMenu, false)).AddComponent<changeCameraWithButton>().photoMode = true;
 
         game.pRaceMode = raceMenu = Make("RaceMode", ui, false);
         startRace = Make("BtnStartRace", raceMenu).AddComponent<StartRaceOnClick>();

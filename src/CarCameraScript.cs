@@ -61,6 +61,8 @@ public class CarCameraScript : MonoBehaviour
 		float dt = photoMode ? Time.unscaledDeltaTime : Time.deltaTime;
 		if (photoMode)
 		{
+			// Also when photo mode is turned on for a camera already shown (OnEnable long past).
+			UICamera.fallThrough = gameObject;
 			if (countPressed > 0 && DisplayTouchId.id < Input.touchCount)
 			{
 				Vector2 drag = Input.GetTouch(DisplayTouchId.id).deltaPosition;

@@ -25,6 +25,7 @@ public class ShowResultRace : MonoBehaviour
         timeRaceRecord = ObscuredPrefs.GetFloat("TimeRaceRecord");
         timeRaceResult = RaceTimer.obj.seconds; //CLOCK
         
+        bestResultGO.SetActive(false);
         // A stored record of 0 or less means no record yet; a tie also counts as a new best.
         if(timeRaceRecord <= 0 || timeRaceRecord >= timeRaceResult)
         {

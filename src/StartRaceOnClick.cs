@@ -14,15 +14,16 @@ public class StartRaceOnClick : MonoBehaviour
     void OnClick()
     {
         
-        idCar = ObscuredPrefs.GetInt("IdCar");
+        idCar = ConvertIdToGPId.GPIdToId(ObscuredPrefs.GetInt("IdCar"));
 
-        // The car id indexes the start positions, so the array needs one entry per car.
+        // The car's index (not its saved id) picks its start position: one entry per car.
         CreatePlayer.currentCar.transform.position = CarsPositionOnDragRace.obj.carPositionOnStartRace[idCar];
 
 
         Game.obj.pRaceMode.SetActive(false);
-        // Restores time, since entering race mode paused the game.
+        // Restores time and sound, since entering race mode paused the game.
         Time.timeScale = 1;
+        AudioListener.pause = false;
         
         Rigidbody rig = CreatePlayer.currentCar.GetComponent<Rigidbody>();
         rig.velocity = new Vector3(0, 0, 0);

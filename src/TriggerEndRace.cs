@@ -13,6 +13,7 @@ public class TriggerEndRace : MonoBehaviour
         {
             // Freezing time also stops the car while the results panel is shown.
             Time.timeScale = 0;
+            StartRaceOnClick.isStartRace = false;
             
             RaceTimer.obj.gameObject.SetActive(false);
             Game.obj.pResultRaceMode.SetActive(true);

@@ -22,6 +22,7 @@ public class changeCameraWithButton : MonoBehaviour
 			// The photo camera starts as the driving camera.
 			changeCamera.obj.idCameraPhotoMode = changeCamera.obj.idCamera;
 			photoModePause = true;
+			SetCamerasPhotoMode(true);
 		}
 	}
 
@@ -33,6 +34,21 @@ public class changeCameraWithButton : MonoBehaviour
 			// is the one turned off.
 			changeCamera.obj.ChangeCamera(changeCamera.obj.idCamera);
 			photoModePause = false;
+			SetCamerasPhotoMode(false);
+		}
+	}
+
+	/// <summary>
+	/// In photo mode the cameras turn by drag while time is stopped.
+	/// </summary>
+	static void SetCamerasPhotoMode(bool on)
+	{
+		foreach (Camera camera in changeCamera.obj.cameras)
+		{
+			CarCameraScript chase = camera.GetComponent<CarCameraScript>();
+			if (chase != null) chase.photoMode = on;
+			CarCameraFrontScript front = camera.GetComponent<CarCameraFrontScript>();
+			if (front != null) front.photoMode = on;
 		}
 	}
 

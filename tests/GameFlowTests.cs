@@ -177,6 +177,33 @@ public class GameFlowTests : SceneTest
     }
 
     [Fact]
+    public void Car20RacesFromItsSpotWithSoundTheFinishCountsOnceAndASlowerRaceGetsNoBadge()
+    {
+        ObscuredPrefs.SetInt("IdCar", 20);
+        var s = DrivingScene.Load();
+        SetCarInfo.obj.cars[0].idGoogplePlay = 20;   // an id that is not its index
+        Race(s, 10f);
+        Assert.True(s.best.activeSelf);
+        Tap(s.cancelRace);
+        s.endZone.SendMessage("OnTriggerEnter", s.Car);   // across the finish again
+        Assert.False(s.results.activeSelf);
+
+        Race(s, 12f);
+        Assert.False(s.best.activeSelf);
+    }
+
+    static void Race(DrivingScene s, float seconds)
+    {
+        s.startZone.SendMessage("OnTriggerEnter", s.Car);
+        s.startZone.SendMessage("OnTriggerStay", s.Car);
+        Tap(s.startRace);
+        Assert.Equal(new Vector3(0f, 0f, 100f), CreatePlayer.currentCar.transform.position);
+        Assert.False(AudioListener.pause);
+        EngineHost.Run(seconds);
+        s.endZone.SendMessage("OnTriggerEnter", s.Car);
+    }
+
+    [Fact]
     public void ACarStuckInWaterStopsItsEngineThenTheGameIsOver()
     {
         var s = DrivingScene.Load();

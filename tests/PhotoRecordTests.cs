@@ -61,6 +61,7 @@ public class PhotoRecordTests : SceneTest
     public void PhotoModeGlidesTheCameraToThePhotoPoseAndBack()
     {
         BuildGarage();
+        EngineHost.Step();   // the garage is shown before the photo panel opens
         Vector3 start = garageCamera.transform.position;
         photoPanel.SetActive(true);
         EngineHost.Run(1.5f);
@@ -71,6 +72,8 @@ public class PhotoRecordTests : SceneTest
         Assert.Equal(chase.transform.position, garageCamera.transform.position);
         Assert.False(turntable.enabled);
         Assert.False(rotateWithMouse.activeSelf);
+        Drag();
+        Assert.Equal(5f, chase.transform.position.x, 1);   // a quarter turn round the car
 
         changeCamera.currentCamera = 1;
         Tap(photoPanel.GetComponentInChildren<ResetInitialStateOnClick>());
@@ -80,6 +83,34 @@ public class PhotoRecordTests : SceneTest
         Assert.Equal(start, garageCamera.transform.position);
         Assert.True(turntable.enabled);
         Assert.True(rotateWithMouse.activeSelf);
+    }
+
+    /// <summary>A drag over empty screen, which UICamera hands to its fallThrough: 90 degrees of 180 a screen width.</summary>
+    static void Drag()
+    {
+        Input.touches = new[] { new Touch { deltaPosition = new Vector2(Screen.width / 20f, 0f) } };
+        try
+        {
+            UICamera.Notify(UICamera.fallThrough, "OnPress", true);
+            for (int frame = 0; frame < 10; frame++) EngineHost.Step();
+            UICamera.Notify(UICamera.fallThrough, "OnPress", false);
+        }
+        finally { Input.touches = new Touch[0]; }
+        EngineHost.Run(2f);
+    }
+
+    [Fact]
+    public void InThePausedRunADragTurnsThePhotoCamera()
+    {
+        var s = DrivingScene.Load();
+        Tap(s.pause);
+        s.photoPanel.SetActive(true);
+        EngineHost.Step();
+        Drag();
+        Assert.Equal(6f, changeCamera.curCamera.transform.position.x - CreatePlayer.currentCar.transform.position.x, 1);
+        Tap(s.resume);   // photo mode ends: the camera swings back behind the car
+        EngineHost.Run(3f);
+        Assert.Equal(0f, changeCamera.curCamera.transform.position.x - CreatePlayer.currentCar.transform.position.x, 1);
     }
 
     [Fact]
@@ -129,6 +160,10 @@ public class PhotoRecordTests : SceneTest
         Assert.InRange(EveryPlayTimer.seconds, 1.9f, 2.1f);
         s.videoTab.SetActive(true);
         Assert.True(s.replayMenu.activeSelf);
+        Everyplay.LastRecordingPlayed = Everyplay.SharingModalShown = false;
+        Tap(s.replayMenu.GetComponentInChildren<ShowReplay>());
+        Tap(s.replayMenu.GetComponentInChildren<ShowSharingModal>());
+        Assert.True(Everyplay.LastRecordingPlayed && Everyplay.SharingModalShown);
 
         Tap(s.resume);
         Assert.False(Everyplay.IsPaused());
@@ -170,8 +205,8 @@ public class PhotoRecordTests : SceneTest
         EngineHost.Build(() =>
         {
             replay = Make("ReplayMenu");
-            slider = Make("SliderRecord", replay).AddComponent<UISlider>();
-            var record = slider.gameObject.AddComponent<SliderRecord>();
+            var record = Make("SliderRecord", replay).AddComponent<SliderRecord>();   // above the slider: its Start runs before the slider's load notice
+            slider = record.gameObject.AddComponent<UISlider>();
             slider.onChange.Add(new EventDelegate(record.OnValueChange));
             record.currentMenuGO = replay;
             record.POnChangeAToManualGO = confirm = Make("Confirm");
@@ -182,7 +217,6 @@ public class PhotoRecordTests : SceneTest
             yes.menuReplayGO = replay;
         });
         EngineHost.Step();
-        slider.value = 0.5f;   // taken as the load: NGUI's slider reports its value once at Start, the stand-in does not
         slider.value = 0f;
         Assert.True(confirm.activeSelf);
         Assert.False(replay.activeSelf);

@@ -140,6 +140,7 @@ public class WheelLightTests : SceneTest
         BuySuspension.BuySuspensionNow(Id, 1);
         w.settings.SetActive(false);
         w.settings.SetActive(true);
+        EngineHost.Step();   // shown for a frame before the player moves a slider
         Assert.True(w.height.gameObject.activeSelf && w.camber.gameObject.activeSelf && w.suspensionBtn.activeSelf);
         w.size.value = 1f;
         Assert.Equal(1.5f, Find(w.g, "wheel_lf").localScale.y);
@@ -165,6 +166,7 @@ public class WheelLightTests : SceneTest
         w.settings.SetActive(false);
         w.g.changeCar.ChangeCarNow(30);
         w.settings.SetActive(true);
+        EngineHost.Step();
         w.size.value = 1f;
         Assert.Equal(2f, Find(w.g, "wheel_lf").localScale.y);
     }

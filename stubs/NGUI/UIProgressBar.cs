@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UIProgressBar and the controls built on it (UISlider, UIScrollBar): value runs
-// from 0 to 1 and a change raises onChange with UIProgressBar.current set.
+// from 0 to 1; as in NGUI, Start raises onChange once and afterwards a change raises it, with
+// UIProgressBar.current set.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,6 +12,8 @@ public class UIProgressBar : MonoBehaviour
 
     [SerializeField] protected float mValue = 1f;
 
+    [System.NonSerialized] bool mStarted;
+
     public float value
     {
         get { return mValue; }
@@ -19,12 +22,23 @@ public class UIProgressBar : MonoBehaviour
             float val = Mathf.Clamp01(value);
             if (mValue == val) return;
             mValue = val;
-            if (current == null)
-            {
-                current = this;
-                EventDelegate.Execute(onChange);
-                current = null;
-            }
+            if (mStarted) Notify();
+        }
+    }
+
+    protected void Start()
+    {
+        mStarted = true;
+        Notify();
+    }
+
+    void Notify()
+    {
+        if (current == null)
+        {
+            current = this;
+            EventDelegate.Execute(onChange);
+            current = null;
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Everyplay video recording SDK: recording is supported; it keeps the recording, paused,
-// face cam and metadata state and raises RecordingStarted / RecordingStopped. Nothing is captured.
+// face cam and metadata state and raises RecordingStarted / RecordingStopped. Nothing is captured or shown;
+// it keeps that the last recording was played back and that the sharing modal was opened.
 using System.Collections.Generic;
 
 public static class Everyplay
@@ -17,6 +18,10 @@ public static class Everyplay
 
     // The metadata last set for the recording.
     public static readonly Dictionary<string, object> Metadata = new Dictionary<string, object>();
+
+    // Set by PlayLastRecording and ShowSharingModal.
+    public static bool LastRecordingPlayed;
+    public static bool SharingModalShown;
 
     public static bool IsRecordingSupported()
     {
@@ -78,10 +83,12 @@ public static class Everyplay
 
     public static void PlayLastRecording()
     {
+        LastRecordingPlayed = true;
     }
 
     public static void ShowSharingModal()
     {
+        SharingModalShown = true;
     }
 
     public static void FaceCamStartSession()
