@@ -36,7 +36,10 @@ static class Program
         Tap(btnSettings);
         Tap(settingsMenu.GetComponentInChildren<UpdateMenus>());
         Tap(garage.next);
-        Console.WriteLine("  " + garage.price.lblCarName.text + ", " + garage.price.lblPrice.text);
+        if (garage.price.gameObject.activeSelf)
+            Console.WriteLine("  " + garage.price.lblCarName.text + ", " + garage.price.lblPrice.text);
+        else
+            Console.WriteLine("  " + garage.closedCar.lblCarName.text + ", " + garage.closedCar.lblCarInfo.text);
         Tap(garage.buy);
         EngineHost.Run(0.1f);
         Console.WriteLine("  sync: " + garage.syncStatus.text);
