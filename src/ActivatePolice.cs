@@ -25,22 +25,6 @@ public class ActivatePolice : MonoBehaviour
 		SetPositionPanel.obj.ResizeWithPolice(true);
 	}
 
-	/// <summary>
-	/// The slider shows the nearest active police car: 1 at its lane's spawn distance, 0 at the
-	/// player's car.
-	/// </summary>
-	void Update()
-	{
-		float nearest = 1f;
-		foreach (ScriptPolice police in CreateSmartTraffic.obj.listActivePolice)
-		{
-			SmartAICar2_3 car = police.GetComponent<SmartAICar2_3>();
-			float spawnDistance = EnvironmentSettings.obj.RoadLanes[car.EnvLaneNumSrc].spawnDistance;
-			nearest = Mathf.Min(nearest, (car.transform.position - Player.carPosition).magnitude / spawnDistance);
-		}
-		ReferenceSliderDistance.obj.GetComponent<UISlider>().value = nearest;
-	}
-
 	void OnDisable()
 	{
 		CreateSmartTraffic.obj.listActivePolice.Remove(scriptPolice);
