@@ -32,24 +32,15 @@ public class MobileCarController : CarController
         brake = brakengui ? 1f : 0f;
         handbrake = handbrakengui ? 1f : 0f;
 
-        // A press of a gear button shifts once; the flag is cleared here.
-        if (geardowngui)
+        // A press of a gear button shifts once, within the gears; the flags are cleared here.
+        if (geardowngui || gearupgui)
         {
-            geardowngui = false;
             Drivetrain drivetrain = GetComponent<Drivetrain>();
-            if (drivetrain != null && drivetrain.gear > 0)
+            if (drivetrain != null)
             {
-                drivetrain.gear--;
+                drivetrain.gear = Mathf.Clamp(drivetrain.gear + (gearupgui ? 1 : 0) - (geardowngui ? 1 : 0), 0, drivetrain.gearRatios.Length - 1);
             }
-        }
-        if (gearupgui)
-        {
-            gearupgui = false;
-            Drivetrain drivetrain = GetComponent<Drivetrain>();
-            if (drivetrain != null && drivetrain.gear < drivetrain.gearRatios.Length - 1)
-            {
-                drivetrain.gear++;
-            }
+            geardowngui = gearupgui = false;
         }
     }
 }
