@@ -12,7 +12,7 @@ public class ChangeFog : MonoBehaviour {
 	public void OnValueChange(){
 		// Applies fog at once as well as saving it.
 		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetBool ("Fog", toggle.value);
-		Settings.obj.SetFog (toggle.value);
+		if (Settings.obj != null) Settings.obj.SetFog (toggle.value);
 
 	}
 }

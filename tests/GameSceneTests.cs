@@ -225,6 +225,27 @@ public class GameSceneTests : SceneTest
     }
 
     [Fact]
+    public void GarageFogToggleOnANewInstallSavesOnAndOffAndTheFirstRunShowsIt()
+    {
+        UIToggle toggle = null;
+        EngineHost.Build(() =>
+        {
+            toggle = Make("Fog").AddComponent<UIToggle>();
+            var fog = toggle.gameObject.AddComponent<ChangeFog>();
+            fog.toggle = toggle;
+            toggle.onChange.Add(new EventDelegate(fog.OnValueChange));
+        });
+        Tap(toggle);
+        Assert.True(ObscuredPrefs.GetBool("Fog"));
+        Tap(toggle);
+        Assert.False(ObscuredPrefs.GetBool("Fog"));
+        Tap(toggle);
+
+        LoadGame();
+        Assert.Same(CreatePlayer.currentCar.transform, CreatePlayer.obj.fogGO.transform.parent);
+    }
+
+    [Fact]
     public void ANarrowScreenGetsTheIpadControlsWhoseThrottleDrivesAndBrakeSlows()
     {
         Screen.width = 1024;
