@@ -64,9 +64,14 @@ public class CreatePlayer : MonoBehaviour
 		{
 			SetEngine(car, idCar, drivetrain);
 		}
-		if (use.useTransmisionUpgrade && ObscuredPrefs.GetBool("IsBuyedTransmissionUpgrade" + idCar))
+		// Saved only for a bought element with gear ratios; a wheel-drive element alone keeps the prefab's.
+		int transmisionId = ObscuredPrefs.GetInt("LastBuyedDrivetrainId" + idCar, -1);
+		if (use.useTransmisionUpgrade && transmisionId >= 0)
 		{
-			drivetrain.gearRatios = car.transmisionUpgrade[ObscuredPrefs.GetInt("LastBuyedDrivetrainId" + idCar)].gearRatio;
+			TransmisionUpgrade transmision = car.transmisionUpgrade[transmisionId];
+			drivetrain.gearRatios = transmision.gearRatio;
+			drivetrain.finalDriveRatio = transmision.finalDriveRatio;
+			drivetrain.shiftTime = transmision.shiftTime;
 		}
 		Axles axles = currentCar.GetComponent<Axles>();
 		if (use.useBrakeUpgrade)
@@ -106,6 +111,13 @@ public class CreatePlayer : MonoBehaviour
 				drivetrain.maxRPM = engine.maxRPM;
 				drivetrain.shiftUpRPM = engine.shiftUpRPM;
 				drivetrain.shiftDownRPM = engine.shiftDownRp;
+				drivetrain.maxPower = engine.maxPower;
+				drivetrain.maxPowerRPM = engine.maxPowerRPM;
+				drivetrain.maxTorque = engine.maxTorque;
+				drivetrain.maxTorqueRPM = engine.maxTorqueRPM;
+				drivetrain.engineInertia = engine.engineInertia;
+				drivetrain.drivetrainInertia = engine.drivetrainInertia;
+				drivetrain.engineFrictionFactor = engine.engineFrictionFactor;
 				return;
 			}
 		}

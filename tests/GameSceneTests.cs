@@ -92,9 +92,12 @@ public class GameSceneTests : SceneTest
         car.GetComponent<Axles>().rearAxle = new Axle { powered = true, brakeFrictionTorque = 800 };
         return new CarInfo
         {
-            idGoogplePlay = id, carPrefab = EngineHost.Prefab(car), transmisionUpgrade = new TransmisionUpgrade[0],
+            idGoogplePlay = id, carPrefab = EngineHost.Prefab(car),
+            transmisionUpgrade = new[] { new TransmisionUpgrade { wheelDrive = true, gearRatio = new float[0] },
+                new TransmisionUpgrade { gearRatio = new[] { -9f, 0f, 12f, 8f }, finalDriveRatio = 3.9f, shiftTime = 0.3f } },
             engineUpgrade = new[] { new EngineUpgrade { minRPM = 800f, maxRPM = 7000f, shiftUpRPM = 6000f, shiftDownRp = 2500f },
-                new EngineUpgrade { minRPM = 900f, maxRPM = 8500f, shiftUpRPM = 7500f, shiftDownRp = 3000f } },
+                new EngineUpgrade { minRPM = 900f, maxRPM = 8500f, shiftUpRPM = 7500f, shiftDownRp = 3000f, maxPower = 300f, maxPowerRPM = 6500f,
+                    maxTorque = 390f, maxTorqueRPM = 4500f, engineInertia = 0.3f, drivetrainInertia = 0.02f, engineFrictionFactor = 0.25f } },
             suspensionUpgrade = new[] { new SuspensionUpgrade { suspensionRate = 5000f } },
             brakeUpgrade = new[] { new BrakeUpgrade { brakeFrictionTorque = 1000 }, new BrakeUpgrade { brakeFrictionTorque = 1500 } },
         };
@@ -143,11 +146,16 @@ public class GameSceneTests : SceneTest
         ObscuredPrefs.SetBool("2IsBuyedElement1", true);
         ObscuredPrefs.SetBool("2IsBuyedElementSuspension0", true);
         ObscuredPrefs.SetInt("MaterialId2", 1);
+        ObscuredPrefs.SetBool("IsBuyedTransmissionUpgrade2", true);
+        ObscuredPrefs.SetInt("LastBuyedDrivetrainId2", 1);
         LoadGame();
 
         Assert.Equal("Car2(Clone)", CreatePlayer.currentCar.name);
         Assert.Same(CreatePlayer.currentCar.transform, Player.myTransform);
-        Assert.Equal(8500f, Drive().maxRPM);
+        var d = Drive();
+        Assert.Equal(new[] { 8500f, 300f, 6500f, 390f, 4500f, 0.3f, 0.02f, 0.25f },
+            new[] { d.maxRPM, d.maxPower, d.maxPowerRPM, d.maxTorque, d.maxTorqueRPM, d.engineInertia, d.drivetrainInertia, d.engineFrictionFactor });
+        Assert.True(d.gearRatios[2] == 12f && d.finalDriveRatio == 3.9f && d.shiftTime == 0.3f);
         Assert.Equal(5000f, CreatePlayer.currentCar.GetComponent<Axles>().frontAxle.suspensionRate);
         Assert.Equal(Color.red, SetCarInfo.obj.materialCars[1].color);
         Assert.True(iphone.activeSelf && NitroButton());
@@ -167,10 +175,12 @@ public class GameSceneTests : SceneTest
     {
         ObscuredPrefs.SetInt("IdCar", 2);
         ObscuredPrefs.SetBool("2IsBuyedElementBrake1", true);
+        ObscuredPrefs.SetBool("IsBuyedTransmissionUpgrade2", true);   // a wheel-drive element, with no ratios
         ObscuredPrefs.SetBool("WheelDrive2", true);
         ObscuredPrefs.SetString("DRIVEWHEELS2", "FWD");
         ObscuredPrefs.SetBool("ABS2", true);
         LoadGame();
+        Assert.Equal(SetCarInfo.obj.cars[1].carPrefab.GetComponent<Drivetrain>().gearRatios, Drive().gearRatios);
         var axles = CreatePlayer.currentCar.GetComponent<Axles>();
         Assert.True(axles.rearAxle.brakeFrictionTorque == 1500f && axles.frontAxle.powered && !axles.rearAxle.powered);
         Assert.True(CreatePlayer.currentCar.GetComponent<CarController>().ABS);

@@ -17,6 +17,11 @@ public class Drivetrain : MonoBehaviour
     public float shiftUpRPM = 6000f;
     public float shiftDownRPM = 2500f;
     public float rpm;
+
+    // Engine and gearbox values the garage's upgrades set; the arithmetic below does not use them.
+    public float maxPower, maxPowerRPM, maxTorque, maxTorqueRPM;
+    public float engineInertia, drivetrainInertia, engineFrictionFactor;
+    public float finalDriveRatio, shiftTime;
     public float startEngineAngularVelo;
 
     // Speed along the car's forward axis in m/s (negative when rolling backwards).
