@@ -26,7 +26,7 @@ public class CarCameraScriptForMenu : MonoBehaviour
     public float speedRotationHeight = 2f;
     public float minHeight;
     public float maxHeight = 3f;
-    private float maxAngle;
+    private float maxAngle = 360f;
     public bool activateRotateRight = true;
     public bool activateRotateHeight = true;
     public bool inverseHeight;
@@ -74,8 +74,7 @@ public class CarCameraScriptForMenu : MonoBehaviour
                     }
                 }
 
-                // maxAngle is never assigned here, so it stays 0 unless set elsewhere, and any
-                // nonzero angle is reset at once.
+                // A full turn (maxAngle) is the same yaw as zero.
                 if (Mathf.Abs(DefaultAngle1) >= maxAngle)
                 {
                     DefaultAngle1 = 0f;
@@ -140,8 +139,7 @@ public class CarCameraScriptForMenu : MonoBehaviour
     /// </summary>
     void LateUpdate()
     {
-        // rotationVector is never changed here, so the wanted yaw is always 0.
-        float wantedRotationAngle = rotationVector.y;
+        float wantedRotationAngle = DefaultAngle1;
         float wantedHeight = car.position.y + _height;
 
         float currentRotationAngle = transform.eulerAngles.y;

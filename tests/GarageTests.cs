@@ -185,6 +185,11 @@ public class GarageTests : SceneTest
         UICamera.Notify(touch, "OnPress", false);
         Assert.True(view.animationRotate.enabled);
         Assert.Equal(-6.4f, camera.transform.position.z, 3);
+        var orbit = camera.GetComponent<CarCameraScriptForMenu>();
+        orbit.speedRotationRight = 90f;
+        orbit.DefaultAngle = 100f;   // one step: the camera orbits a quarter turn to the car's side
+        EngineHost.Run(4f);
+        Assert.Equal(-6.4f, camera.transform.position.x, 1);
 
         view.gameObject.SetActive(true);
         Assert.False(view.animationRotate.enabled || touch.activeSelf);
