@@ -80,10 +80,9 @@ public class AnimationCameraMenuTuning : MonoBehaviour
 			this.diferencePosition = currentPosCar - initialPosCar;
 			this.finalPosition = SetCarInfo.obj.cars[this.indexCar].tuningUpgradeArr[this.tuningElementId].positionCamera;
 			this.finalPosition += this.diferencePosition;
-			// Quaternion.Lerp turns the short way. The camera's Euler Lerp on the next line goes
-			// component-wise, so 350 to 10 sweeps 340 degrees.
+			// Quaternion.Lerp turns the short way, for the car and the camera alike.
 			Quaternion rotationCar = Quaternion.Lerp(Quaternion.Euler(new Vector3(0f, this.initialRotationCar.y, 0f)), Quaternion.Euler(new Vector3(0f, this.finalRotationCar.y, 0f)), i);
-			Vector3 rotationCamera = Vector3.Lerp(this.initialRotationCamera, this.finalRotationCamera, i);
+			Vector3 rotationCamera = Quaternion.Lerp(Quaternion.Euler(this.initialRotationCamera), Quaternion.Euler(this.finalRotationCamera), i).eulerAngles;
 			this.currentCar.transform.rotation = rotationCar;
 			this.target.transform.localEulerAngles = rotationCamera;
 			this.target.transform.localPosition = Vector3.Lerp(this.initialPosition, this.finalPosition, i);

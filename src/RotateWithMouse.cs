@@ -15,6 +15,7 @@ public class RotateWithMouse : MonoBehaviour
     private float totalPixeli;
     private float dpi;
     private int screenSize;
+    private float lastMouseX;
 
     void Start()
     {
@@ -37,9 +38,8 @@ public class RotateWithMouse : MonoBehaviour
             if (Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit))
             {
                 float knewHow = 0;
-                // GetTouch(0) requires an active touch; mouse-only input leaves no touch to read.
-                Touch tempTouch = Input.GetTouch(0);
-                float value = tempTouch.deltaPosition.x;
+                // Without a touch (mouse only) the mouse's move since the last frame is the swipe.
+                float value = Input.touchCount > 0 ? Input.GetTouch(0).deltaPosition.x : Input.mousePosition.x - lastMouseX;
                 if (value != 0)
                 {
                     // Convert the swipe to inches and scale by the screen's long side; a
@@ -69,6 +69,7 @@ public class RotateWithMouse : MonoBehaviour
                 }
             }
         }
+        lastMouseX = Input.mousePosition.x;
     }
 
     void OnPress(bool isPressed1)
