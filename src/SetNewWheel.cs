@@ -134,15 +134,15 @@ public class SetNewWheel : MonoBehaviour {
 				localScaleT = Mathf.Lerp(initialWheelScale, maxWheelScaleYZ,WheelScaleRearYZ);
 
 				float localScale;
-				// Both branches compute radius * (1 + |1 - scale|). For example, with radius 0.3,
-				// a scale of 1.2 gives 0.36 and so does a scale of 0.8.
+				// Both branches compute radius * scale. For example, with radius 0.3, a scale of
+				// 1.2 gives 0.36 and a scale of 0.8 gives 0.24.
 				localScale = 1f - localScaleY;
 				if(localScale < 0)
 				{
 					setRadiusYZ = radius - localScale * radius;
 				}
 				else{
-					setRadiusYZ = radius + localScale * radius;
+					setRadiusYZ = radius - localScale * radius;
 				}
 
 				localScale = 1f - localScaleT;
@@ -151,7 +151,7 @@ public class SetNewWheel : MonoBehaviour {
 					setRadiusT = radius - localScale * radius;
 				}
 				else{
-					setRadiusT = radius + localScale * radius;
+					setRadiusT = radius - localScale * radius;
 				}
 
 				localScale = 1f - localScaleX;
@@ -160,7 +160,7 @@ public class SetNewWheel : MonoBehaviour {
 					setWidth = width - localScale * width;
 				}
 				else{
-					setWidth = width + localScale * width;
+					setWidth = width - localScale * width;
 				}
 
 				localScale = 1f - localScaleZ;
@@ -169,7 +169,7 @@ public class SetNewWheel : MonoBehaviour {
 					setWidthT = width - localScale * width;
 				}
 				else{
-					setWidthT = width + localScale * width;
+					setWidthT = width - localScale * width;
 				}
 			}
 		}

@@ -171,6 +171,20 @@ public class WheelLightTests : SceneTest
         Assert.Equal(2f, Find(w.g, "wheel_lf").localScale.y);
     }
 
+    [Fact]
+    public void ABoughtWheelScaledBelowOneGetsASmallerRadiusAndWidth()
+    {
+        ObscuredPrefs.SetInt("IdWheel" + Id, 1);
+        ObscuredPrefs.SetBool(Id + "IsBuyedElementWheel1", true);
+        var g = Garage.Build(s => s.info.cars[1].initialWheelScale = 0.8f);
+        EngineHost.Step();
+        g.changeCar.ChangeCarNow(Id);
+        var wheel = g.changeCar.currentCar.GetComponent<Axles>().frontAxle.leftWheel;
+        Assert.Equal(0.8f, Find(g, "wheel_lf").localScale.y);
+        Assert.Equal(0.256f, wheel.radius, 3);
+        Assert.Equal(0.16f, wheel.width, 3);
+    }
+
     class Picks<T> where T : Component { public GameObject menu, buy, close, install, uninstall, back; }
 
     /// <summary>Head light or neon menu: CreateElements* on it, the scroll controller on its view; a tap centres an item.</summary>
