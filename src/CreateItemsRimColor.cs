@@ -73,20 +73,20 @@ public class CreateItemsRimColor : MonoBehaviour
 	/// </summary>
 	void OnEnable ()
 	{
-		// Clears a pending spring target so it does not pull the panel away from the restored
-		// position.
+		index = ObscuredPrefs.GetInt ("MaterialIdRim" + ChangeCar.obj.idCurrentCar);
+		// Points a pending spring at the restored position so it does not pull the panel away
+		// from it.
 		var sp = scrollView.GetComponent <SpringPanel> ();
 		if (sp != null) {
 			var spPos = sp.target;
 			if (scrollView.movement == UIScrollView.Movement.Vertical) {
-				spPos.y = 0f;
+				spPos.y = size * index;
 			}
 			else {
-				spPos.x = 0f;
+				spPos.x = panelGO.transform.localPosition.x;
 			}
 			sp.target = spPos;
 		}
-		index = ObscuredPrefs.GetInt ("MaterialIdRim" + ChangeCar.obj.idCurrentCar);
 
 		var pos = panelGO.transform.localPosition;
 		// Offset is itemSize times index, e.g. 80 and index 3 give 240; clipOffset moves the
