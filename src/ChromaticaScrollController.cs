@@ -80,6 +80,8 @@ public class ChromaticaScrollController : MonoBehaviour {
 	
 	public void OnFinish(){
 		
+		// The settled item is applied at once, however few frames the drag took.
+		frame = maxFrame;
 		DetermineCentralElement();
 		
 		scrollStart = false;
