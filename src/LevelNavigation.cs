@@ -278,13 +278,12 @@ public class LevelNavigation : MonoBehaviour
     }
 
     /// <summary>
-    /// Swaps every mini preview to the day or night texture, then shows the matching lock only on
-    /// the centred item if it is closed.
+    /// Swaps every mini preview to the day or night texture, then shows the matching lock on every
+    /// closed item.
     /// </summary>
     public void ChangeTextureDayNight()
     {
         bool day = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("Day");
-        int indexCurrentLevelDayNight = DetermineCentralElement();
 
         for (int i = 0; i < nrTotalLevels; i++)
         {
@@ -293,20 +292,23 @@ public class LevelNavigation : MonoBehaviour
             else
                 dataLevels[i].textureLevel.mainTexture = SetLevelInfo.obj.levels[i].textureNightMini;
         }
-        int indexId = ConvertIdToGPId.ToIdGPForLevel(indexCurrentLevelDayNight);
-        bool isOpen = ObscuredPrefs.GetBool("IsOpenLevel" + indexId.ToString());
-
-        if (!isOpen)
+        for (int indexCurrentLevelDayNight = 0; indexCurrentLevelDayNight < nrTotalLevels; indexCurrentLevelDayNight++)
         {
-            if (day)
+            int indexId = ConvertIdToGPId.ToIdGPForLevel(indexCurrentLevelDayNight);
+            bool isOpen = ObscuredPrefs.GetBool("IsOpenLevel" + indexId.ToString());
+
+            if (!isOpen)
             {
-                dataLevels[indexCurrentLevelDayNight].textureLockDayGO.SetActive(true);
-                dataLevels[indexCurrentLevelDayNight].textureLockNightGO.SetActive(false);
-            }
-            else
-            {
-                dataLevels[indexCurrentLevelDayNight].textureLockDayGO.SetActive(false);
-                dataLevels[indexCurrentLevelDayNight].textureLockNightGO.SetActive(true);
+                if (day)
+                {
+                    dataLevels[indexCurrentLevelDayNight].textureLockDayGO.SetActive(true);
+                    dataLevels[indexCurrentLevelDayNight].textureLockNightGO.SetActive(false);
+                }
+                else
+                {
+                    dataLevels[indexCurrentLevelDayNight].textureLockDayGO.SetActive(false);
+                    dataLevels[indexCurrentLevelDayNight].textureLockNightGO.SetActive(true);
+                }
             }
         }
     }
