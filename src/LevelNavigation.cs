@@ -278,12 +278,13 @@ public class LevelNavigation : MonoBehaviour
     }
 
     /// <summary>
-    /// Swaps every mini preview to the day or night texture, then shows the matching lock on every
-    /// closed item.
+    /// Swaps every mini preview to the day or night texture, then shows the matching lock only on
+    /// the centred item if it is closed.
     /// </summary>
     public void ChangeTextureDayNight()
     {
         bool day = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("Day");
+        int indexCurrentLevelDayNight = DetermineCentralElement();
 
         for (int i = 0; i < nrTotalLevels; i++)
         {
@@ -292,23 +293,20 @@ public class LevelNavigation : MonoBehaviour
             else
                 dataLevels[i].textureLevel.mainTexture = SetLevelInfo.obj.levels[i].textureNightMini;
         }
-        for (int indexCurrentLevelDayNight = 0; indexCurrentLevelDayNight < nrTotalLevels; indexCurrentLevelDayNight++)
-        {
-            int indexId = ConvertIdToGPId.ToIdGPForLevel(indexCurrentLevelDayNight);
-            bool isOpen = ObscuredPrefs.GetBool("IsOpenLevel" + indexId.ToString());
+        int indexId = ConvertIdToGPId.ToIdGPForLevel(indexCurrentLevelDayNight);
+        bool isOpen = ObscuredPrefs.GetBool("IsOpenLevel" + indexId.ToString());
 
-            if (!isOpen)
+        if (!isOpen)
+        {
+            if (day)
             {
-                if (day)
-                {
-                    dataLevels[indexCurrentLevelDayNight].textureLockDayGO.SetActive(true);
-                    dataLevels[indexCurrentLevelDayNight].textureLockNightGO.SetActive(false);
-                }
-                else
-                {
-                    dataLevels[indexCurrentLevelDayNight].textureLockDayGO.SetActive(false);
-                    dataLevels[indexCurrentLevelDayNight].textureLockNightGO.SetActive(true);
-                }
+                dataLevels[indexCurrentLevelDayNight].textureLockDayGO.SetActive(true);
+                dataLevels[indexCurrentLevelDayNight].textureLockNightGO.SetActive(false);
+            }
+            else
+            {
+                dataLevels[indexCurrentLevelDayNight].textureLockDayGO.SetActive(false);
+                dataLevels[indexCurrentLevelDayNight].textureLockNightGO.SetActive(true);
             }
         }
     }
