@@ -9,8 +9,6 @@ public class SetRangeOfView : MonoBehaviour
 
     void Awake()
     {
-        // A device set to the highest saved quality level counts as powerful.
-        powerfulDevice = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("GraphicsLevel") == QualitySettings.names.Length - 1;
     }
 
     void Start()

@@ -118,20 +118,6 @@ public class SettingsTests : SceneTest
     }
 
     [Fact]
-    public void ViewRangeOnTheHighestQualityKeepsTheWholeMaximum()
-    {
-        ObscuredPrefs.SetInt("GraphicsLevel", 2);
-        EngineHost.Build(() =>
-        {
-            var range = Make("Range").AddComponent<SetRangeOfView>();
-            range.minValue = 100;
-            range.maxValue = 1000;
-        });
-        EngineHost.Step();
-        Assert.Equal(1000, ObscuredPrefs.GetInt("RangeMax"));
-    }
-
-    [Fact]
     public void TouchControlSavesItAndHidesTheGearButtons()
     {
         ObscuredPrefs.SetInt("IdControl", 1);
