@@ -276,6 +276,9 @@ public class CarCameraFrontScript : MonoBehaviour
 
                         total = angleAtTarget + angleAtTransition;
 
+                        // A transition still running is stopped, so its legs do not fight the new one.
+                        StopAllCoroutines();
+                        isSecondAnimation = false;
                         StartCoroutine(AnimationCamera());
                     }
                     else
@@ -322,6 +325,9 @@ public class CarCameraFrontScript : MonoBehaviour
 
                         total = angleAtTarget + angleAtTransition;
 
+                        // A transition still running is stopped, so its legs do not fight the new one.
+                        StopAllCoroutines();
+                        isSecondAnimation = false;
                         StartCoroutine(AnimationCamera());
                     }
                     else
@@ -681,23 +687,22 @@ public class CarCameraFrontScript : MonoBehaviour
             x = Input.acceleration.x;
             y = Input.acceleration.y;
             // Atan2 of x against negative y is 0 when the device is held upright and grows as it
-            // rolls.
-            tempVelueAngle = Mathf.Atan2(x, -y);
+            // rolls; 57.29578 converts radians to degrees.
+            tempVelueAngle = 57.29578f * Mathf.Atan2(x, -y);
             
             if (forZ)
             {
                 if (limitAngleZ != 0)
                 {
-                    // 57.29578 converts radians to degrees; with a limit of 0 the angle stays
-                    // unclamped and in radians.
-                    tempVelueAngle = Mathf.Clamp(57.29578f * tempVelueAngle, -limitAngleZ, limitAngleZ);
+                    // With a limit of 0 the angle stays unclamped.
+                    tempVelueAngle = Mathf.Clamp(tempVelueAngle, -limitAngleZ, limitAngleZ);
                 }
             }
             else
             {
                 if (limitAngleY != 0)
                 {
-                    tempVelueAngle = Mathf.Clamp(57.29578f * tempVelueAngle, -limitAngleY, limitAngleY);
+                    tempVelueAngle = Mathf.Clamp(tempVelueAngle, -limitAngleY, limitAngleY);
                 }
             }
             if (forZ)

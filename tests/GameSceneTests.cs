@@ -353,4 +353,44 @@ public class GameSceneTests : SceneTest
         // Each frame's drag of 100 px on a 1920 px, 400 dpi screen turns 150 * 100 / 1920 degrees, flipped.
         Assert.Equal(10f - 4 * 150f * 100f / 1920f, Mathf.DeltaAngle(0f, front.transform.localEulerAngles.y), 2);
     }
+
+    [Fact]
+    public void TiltControlTurnsTheInCarViewByTheDeviceRollInDegrees()
+    {
+        ObscuredPrefs.SetInt("IdControl", 1);
+        ObscuredPrefs.SetInt("IdCamera0", 1);
+        LoadGame();
+        var front = changeCamera.obj.cameras[1].GetComponent<CarCameraFrontScript>();
+        Input.acceleration = new Vector3(0.5f, -0.8660254f, 0f);   // rolled 30 degrees, no tilt limits set
+        try { EngineHost.Step(); }
+        finally { Input.acceleration = Vector3.zero; }
+        Assert.Equal(40f, front.transform.localEulerAngles.y, 2);
+        Assert.Equal(30f, front.transform.localEulerAngles.z, 2);
+    }
+
+    [Fact]
+    public void LeavingReverseDuringTheSwingTurnsTheInCarViewStraightBackToTheFront()
+    {
+        ObscuredPrefs.SetInt("IdControl", 2);   // button steering, manual gears
+        ObscuredPrefs.SetInt("IdCamera0", 1);
+        LoadGame();
+        var front = changeCamera.obj.cameras[1].GetComponent<CarCameraFrontScript>();
+        (front.time, front.transitRotation, front.targetRotation) = (1f, new Vector3(0f, 20f, 0f), new Vector3(0f, 180f, 0f));
+        Press<DecrementGear>(iphone, true);
+        Press<IncrementSpeed>(iphone, true);
+        for (int i = 0; i < 300 && !front.isInBackView; i++) EngineHost.Step();
+        EngineHost.Run(0.2f);   // the swing is past the transit point, turning toward the rear
+        Press<IncrementGear>(iphone, true);   // out of reverse, into neutral
+        EngineHost.Run(0.05f);
+        float last = front.transform.localEulerAngles.y;
+        Assert.True(last > 20f, last.ToString());
+        for (int i = 0; i < 120; i++)
+        {
+            EngineHost.Step();
+            float y = front.transform.localEulerAngles.y;
+            Assert.True(y <= last + 0.01f, last + " then " + y);   // turns only back toward the front
+            last = y;
+        }
+        Assert.Equal(10f, last, 2);
+    }
 }
