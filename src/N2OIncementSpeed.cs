@@ -38,7 +38,8 @@ public class N2OIncementSpeed : MonoBehaviour
 
 	void OnDisable ()
 	{
-		// Disabling while held gets no release event, so the flag is cleared here.
+		// Disabling while held gets no release event, so the flags are cleared here.
+		MobileCarController.throttlengui = false;
 		isPressedBtn = false;
 	}
 
