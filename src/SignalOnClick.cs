@@ -27,10 +27,8 @@ public class SignalOnClick : MonoBehaviour, IPointerUpHandler, IPointerDownHandl
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        if (!changeCameraWithButton.photoModePause && Time.timeScale != 0)
-        {
-            StopSignal();
-        }
+        // A release always stops the horn, also one held into a pause.
+        StopSignal();
     }
 
     public void StartSignal()
