@@ -227,8 +227,10 @@ public class CreateSmartTraffic : MonoBehaviour
                 }
                 else
                 {
-                    numberMainLane = (rl.spawnDistance * 2) / rl.carsCount;
-                    numberBackLane = (rl.spawnDistance * 2) / rl.carsCount;
+                    // Each group holds half the cars. Example: 4 cars and spawnDistance 200 give
+                    // 200-unit slots in both groups.
+                    numberMainLane = (rl.spawnDistance * 2) / (rl.carsCount / 2);
+                    numberBackLane = (rl.spawnDistance * 2) / (rl.carsCount / 2);
                 }
             }
             else

@@ -123,6 +123,18 @@ public class TrafficTests : SceneTest
         }
     }
 
+    // Near an intersection a lane's cars alternate between two groups, each spread over twice the spawn distance.
+    [Fact]
+    public void NearAnIntersectionAnEvenLaneFillsItsFarSlotsToo()
+    {
+        BuildRoad(() => new[] { Lane(0, DIRECT, 4, Car()) });
+        EngineHost.Build(() => Make("Intersection").AddComponent<DistanceAtIntersection>());
+        CreateSmartTraffic.isNearIntersection = true;
+        Random.InitState(1);   // a draw where neither far car falls past the spawn range and waits in the queue
+        EngineHost.Step();
+        Assert.Contains(Cars(0), c => c.transform.position.z < -100f);
+    }
+
     // Horn held: the car ahead leaves the player's lane for the other lane going its way, once released it stops.
     [Fact]
     public void HoldingTheHornMovesTheCarAheadToTheOtherLaneItsWay()
