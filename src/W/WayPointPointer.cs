@@ -380,9 +380,8 @@ namespace W
 		if (inverseDirection)
 		{
 			inverseDirection = false;
-			Vector3 result = ToNextWP(direction, forFind);
-			inverseDirection = true; 
-			return result;
+			try { return ToNextWP(direction, forFind); }
+			finally { inverseDirection = true; }
 		}
 
 

@@ -14,9 +14,9 @@ namespace W
 {
 	
 	/// <summary>
-	/// A leftLastLine below any lane index puts no limit on left moves until it is set.
+	/// Until CreateSmartTraffic sets the limits, only lane 0 is allowed.
 	/// </summary>
-	public static int leftLastLine= -1;
+	public static int leftLastLine= 0;
 	static public int rightLastLine;
 
 
@@ -107,7 +107,7 @@ namespace W
 	public override int AdjacentLane (LEFT_RIGHT direction)
 	{
 		// Numbering here is mirrored from the base: left is the lower lane. Example: lane 1 with
-		// limits -1 to 2 gives 0 going left and 2 going right.
+		// limits 0 to 2 gives 0 going left and 2 going right.
 		int candidate = (direction == LEFT_RIGHT.LEFT) ? (traficLane- 1) : (traficLane+1);
 		if (leftLastLine <= candidate && candidate <= rightLastLine) {
 			return candidate;
