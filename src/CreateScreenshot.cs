@@ -39,6 +39,11 @@ public class CreateScreenshot : MonoBehaviour
         
         int width = Screen.width;
         int height = Screen.height;
+        // The previous shot is no longer shown or shared once replaced.
+        if (screenshot != null)
+        {
+            Destroy(screenshot);
+        }
         screenshot = new Texture2D(width, height, TextureFormat.RGB24, false);
         screenshot.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         screenshot.Apply();

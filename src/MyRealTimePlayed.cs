@@ -46,7 +46,8 @@ public class MyRealTimePlayed : MonoBehaviour {
     public void OnTimmer(object sender, System.Timers.ElapsedEventArgs e) {
         // Adds a whole step per tick, so time is counted in blocks of secondsForUpdate (5 s by
         // default).
-        myRealtime += secondsForUpdate;   
+        // Atomic, so a reset or save on the main thread at the same time is not lost.
+        System.Threading.Interlocked.Add(ref myRealtime, secondsForUpdate);
     }
 
     public int GetTimePlayedAndUpdatePPrefs () {
@@ -61,6 +62,10 @@ public class MyRealTimePlayed : MonoBehaviour {
     public void SetTimePlayed(int time) {
         myRealtime = time;
         ObscuredPrefs.SetInt("TotalTimePlayed", myRealtime);
+    }
+
+    void OnEnable() {
+        aTimmer.Start();
     }
 
     void OnDisable() {
