@@ -228,8 +228,9 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; coroutines.Clear(); }
 
         public void Invoke(string methodName, float time) => invokes.Add(new Engine.Invocation(methodName, Time.time + time, -1f));
+        // As in Unity, where Invoke is InvokeRepeating with rate 0: a rate of 0 calls once.
         public void InvokeRepeating(string methodName, float time, float repeatRate)
-            => invokes.Add(new Engine.Invocation(methodName, Time.time + time, repeatRate));
+            => invokes.Add(new Engine.Invocation(methodName, Time.time + time, repeatRate == 0f ? -1f : repeatRate));
         public void CancelInvoke() => invokes.Clear();
         public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
         public bool IsInvoking(string methodName) => invokes.Any(i => i.method == methodName);
