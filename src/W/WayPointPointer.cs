@@ -197,9 +197,8 @@ namespace W
 			// Cleared around the call so a subclass override of ToFirstWP takes its non-inverted
 			// branch, then put back.
 			inverseDirection = false;
-			Vector3 result = ToFirstWP(direction);
-			inverseDirection = true; 
-			return result;
+			try { return ToFirstWP(direction); }
+			finally { inverseDirection = true; }
 		}
 
 
