@@ -32,7 +32,6 @@ public class CarCameraScriptForMenu : MonoBehaviour
     public bool inverseHeight;
     public bool inverseRight;
     public bool rotate = true;
-    private Vector3 rotationVector = new Vector3();
 
     /// <summary>
     /// Each set that differs from the last value nudges the angle by one speedRotationRight step

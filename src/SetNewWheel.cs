@@ -134,43 +134,19 @@ public class SetNewWheel : MonoBehaviour {
 				localScaleT = Mathf.Lerp(initialWheelScale, maxWheelScaleYZ,WheelScaleRearYZ);
 
 				float localScale;
-				// Both branches compute radius * scale. For example, with radius 0.3, a scale of
+				// Each size is radius (or width) * scale. For example, with radius 0.3, a scale of
 				// 1.2 gives 0.36 and a scale of 0.8 gives 0.24.
 				localScale = 1f - localScaleY;
-				if(localScale < 0)
-				{
-					setRadiusYZ = radius - localScale * radius;
-				}
-				else{
-					setRadiusYZ = radius - localScale * radius;
-				}
+				setRadiusYZ = radius - localScale * radius;
 
 				localScale = 1f - localScaleT;
-				if(localScale < 0)
-				{
-					setRadiusT = radius - localScale * radius;
-				}
-				else{
-					setRadiusT = radius - localScale * radius;
-				}
+				setRadiusT = radius - localScale * radius;
 
 				localScale = 1f - localScaleX;
-				if(localScale < 0)
-				{
-					setWidth = width - localScale * width;
-				}
-				else{
-					setWidth = width - localScale * width;
-				}
+				setWidth = width - localScale * width;
 
 				localScale = 1f - localScaleZ;
-				if(localScale < 0)
-				{
-					setWidthT = width - localScale * width;
-				}
-				else{
-					setWidthT = width - localScale * width;
-				}
+				setWidthT = width - localScale * width;
 			}
 		}
 
