@@ -7,7 +7,7 @@ public class BtnNextCar : MonoBehaviour
     public ChangeCar changeCar;
     public SetCarInfo setCarInfo;
 
-    private int nrTotalCars;
+    private int lastCarIndex;
 
     void OnEnable()
     {
@@ -21,9 +21,9 @@ public class BtnNextCar : MonoBehaviour
     IEnumerator Check()
     {
         yield return new WaitForSeconds(0);
-        // nrTotalCars holds the last valid index; OnClick relies on Check having set it.
-        nrTotalCars = setCarInfo.cars.Length - 1;
-        if (changeCar.indexCar == nrTotalCars)
+        // OnClick relies on Check having set lastCarIndex.
+        lastCarIndex = setCarInfo.cars.Length - 1;
+        if (changeCar.indexCar == lastCarIndex)
         {
             changeStateBtnNext.ChangeState(false);
         }
@@ -35,14 +35,14 @@ public class BtnNextCar : MonoBehaviour
 
     void OnClick()
     {
-        if (changeCar.indexCar < nrTotalCars)
+        if (changeCar.indexCar < lastCarIndex)
         {
             changeStateBtnSelect.ChangeState(true);
             changeCar.indexCar++;
 
             changeCar.ChangeCarNow(ConvertIdToGPId.ToIdGP(changeCar.indexCar));
 
-            if (changeCar.indexCar == nrTotalCars)
+            if (changeCar.indexCar == lastCarIndex)
             {
                 changeStateBtnNext.ChangeState(false);
             }

@@ -93,7 +93,7 @@ public class CarColorScrollController : MonoBehaviour
             maxLong = Vector3.Distance(corners[1], corners[2]) / 2f; // Дистанция от центра до нижней части панели
         }
 
-        float maxDistance = float.MaxValue;
+        float minDistance = float.MaxValue;
         int idNearest = 0;
 
 
@@ -110,16 +110,16 @@ public class CarColorScrollController : MonoBehaviour
                 posTexture.z = 0;
                 posTexture.y = 0;
             }
-            float tempDistance = Vector3.Distance(pos, posTexture);
-            if (tempDistance < maxDistance)
+            float distance = Vector3.Distance(pos, posTexture);
+            if (distance < minDistance)
             {
                 idNearest = index;
-                maxDistance = tempDistance;
+                minDistance = distance;
             }
 
             // Size falls linearly from max at the centre to min at half the panel length and stays
             // at min beyond.
-            float t = Mathf.InverseLerp(0, maxLong, tempDistance);
+            float t = Mathf.InverseLerp(0, maxLong, distance);
             float lerpValue = Mathf.Lerp(createItems.maxValueSprite, createItems.minValueSprite, t);
             float lerpBackValue = Mathf.Lerp(createItems.maxValueSpriteBack, createItems.minValueSpriteBack, t);
             CreateItemsCarColor.textures[index].width = (int)lerpValue;

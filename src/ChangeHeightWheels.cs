@@ -39,8 +39,8 @@ public class ChangeHeightWheels : MonoBehaviour {
 		float height = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetFloat (key + ChangeCar.obj.idCurrentCar.ToString ());
 		currentCar = ChangeCar.obj.currentCar;
 		if(typeWheel == TypeWheel.Front){
-			wheelFR = findChildInHierarchy (currentCar, "WheelFL").gameObject;
-			wheelFL = findChildInHierarchy (currentCar, "WheelFR").gameObject;
+			wheelFL = findChildInHierarchy (currentCar, "WheelFL").gameObject;
+			wheelFR = findChildInHierarchy (currentCar, "WheelFR").gameObject;
 		}else{
 			wheelRR = findChildInHierarchy (currentCar, "WheelRR").gameObject;
 			wheelRL = findChildInHierarchy (currentCar, "WheelRL").gameObject;
@@ -65,12 +65,12 @@ public class ChangeHeightWheels : MonoBehaviour {
 				_position.y = SetNewWheel.wheelsRearPositionY + height;
 				wheelRL.transform.localPosition = _position;
 			}else{
-				Vector3 _position = wheelFR.transform.localPosition;
-				_position.y = SetNewWheel.wheelsFrontPositionY + height;
-				wheelFR.transform.localPosition = _position;
-				_position = wheelFL.transform.localPosition;
+				Vector3 _position = wheelFL.transform.localPosition;
 				_position.y = SetNewWheel.wheelsFrontPositionY + height;
 				wheelFL.transform.localPosition = _position;
+				_position = wheelFR.transform.localPosition;
+				_position.y = SetNewWheel.wheelsFrontPositionY + height;
+				wheelFR.transform.localPosition = _position;
 			}
 		}
 	}

@@ -89,12 +89,12 @@ public class ChangeSizeWheels : MonoBehaviour
     {
         // Reads back the saved 0..1 slider value; a car with no stored value starts at the left
         // end, which is scale 1.
-        float getScale = ObscuredPrefs.GetFloat(key + ChangeCar.obj.idCurrentCar.ToString());
+        float savedSliderValue = ObscuredPrefs.GetFloat(key + ChangeCar.obj.idCurrentCar.ToString());
 
         currentCar = ChangeCar.obj.currentCar;
         indexCar = ChangeCar.obj.indexCar;
         maxScale = axis == Axis.X ? SetCarInfo.obj.cars[indexCar].maxWheelScaleX : SetCarInfo.obj.cars[indexCar].maxWheelScaleYZ;
-        slider.value = getScale;
+        slider.value = savedSliderValue;
     }
 
     public void OnValueChange()
