@@ -11,9 +11,9 @@ public class ActivateMenuNoMoneyEngine : MonoBehaviour
 
     void OnClick()
     {
-        SetInfoNoMoneyEngine temp;
-        temp = ReferenceObjectEngine.obj.menuNoMany.gameObject.GetComponent<SetInfoNoMoneyEngine>();
-        temp.idElement = idElement.idElement;
+        SetInfoNoMoneyEngine setInfo;
+        setInfo = ReferenceObjectEngine.obj.menuNoMany.gameObject.GetComponent<SetInfoNoMoneyEngine>();
+        setInfo.idElement = idElement.idElement;
         ReferenceObjectEngine.obj.menuNoMany.gameObject.SetActive(true);
         ReferenceObjectEngine.obj.menuPEngine.gameObject.SetActive(false);
     }

@@ -20,8 +20,8 @@ public class CarCameraScriptForMenu : MonoBehaviour
     public float DefaultAngle1;
     private float precAngleValue = 1f;
     private float precHeightValue = 1f;
-    private float tempValue1;
-    private float tempValue2;
+    private float angleInput;
+    private float heightInput;
     public float speedRotationRight = 2f;
     public float speedRotationHeight = 2f;
     public float minHeight;
@@ -51,14 +51,14 @@ public class CarCameraScriptForMenu : MonoBehaviour
                 precAngleValue = value;
                 if (inverseRight)
                 {
-                    tempValue1 = -value;
+                    angleInput = -value;
                 }
                 else
                 {
-                    tempValue1 = value;
+                    angleInput = value;
                 }
 
-                if (tempValue1 > DefaultAngle1)
+                if (angleInput > DefaultAngle1)
                 {
                     if (DefaultAngle1 <= maxAngle)
                     {
@@ -99,13 +99,13 @@ public class CarCameraScriptForMenu : MonoBehaviour
                 precHeightValue = value;
                 if (inverseHeight)
                 {
-                    tempValue2 = -value;
+                    heightInput = -value;
                 }
                 else
                 {
-                    tempValue2 = value;
+                    heightInput = value;
                 }
-                if (tempValue2 > _height)
+                if (heightInput > _height)
                 {
 
                     if (_height + speedRotationHeight <= maxHeight)

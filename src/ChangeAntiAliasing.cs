@@ -8,9 +8,9 @@ public class ChangeAntiAliasing : MonoBehaviour
     void OnEnable()
     {
         // A missing key reads as false, so anti-aliasing starts off.
-        bool a = ObscuredPrefs.GetBool("AntiAliasing");
+        bool antiAliasing = ObscuredPrefs.GetBool("AntiAliasing");
 
-        if (a) {
+        if (antiAliasing) {
             toggle.value = true;
         } else {
             toggle.value = false;

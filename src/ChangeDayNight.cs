@@ -11,9 +11,9 @@ public class ChangeDayNight : MonoBehaviour {
 		void OnEnable ()
 	{
 		//получаем значение после енета меню
-		var val = ObscuredPrefs.GetBool ("Day");
+		var isDay = ObscuredPrefs.GetBool ("Day");
 		// Exactly one of the day and night labels is active at a time.
-		if (val) {
+		if (isDay) {
 			nightLable.SetActive (false);
 			dayLabel.SetActive (true);
 		}
@@ -23,7 +23,7 @@ public class ChangeDayNight : MonoBehaviour {
 		}
 
 		// Toggle set after the labels; OnValueChange then stores the same value back.
-		toggle.value = val;
+		toggle.value = isDay;
 	}
 
 	public void OnValueChange ()

@@ -4,7 +4,7 @@ public class ChangeTransparencyGlass : MonoBehaviour
 {
 	private UISlider slider;
 	private int idCurrentCar;
-	private Material mat_1;
+	private Material glassMaterial;
 
 	void Awake ()
 	{
@@ -17,7 +17,7 @@ public class ChangeTransparencyGlass : MonoBehaviour
 	/// </summary>
 	void OnEnable ()
 	{
-		mat_1 = ChangeCar.obj.currentCar.GetComponent<ReferenceMaterialGlass> ().glassMaterial;
+		glassMaterial = ChangeCar.obj.currentCar.GetComponent<ReferenceMaterialGlass> ().glassMaterial;
 		idCurrentCar = ChangeCar.obj.idCurrentCar;
 		float tranparency = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetFloat ("TransparencyGlass" + idCurrentCar);
 		slider.value = tranparency;	
@@ -29,6 +29,6 @@ public class ChangeTransparencyGlass : MonoBehaviour
 		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetFloat ("TransparencyGlass" + idCurrentCar, slider.value);
 		// Maps the slider range 0..1 to an alpha power of 0.4..0.8; for example 0.5 gives 0.6.
 		float transparecncyValue = Mathf.Lerp (0.4f, 0.8f, slider.value);
-		mat_1.SetFloat ("_AlphaPower", transparecncyValue);
+		glassMaterial.SetFloat ("_AlphaPower", transparecncyValue);
 	}
 }

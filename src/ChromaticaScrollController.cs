@@ -60,17 +60,17 @@ public class ChromaticaScrollController : MonoBehaviour {
 		
 		//Разворачиваем на текущую позицию Chromatica
 		idChromatica = ObscuredPrefs.GetInt("ChromaticaIndex");
-		Vector3 v = panelGO.transform.localPosition;
+		Vector3 panelPosition = panelGO.transform.localPosition;
 		// Restores the scroll to the saved item by moving the panel and shifting the clip offset
 		// the opposite way, so the content stays visible.
 		if(idChromatica == -1)
-			v.y = 0;
+			panelPosition.y = 0;
 		else
-			v.y = size * idChromatica;
+			panelPosition.y = size * idChromatica;
 		
 		//Присваиваем новые значения
-		panelGO.transform.localPosition = v;
-		panel.clipOffset = new Vector2(panel.clipOffset.x, -v.y);
+		panelGO.transform.localPosition = panelPosition;
+		panel.clipOffset = new Vector2(panel.clipOffset.x, -panelPosition.y);
 	}
 	
 	public void OnDragStartScroll(){
