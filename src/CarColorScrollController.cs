@@ -130,8 +130,7 @@ public class CarColorScrollController : MonoBehaviour
             CreateItemsCarColor.boxColider[index].size = new Vector3((int)lerpValue, (int)lerpValue, 0);
         }
 
-        IdCarColor tempIdColor = CreateItemsCarColor.items[idNearest].GetComponent<IdCarColor>();
-        idColor = tempIdColor.idColor;
+        idColor = CreateItemsCarColor.items[idNearest].GetComponent<IdCarColor>().idColor;
 
         // Saving and recolouring happen only on a change, not every frame of a drag.
         if (idColor != idColorOld)

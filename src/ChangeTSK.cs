@@ -13,8 +13,7 @@ public class ChangeTSK : MonoBehaviour
 	{
 		toggle = GetComponent <UIToggle> ();
 		// Read per car, so switching cars and reopening shows that car's setting.
-		var val = ObscuredPrefs.GetBool ("TCS" + ChangeCar.obj.idCurrentCar);
-		toggle.value = val;
+		toggle.value = ObscuredPrefs.GetBool ("TCS" + ChangeCar.obj.idCurrentCar);
 	}
 
 	public void OnValueChange ()

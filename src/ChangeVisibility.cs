@@ -11,8 +11,7 @@ public class ChangeVisibility : MonoBehaviour
 	{
 		minValue = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt ("RangeMin");
 		maxValue = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt ("RangeMax");
-		float tempValue = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetFloat ("GraphicsVisibility");
-		float visibilityValue = tempValue;
+		float visibilityValue = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetFloat ("GraphicsVisibility");
 		// Visibility goes linearly from RangeMin to RangeMax; for example 100..500 at 0.25 gives
 		// 200.
 		float visibility = Mathf.Lerp (minValue, maxValue, visibilityValue);
