@@ -51,7 +51,7 @@ public class CreateElementForWheel : MonoBehaviour
             // dropped.
             SetCarInfo.obj.cars[indexCar].whellUpgrade[i].cost = SetCarInfo.obj.cars[indexCar].needScoreCar * SetCarInfo.obj.upgradesPrices.wheelPricePercent / 100;
 
-            instantiateObject[i] = (GameObject)Instantiate(itemPrefab, parentPrefab.transform, false);
+            instantiateObject[i] = Instantiate(itemPrefab, parentPrefab.transform, false);
 
             IdElementForWheel idWheel = instantiateObject[i].GetComponent<IdElementForWheel>();
 

@@ -32,7 +32,7 @@ public class CreateElementsEngine : MonoBehaviour
 
         for (int i = 0; i < SetCarInfo.obj.cars[indexCar].engineUpgrade.Length; i++)
         {
-            instantiateObject[i] = Instantiate(itemPrefab, parentPrefab.transform, false) as GameObject;
+            instantiateObject[i] = Instantiate(itemPrefab, parentPrefab.transform, false);
             IdElement idElement = instantiateObject[i].GetComponent<IdElement>();
             idElement.idElement = i;
 

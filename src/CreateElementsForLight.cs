@@ -43,7 +43,7 @@ public class CreateElementsForLight : MonoBehaviour
 		idElementsForLight = new IdElementForLight[len];
 		for (int i = 0; i < len; i++) 
 		{
-			instantiateObject [i] = (GameObject)Instantiate (itemPrefab, parent.transform, false);
+			instantiateObject [i] = Instantiate (itemPrefab, parent.transform, false);
 			IdElementForLight idElementForLight = instantiateObject [i].GetComponent<IdElementForLight> ();
 			idElementForLight.idElement = i;
 			idElementForLight.textureBackground.color = SetCarInfo.obj.lightUpgrade [i].color;

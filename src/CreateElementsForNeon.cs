@@ -44,7 +44,7 @@ public class CreateElementsForNeon : MonoBehaviour
 		idElementsForNeon = new IdElementForNeon[len];
 		for (int i = 0; i < len; i++) 
 		{
-			instantiateObject [i] = (GameObject)Instantiate (itemPrefab, parentPrefab.transform, false);
+			instantiateObject [i] = Instantiate (itemPrefab, parentPrefab.transform, false);
 			IdElementForNeon idElementForNeon = instantiateObject [i].GetComponent<IdElementForNeon> ();
 			idElementForNeon.idElement = i;
 			idElementForNeon.textureBackground.color = SetCarInfo.obj.neonUpgrade [i].color;
