@@ -29,7 +29,7 @@ public class CreateElementsN2O : MonoBehaviour
 
 		for (int i = 0; i < SetCarInfo.obj.cars [indexCar].n20Upgrade.Length; i++) {
 
-			instantiateObject [i] = Instantiate (itemPrefab, parentPrefab.transform, false)as GameObject;
+			instantiateObject [i] = Instantiate (itemPrefab, parentPrefab.transform, false);
 			var elem = instantiateObject [i].GetComponent <IdElement> ();
 			elem.idElement = i;
 			elem.lblDescription.text = Language.Get (SetCarInfo.obj.N2OGeneralUpgrade [i].description);

@@ -23,7 +23,7 @@ public class CreateElementsSuspension : MonoBehaviour {
 		// same index.
 		instantiateObject = new GameObject[SetCarInfo.obj.cars[indexCar].suspensionUpgrade.Length];
 		for(int i = 0; i < SetCarInfo.obj.cars[indexCar].suspensionUpgrade.Length; i++){
-			instantiateObject [i] = Instantiate (itemPrefab, parentPrefab.transform, false) as GameObject;
+			instantiateObject [i] = Instantiate (itemPrefab, parentPrefab.transform, false);
 			IdElement idElement = instantiateObject [i].GetComponent<IdElement> ();
 			idElement.idElement = i;
 			idElement.lblDescription.text = Language.Get (SetCarInfo.obj.suspensionGeneralUpgrade [i].description);

@@ -64,7 +64,7 @@ public class CreateItemsCarColor : MonoBehaviour
         for (int i = 0; i < colors.Length; i++)
         {
             // Each item's idColor equals its array index and its colour index.
-            items[i] = Instantiate(itemPrefab, parentItem.transform, false) as GameObject;
+            items[i] = Instantiate(itemPrefab, parentItem.transform, false);
             IdCarColor idColor = items[i].GetComponent<IdCarColor>();
             idColor.idColor = i;
             UITexture texture = idColor.texture;

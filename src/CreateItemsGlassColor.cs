@@ -58,7 +58,7 @@ public class CreateItemsGlassColor : MonoBehaviour {
 
 		for (int i = 0; i < colors.Length; i++) {
 			
-			items [i] = (GameObject)Instantiate (itemPrefab, parentItem.transform, false);
+			items [i] = Instantiate (itemPrefab, parentItem.transform, false);
 			IdGlassColor itemInfo = items [i].GetComponent<IdGlassColor> ();
 			itemInfo.idColor = i;
 

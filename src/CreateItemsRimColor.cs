@@ -54,7 +54,7 @@ public class CreateItemsRimColor : MonoBehaviour
 		boxColider = new BoxCollider[colors.Length];
 		//создание объектов цветов
 		for (int i = 0; i < colors.Length; i++) {
-			items [i] = Instantiate (itemPrefab, parentItem.transform, false)as GameObject;
+			items [i] = Instantiate (itemPrefab, parentItem.transform, false);
 
 			IdRimColor idRim = items [i].GetComponent<IdRimColor> ();
 			idRim.idColor = i;

@@ -482,11 +482,11 @@ public class LevelNavigation : MonoBehaviour
 
             if (day)
             {
-                dataLevels[i].textureLevel.mainTexture = SetLevelInfo.obj.levels[i].textureDayMini as Texture;
+                dataLevels[i].textureLevel.mainTexture = SetLevelInfo.obj.levels[i].textureDayMini;
             }
             else
             {
-                dataLevels[i].textureLevel.mainTexture = SetLevelInfo.obj.levels[i].textureNightMini as Texture;
+                dataLevels[i].textureLevel.mainTexture = SetLevelInfo.obj.levels[i].textureNightMini;
             }
 
             EventDelegate.Add(dataLevels[i].btnInfo.GetComponent<UIButton>().onClick, ShowInfoMenu);

@@ -29,7 +29,7 @@ public class Popup
 		if (showList)
 		{
 			// Each row gets the label height plus 20, e.g. three entries at height 20 give 120.
-			UnityEngine.Rect position2 = new UnityEngine.Rect(position.x, position.y, position.width, (position.height + 20f) * (float)listContent.Length);
+			UnityEngine.Rect position2 = new UnityEngine.Rect(position.x, position.y, position.width, (position.height + 20f) * listContent.Length);
 			UnityEngine.GUI.Box(position2, string.Empty);
 			listEntry = UnityEngine.GUI.SelectionGrid(position2, listEntry, listContent, 1);
 		}
