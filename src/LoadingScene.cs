@@ -45,10 +45,10 @@ public class LoadingScene : MonoBehaviour
 			if (!this.gameScene || !this.isStartLoad)
 			{
 				this.hintLevel = ObscuredPrefs.GetInt("HintLevel" + this.idLevel);
-				int num = SetLevelInfo.obj.levels[this.indexLevel].levelHint.Length;
+				int hintCount = SetLevelInfo.obj.levels[this.indexLevel].levelHint.Length;
 				// The stored index can exceed the current hint count, so it falls back to the
 				// first hint.
-				if (this.hintLevel >= num)
+				if (this.hintLevel >= hintCount)
 				{
 					this.hintLevel = 0;
 				}
@@ -64,7 +64,7 @@ public class LoadingScene : MonoBehaviour
 				// the next non-start load.
 				if (!this.isStartLoad)
 				{
-					if (this.hintLevel + 1 < num)
+					if (this.hintLevel + 1 < hintCount)
 					{
 						ObscuredPrefs.SetInt("HintLevel" + this.idLevel, this.hintLevel + 1);
 					}
@@ -77,8 +77,8 @@ public class LoadingScene : MonoBehaviour
 			else
 			{
 				this.hintMenu = ObscuredPrefs.GetInt("HintMenu");
-				int num2 = SetLevelInfo.obj.menuHint.Length;
-				if (this.hintMenu >= num2)
+				int menuHintCount = SetLevelInfo.obj.menuHint.Length;
+				if (this.hintMenu >= menuHintCount)
 				{
 					this.hintMenu = 0;
 				}
@@ -91,7 +91,7 @@ public class LoadingScene : MonoBehaviour
 					this.textHint.text = Language.Get(SetLevelInfo.obj.menuHint[this.hintMenu].text);
 				}
 				// The counter wraps: with 3 hints, a stored 2 is followed by 0.
-				if (this.hintMenu + 1 < num2)
+				if (this.hintMenu + 1 < menuHintCount)
 				{
 					ObscuredPrefs.SetInt("HintMenu", this.hintMenu + 1);
 				}
@@ -108,20 +108,20 @@ public class LoadingScene : MonoBehaviour
 		// Unscaled time keeps the fade running at timeScale 0. The clamp stops one long frame from
 		// skipping most of the fade.
 		this.timer += Mathf.Clamp(Time.unscaledDeltaTime, 0f, Time.maximumDeltaTime);
-		float num = 0f;
+		float volume = 0f;
 		if (this.isStartLoad)
 		{
 			// With secondsChangeSound 2 and 1 s elapsed, t is 0.5, giving half the starting
 			// volume.
 			float t = Mathf.InverseLerp(0f, this.secondsChangeSound, this.timer);
-			num = Mathf.Lerp(this.initialAudioVolume, 0f, t);
+			volume = Mathf.Lerp(this.initialAudioVolume, 0f, t);
 		}
 		else
 		{
-			float t2 = Mathf.InverseLerp(0f, this.secondsChangeSound, this.timer);
-			num = Mathf.Lerp(0f, this.initialAudioVolume, t2);
+			float t = Mathf.InverseLerp(0f, this.secondsChangeSound, this.timer);
+			volume = Mathf.Lerp(0f, this.initialAudioVolume, t);
 		}
-		PlayList.obj.OnChangeVolumeMenuMusic(num);
+		PlayList.obj.OnChangeVolumeMenuMusic(volume);
 		if (this.timer >= this.secondsChangeSound)
 		{
 			if (this.isStartLoad && !this.gameScene)
