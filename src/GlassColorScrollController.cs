@@ -15,7 +15,7 @@ public class GlassColorScrollController : MonoBehaviour {
 
 	public UIScrollView scrollView;
 	public static int idColor = -1;
-	private Material mat_1;
+	private Material glassMaterial;
 	public UICenterOnChild centeronChild;
 	public static bool scrollStart;
 	private UIPanel panelScrollView;
@@ -41,7 +41,7 @@ public class GlassColorScrollController : MonoBehaviour {
 	{
 		// Resetting the old id forces the color to be applied again to the newly current car.
 		idColorOld = -1;
-		mat_1 = ChangeCar.obj.currentCar.GetComponent<ReferenceMaterialGlass> ().glassMaterial;
+		glassMaterial = ChangeCar.obj.currentCar.GetComponent<ReferenceMaterialGlass> ().glassMaterial;
 		SetColorAndResize ();
 
 	}
@@ -84,20 +84,20 @@ public class GlassColorScrollController : MonoBehaviour {
 		float minDistance = float.MaxValue;
 		int id = 0;
 
-		foreach (var vvar in permutateList) {
-			Vector3 diff = CreateItemsGlassColor.textures [vvar].transform.position;
+		foreach (var idItem in permutateList) {
+			Vector3 posItem = CreateItemsGlassColor.textures [idItem].transform.position;
 			if (scrollView.movement == UIScrollView.Movement.Vertical) {
-				diff.z = 0f;
-				diff.x = 0f;
+				posItem.z = 0f;
+				posItem.x = 0f;
 			} else {
-				diff.z = 0f;
-				diff.y = 0f;
+				posItem.z = 0f;
+				posItem.y = 0f;
 			}
 
-			float d = Vector3.Distance (pos, diff);
+			float d = Vector3.Distance (pos, posItem);
 
 			if (d < minDistance) {
-				id = vvar;
+				id = idItem;
 				minDistance = d;
 			}
 			// Gives 0 at the center and 1 at the panel edge or beyond, since InverseLerp clamps
@@ -106,14 +106,14 @@ public class GlassColorScrollController : MonoBehaviour {
 
 			float sizeSprite = Mathf.Lerp (createItemsGlassColor.maxValueSprite, createItemsGlassColor.minValueSprite, timeResize);
 			float sizeSpriteBack = Mathf.Lerp (createItemsGlassColor.maxValueSpriteBack, createItemsGlassColor.minValueSpriteBack, timeResize);
-			CreateItemsGlassColor.textures [vvar].width = (int)sizeSprite;
-			CreateItemsGlassColor.textures [vvar].height = (int)sizeSprite;
+			CreateItemsGlassColor.textures [idItem].width = (int)sizeSprite;
+			CreateItemsGlassColor.textures [idItem].height = (int)sizeSprite;
 
-			CreateItemsGlassColor.backs [vvar].width = (int)sizeSpriteBack;
-			CreateItemsGlassColor.backs [vvar].height = (int)sizeSpriteBack;
+			CreateItemsGlassColor.backs [idItem].width = (int)sizeSpriteBack;
+			CreateItemsGlassColor.backs [idItem].height = (int)sizeSpriteBack;
 
 			// Casts to int so the collider matches the whole-pixel widget size.
-			CreateItemsGlassColor.boxColider [vvar].size = new Vector3 ((int)sizeSprite, (int)sizeSprite, 0f);
+			CreateItemsGlassColor.boxColider [idItem].size = new Vector3 ((int)sizeSprite, (int)sizeSprite, 0f);
 
 		}
 
@@ -123,14 +123,14 @@ public class GlassColorScrollController : MonoBehaviour {
 		// of a drag.
 		if (idColor != idColorOld) {
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt ("MaterialIdGlass" + ChangeCar.obj.idCurrentCar.ToString (), idColor);
-			mat_1.SetColor ("_TintColor", color [idColor]);
+			glassMaterial.SetColor ("_TintColor", color [idColor]);
 
 			float tranparency = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetFloat ("TransparencyGlass" + ChangeCar.obj.idCurrentCar);
 
 			// The transparency is applied again with the same 0.4..0.8 mapping as
 			// ChangeTransparencyGlass.
 			float transparecncyValue = Mathf.Lerp (0.4f, 0.8f, tranparency);
-			mat_1.SetFloat ("_AlphaPower", transparecncyValue);
+			glassMaterial.SetFloat ("_AlphaPower", transparecncyValue);
 			idColorOld = idColor;
 		}
 	}
