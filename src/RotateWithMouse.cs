@@ -37,7 +37,7 @@ public class RotateWithMouse : MonoBehaviour
         {
             if (Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit))
             {
-                float knewHow = 0;
+                float angle = 0;
                 // Without a touch (mouse only) the mouse's move since the last frame is the swipe.
                 float value = Input.touchCount > 0 ? Input.GetTouch(0).deltaPosition.x : Input.mousePosition.x - lastMouseX;
                 if (value != 0)
@@ -46,18 +46,18 @@ public class RotateWithMouse : MonoBehaviour
                     // full-screen swipe yields the whole speed.
                     float distance = Mathf.Abs(value) / dpi;
                     float inverse = Mathf.InverseLerp(0, screenSize / dpi, distance);
-                    knewHow = Mathf.Lerp(0, speed, inverse);
+                    angle = Mathf.Lerp(0, speed, inverse);
                     // Swiping right turns the car the opposite way, hence the sign flip.
                     if (value > 0f)
                     {
-                        knewHow *= (-1);
+                        angle *= (-1);
                     }
                 }
-                changeCar.currentCar.transform.rotation *= Quaternion.AngleAxis(knewHow, Vector3.up);
+                changeCar.currentCar.transform.rotation *= Quaternion.AngleAxis(angle, Vector3.up);
                 // directionRotate keeps the last nonzero direction when the finger stops.
-                if (knewHow != 0)
+                if (angle != 0)
                 {
-                    if (knewHow > 0)
+                    if (angle > 0)
                     {
                         AnimationRotate.directionRotate = 1;
 
@@ -72,9 +72,9 @@ public class RotateWithMouse : MonoBehaviour
         lastMouseX = Input.mousePosition.x;
     }
 
-    void OnPress(bool isPressed1)
+    void OnPress(bool pressed)
     {
-        if (isPressed1)
+        if (pressed)
         {
             isPressed = true;
         }
