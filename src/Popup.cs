@@ -29,9 +29,9 @@ public class Popup
 		if (showList)
 		{
 			// Each row gets the label height plus 20, e.g. three entries at height 20 give 120.
-			UnityEngine.Rect position2 = new UnityEngine.Rect(position.x, position.y, position.width, (position.height + 20f) * listContent.Length);
-			UnityEngine.GUI.Box(position2, string.Empty);
-			listEntry = UnityEngine.GUI.SelectionGrid(position2, listEntry, listContent, 1);
+			UnityEngine.Rect listRect = new UnityEngine.Rect(position.x, position.y, position.width, (position.height + 20f) * listContent.Length);
+			UnityEngine.GUI.Box(listRect, string.Empty);
+			listEntry = UnityEngine.GUI.SelectionGrid(listRect, listEntry, listContent, 1);
 		}
 		// The flag is cleared only after SelectionGrid has run, so the release that picks an entry
 		// is still handled by the open grid.
