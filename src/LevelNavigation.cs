@@ -538,8 +538,7 @@ public class LevelNavigation : MonoBehaviour
     {
         if (indexCurrentLevel < nrTotalLevels)
         {
-            int Index = indexCurrentLevel + 1;
-            idCurrentLevel = ConvertIdToGPId.ToIdGPForLevel(Index);
+            idCurrentLevel = ConvertIdToGPId.ToIdGPForLevel(indexCurrentLevel + 1);
             ChangeLevel(idCurrentLevel);
 
             if (indexCurrentLevel == nrTotalLevels)
@@ -561,8 +560,7 @@ public class LevelNavigation : MonoBehaviour
     {
         if (indexCurrentLevel >= 1)
         {
-            int Index = indexCurrentLevel - 1;
-            idCurrentLevel = ConvertIdToGPId.ToIdGPForLevel(Index);
+            idCurrentLevel = ConvertIdToGPId.ToIdGPForLevel(indexCurrentLevel - 1);
             ChangeLevel(idCurrentLevel);
 
             if (indexCurrentLevel == 0)
