@@ -133,9 +133,9 @@ public class LoadingScene : MonoBehaviour
 				ChangeVolumeInTime.isFromGameScene = true;
 				// When the ad is shown, only the goToMainMenu flag is set and the menu is not
 				// loaded here.
-				if (Appodeal.isLoaded(3))
+				if (Appodeal.isLoaded(Appodeal.INTERSTITIAL))
 				{
-					Appodeal.show(3);
+					Appodeal.show(Appodeal.INTERSTITIAL);
 					AppodealInterstitial.obj.goToMainMenu = true;
 				}
 				else
