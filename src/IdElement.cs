@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the upgrade index and the widgets of one engine upgrade entry.
+/// Holds the upgrade index and the widgets of one upgrade list entry (engine, brake, suspension,
+/// transmission or nitro).
 /// </summary>
 public class IdElement : MonoBehaviour
 {
