@@ -482,11 +482,11 @@ public class LevelNavigation : MonoBehaviour
 
             if (day)
             {
-                dataLevels[i].textureLevel.mainTexture = SetLevelInfo.obj.levels[i].textureDayMini as Texture;
+                dataLevels[i].textureLevel.mainTexture = SetLevelInfo.obj.levels[i].textureDayMini;
             }
             else
             {
-                dataLevels[i].textureLevel.mainTexture = SetLevelInfo.obj.levels[i].textureNightMini as Texture;
+                dataLevels[i].textureLevel.mainTexture = SetLevelInfo.obj.levels[i].textureNightMini;
             }
 
             EventDelegate.Add(dataLevels[i].btnInfo.GetComponent<UIButton>().onClick, ShowInfoMenu);
@@ -538,8 +538,7 @@ public class LevelNavigation : MonoBehaviour
     {
         if (indexCurrentLevel < nrTotalLevels)
         {
-            int Index = indexCurrentLevel + 1;
-            idCurrentLevel = ConvertIdToGPId.ToIdGPForLevel(Index);
+            idCurrentLevel = ConvertIdToGPId.ToIdGPForLevel(indexCurrentLevel + 1);
             ChangeLevel(idCurrentLevel);
 
             if (indexCurrentLevel == nrTotalLevels)
@@ -561,8 +560,7 @@ public class LevelNavigation : MonoBehaviour
     {
         if (indexCurrentLevel >= 1)
         {
-            int Index = indexCurrentLevel - 1;
-            idCurrentLevel = ConvertIdToGPId.ToIdGPForLevel(Index);
+            idCurrentLevel = ConvertIdToGPId.ToIdGPForLevel(indexCurrentLevel - 1);
             ChangeLevel(idCurrentLevel);
 
             if (indexCurrentLevel == 0)
