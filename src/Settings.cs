@@ -72,9 +72,9 @@ public class Settings : MonoBehaviour
         int graphicsLevel = ObscuredPrefs.GetInt("GraphicsLevel");
         QualitySettings.SetQualityLevel(graphicsLevel, true);
 
-        bool boolantialiasing = ObscuredPrefs.GetBool("AntiAliasing");
+        bool antiAliasing = ObscuredPrefs.GetBool("AntiAliasing");
 
-        if (boolantialiasing == false)
+        if (antiAliasing == false)
         {
             QualitySettings.antiAliasing = 0;
         }
@@ -103,9 +103,9 @@ public class Settings : MonoBehaviour
        if(CreatePlayer.currentCar != null)
         {
             Arcader arcader = CreatePlayer.currentCar.GetComponent<Arcader>();
-            int idTurbo = ObscuredPrefs.GetInt("IdArcader");
+            int idArcader = ObscuredPrefs.GetInt("IdArcader");
             // Saved id 0 turns the Arcader component off; any other value turns it on.
-            if (idTurbo == 0)
+            if (idArcader == 0)
             {
                 arcader.enabled = false;
             }
@@ -115,14 +115,14 @@ public class Settings : MonoBehaviour
             }
         }
 
-        int id = ObscuredPrefs.GetInt("IdCar");
+        int idCar = ObscuredPrefs.GetInt("IdCar");
         if (SetCarInfo.isNotNull)
         {
             if (SetCarInfo.obj.useElements.useN2OUpgrade)
             {
                 // A saved id of -1 means no nitro for this car, so the N2O buttons are left as
                 // they are.
-                int idNitro = ObscuredPrefs.GetInt("N2OLastId" + id, -1);
+                int idNitro = ObscuredPrefs.GetInt("N2OLastId" + idCar, -1);
                 if (idNitro != -1)
                 {
                     btnN2OIphoneX.SetActive(true);
@@ -376,8 +376,8 @@ public class Settings : MonoBehaviour
                     everyPlayPanelGo[i].SetActive(false);
                 }
                 // A non-zero mode starts or resumes recording and flags a video as existing.
-                MyEveryPlay obj = new MyEveryPlay();
-                obj.StartOrResumeEveryPlay();
+                MyEveryPlay everyPlay = new MyEveryPlay();
+                everyPlay.StartOrResumeEveryPlay();
                 StartRecording.isExistVideo = true;
             }
         }
