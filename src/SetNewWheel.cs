@@ -47,7 +47,7 @@ public class SetNewWheel : MonoBehaviour {
 		GameObject currentWheelRR = findChildInHierarchy(currentCar, "wheel_rb").gameObject;
 
 		// создаем новые колёса
-		GameObject gameObjectWheels = GameObject.Instantiate(SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].WheelsGO) as GameObject;
+		GameObject gameObjectWheels = GameObject.Instantiate(SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].WheelsGO);
 
 		//Получаем колёса новые
 		GameObject wheelFL = findChildInHierarchy(gameObjectWheels, "wheel_lf").gameObject;
