@@ -20,12 +20,12 @@ public class SetNewWheel : MonoBehaviour {
 		int    indexCarToInitialized = ConvertIdToGPId.GPIdToId(idCar);
 		// The saved colour index is keyed by the car id as passed in, while the car data is looked
 		// up by the converted index.
-		int    idMaterialInt = ObscuredPrefs.GetInt("MaterialIdRim" + idCar.ToString());
+		int    idColor = ObscuredPrefs.GetInt("MaterialIdRim" + idCar.ToString());
 		int    idMaterial = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].idMaterial;
 		// The material is taken from the front-left wheel only and changed through
 		// sharedMaterials, so every renderer sharing that material changes colour too.
 		Material materialRim = currentCar.GetComponent<Axles>().frontAxle.leftWheel.GetComponentInChildren<MeshRenderer>().sharedMaterials[idMaterial];
-		materialRim.color = SetCarInfo.obj.color[idMaterialInt];
+		materialRim.color = SetCarInfo.obj.color[idColor];
 	}
 
 	public static void SetNewWheelNow(int idCurrentCar, int idWheel, GameObject currentCar){
@@ -81,38 +81,38 @@ public class SetNewWheel : MonoBehaviour {
 		wheelRR.transform.parent.parent.GetComponent<Wheel>().modelTransform = wheelRR.transform;
 
 		// размер колес при первой покупке машины
-		float localScaleX, localScaleY, localScaleZ, localScaleT;
-		float setRadiusYZ = 0;
-		float setRadiusT = 0;
-		float setWidth = 0;
-		float setWidthT = 0;
+		float frontScaleX, frontScaleYZ, rearScaleX, rearScaleYZ;
+		float frontRadius = 0;
+		float rearRadius = 0;
+		float frontWidth = 0;
+		float rearWidth = 0;
 
 		// 0=Стоковые колёса, при первоначальной покупке, показываются без апгрейда, колёса становятся с апгрейдом после покупки их
 		if(idWheel == 0)
 		{
-			localScaleX = initialWheelScale;
-			localScaleY = initialWheelScale;
-			localScaleZ = initialWheelScale;
-			localScaleT = initialWheelScale;
+			frontScaleX = initialWheelScale;
+			frontScaleYZ = initialWheelScale;
+			rearScaleX = initialWheelScale;
+			rearScaleYZ = initialWheelScale;
 
-			setRadiusYZ = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].radius;
-			setRadiusT = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].radius;
-			setWidth = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].width;
-			setWidthT = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].width;
+			frontRadius = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].radius;
+			rearRadius = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].radius;
+			frontWidth = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].width;
+			rearWidth = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].width;
 		}
 		else{
 			bool isBuyedElement = ObscuredPrefs.GetBool(idCurrentCar.ToString() + "IsBuyedElementWheel" + idWheel.ToString());
 			if(isBuyedElement == false)
 			{
-				localScaleX = initialWheelScale;
-				localScaleY = initialWheelScale;
-				localScaleZ = initialWheelScale;
-				localScaleT = initialWheelScale;
+				frontScaleX = initialWheelScale;
+				frontScaleYZ = initialWheelScale;
+				rearScaleX = initialWheelScale;
+				rearScaleYZ = initialWheelScale;
 
-				setRadiusYZ = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].radius;
-				setRadiusT = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].radius;
-				setWidth = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].width;
-				setWidthT = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].width;
+				frontRadius = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].radius;
+				rearRadius = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].radius;
+				frontWidth = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].width;
+				rearWidth = SetCarInfo.obj.cars[indexCarToInitialized].whellUpgrade[idWheel].width;
 			}
 			else
 			{
@@ -128,50 +128,50 @@ public class SetNewWheel : MonoBehaviour {
 
 				// Slider values run 0..1: at 0 the scale is initialWheelScale, at 1 it is the
 				// car's maximum. X scales the width, YZ the diameter; front and rear are separate.
-				localScaleX = Mathf.Lerp(initialWheelScale, maxWheelScaleX, WheelScaleFrontX);
-				localScaleY = Mathf.Lerp(initialWheelScale, maxWheelScaleYZ,WheelScaleFrontYZ);
-				localScaleZ = Mathf.Lerp(initialWheelScale, maxWheelScaleX, WheelScaleRearX);
-				localScaleT = Mathf.Lerp(initialWheelScale, maxWheelScaleYZ,WheelScaleRearYZ);
+				frontScaleX = Mathf.Lerp(initialWheelScale, maxWheelScaleX, WheelScaleFrontX);
+				frontScaleYZ = Mathf.Lerp(initialWheelScale, maxWheelScaleYZ,WheelScaleFrontYZ);
+				rearScaleX = Mathf.Lerp(initialWheelScale, maxWheelScaleX, WheelScaleRearX);
+				rearScaleYZ = Mathf.Lerp(initialWheelScale, maxWheelScaleYZ,WheelScaleRearYZ);
 
 				float localScale;
 				// Each size is radius (or width) * scale. For example, with radius 0.3, a scale of
 				// 1.2 gives 0.36 and a scale of 0.8 gives 0.24.
-				localScale = 1f - localScaleY;
-				setRadiusYZ = radius - localScale * radius;
+				localScale = 1f - frontScaleYZ;
+				frontRadius = radius - localScale * radius;
 
-				localScale = 1f - localScaleT;
-				setRadiusT = radius - localScale * radius;
+				localScale = 1f - rearScaleYZ;
+				rearRadius = radius - localScale * radius;
 
-				localScale = 1f - localScaleX;
-				setWidth = width - localScale * width;
+				localScale = 1f - frontScaleX;
+				frontWidth = width - localScale * width;
 
-				localScale = 1f - localScaleZ;
-				setWidthT = width - localScale * width;
+				localScale = 1f - rearScaleX;
+				rearWidth = width - localScale * width;
 			}
 		}
 
 		//Применяем размер колес
-		wheelFL.transform.localScale = new Vector3(localScaleX, localScaleY, localScaleY);
-		wheelFR.transform.localScale = new Vector3(localScaleX, localScaleY, localScaleY);
-		wheelRL.transform.localScale = new Vector3(localScaleZ, localScaleT, localScaleT);
-		wheelRR.transform.localScale = new Vector3(localScaleZ, localScaleT, localScaleT);
+		wheelFL.transform.localScale = new Vector3(frontScaleX, frontScaleYZ, frontScaleYZ);
+		wheelFR.transform.localScale = new Vector3(frontScaleX, frontScaleYZ, frontScaleYZ);
+		wheelRL.transform.localScale = new Vector3(rearScaleX, rearScaleYZ, rearScaleYZ);
+		wheelRR.transform.localScale = new Vector3(rearScaleX, rearScaleYZ, rearScaleYZ);
 
-		wheelFL.transform.parent.parent.GetComponent<Wheel>().radius = setRadiusYZ;
-		wheelFR.transform.parent.parent.GetComponent<Wheel>().radius = setRadiusYZ;
-		wheelRL.transform.parent.parent.GetComponent<Wheel>().radius = setRadiusT;
-		wheelRR.transform.parent.parent.GetComponent<Wheel>().radius = setRadiusT;
+		wheelFL.transform.parent.parent.GetComponent<Wheel>().radius = frontRadius;
+		wheelFR.transform.parent.parent.GetComponent<Wheel>().radius = frontRadius;
+		wheelRL.transform.parent.parent.GetComponent<Wheel>().radius = rearRadius;
+		wheelRR.transform.parent.parent.GetComponent<Wheel>().radius = rearRadius;
 
-		wheelFL.transform.parent.parent.GetComponent<Wheel>().width = setWidth;
-		wheelFR.transform.parent.parent.GetComponent<Wheel>().width = setWidth;
-		wheelRL.transform.parent.parent.GetComponent<Wheel>().width = setWidthT;
-		wheelRR.transform.parent.parent.GetComponent<Wheel>().width = setWidthT;
+		wheelFL.transform.parent.parent.GetComponent<Wheel>().width = frontWidth;
+		wheelFR.transform.parent.parent.GetComponent<Wheel>().width = frontWidth;
+		wheelRL.transform.parent.parent.GetComponent<Wheel>().width = rearWidth;
+		wheelRR.transform.parent.parent.GetComponent<Wheel>().width = rearWidth;
 
 		// The rim is kept 0.1 inside the tyre radius, so a radius at or below 0.1 gives a rim
 		// radius of zero or less.
-		wheelFL.transform.parent.parent.GetComponent<Wheel>().rimRadius = setRadiusYZ - 0.1f;
-		wheelFR.transform.parent.parent.GetComponent<Wheel>().rimRadius = setRadiusYZ - 0.1f;
-		wheelRL.transform.parent.parent.GetComponent<Wheel>().rimRadius = setRadiusT - 0.1f;
-		wheelRR.transform.parent.parent.GetComponent<Wheel>().rimRadius = setRadiusT - 0.1f;
+		wheelFL.transform.parent.parent.GetComponent<Wheel>().rimRadius = frontRadius - 0.1f;
+		wheelFR.transform.parent.parent.GetComponent<Wheel>().rimRadius = frontRadius - 0.1f;
+		wheelRL.transform.parent.parent.GetComponent<Wheel>().rimRadius = rearRadius - 0.1f;
+		wheelRR.transform.parent.parent.GetComponent<Wheel>().rimRadius = rearRadius - 0.1f;
 		
 		//Уничтожаем колёса у машины
 		DestroyImmediate(currentWheelFL);
