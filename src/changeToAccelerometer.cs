@@ -14,9 +14,9 @@ public class changeToAccelerometer : MonoBehaviour
     {
         // Value 1 marks this control as selected. Any other value, including a missing key, shows
         // the button as selectable.
-        int getId = ObscuredPrefs.GetInt("IdControl");
+        int savedIdControl = ObscuredPrefs.GetInt("IdControl");
 
-        if (getId == idCurrentButton)
+        if (savedIdControl == idCurrentButton)
         {
             changeStateBtn.ChangeState(false);
             changeStateBtnManual.btn.gameObject.SetActive(true);

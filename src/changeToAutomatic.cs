@@ -11,9 +11,9 @@ public class changeToAutomatic : MonoBehaviour
     public void OnEnable()
     {
         // A stored 1 means automatic gears. Otherwise this button stays selectable.
-        int getId = ObscuredPrefs.GetInt("IdChangeGear");
+        int savedIdChangeGear = ObscuredPrefs.GetInt("IdChangeGear");
 
-        if (getId == idCurrentButton)
+        if (savedIdChangeGear == idCurrentButton)
         {
             changeStateBtn.ChangeState(false);
         }

@@ -15,10 +15,9 @@ public class changeToManual : MonoBehaviour
 	
 	public void OnEnable()
 	{
-		// This local hides the field; both hold 0, so the button shows pressed when the stored
-		// gear is 0.
-		int idChangeGear = ObscuredPrefs.GetInt("IdChangeGear");
-		if(idChangeGear == idCurrentButton)
+		// The button shows pressed when the stored gear is 0.
+		int savedIdChangeGear = ObscuredPrefs.GetInt("IdChangeGear");
+		if(savedIdChangeGear == idCurrentButton)
 		{
 			changeStateBtn.ChangeState(false);
 		}

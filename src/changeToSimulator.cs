@@ -14,9 +14,9 @@ public class changeToSimulator : MonoBehaviour
 	
 	public void OnEnable()
 	{
-		// Local shadows the field; a stored 0 matches this button and marks it selected.
-		int idArcader = ObscuredPrefs.GetInt("IdArcader");
-		if(idArcader == idCurrentButton)
+		// A stored 0 matches this button and marks it selected.
+		int savedIdArcader = ObscuredPrefs.GetInt("IdArcader");
+		if(savedIdArcader == idCurrentButton)
 		{
 			changeStateBtn.ChangeState(false);
 		}

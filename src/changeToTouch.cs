@@ -15,8 +15,8 @@ public class changeToTouch : MonoBehaviour
 	
 	public void OnEnable()
 	{
-		int idControl = ObscuredPrefs.GetInt("IdControl");
-		if(idControl == idCurrentButton)
+		int savedIdControl = ObscuredPrefs.GetInt("IdControl");
+		if(savedIdControl == idCurrentButton)
 		{
 			changeStateBtn.ChangeState(false);
 			// With touch chosen the gear buttons are hidden, so their stored choice is not
