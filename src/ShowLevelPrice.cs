@@ -9,8 +9,8 @@ public class ShowLevelPrice : MonoBehaviour {
     /// </summary>
     void Start() {
         int currentId = LevelNavigation.idCurrentLevel;
-        int gPId = ConvertIdToGPId.GPIdToIdForLevel(currentId);
-        int scoreCost = SetLevelInfo.obj.levels[gPId].needScoreLevel;
+        int indexLevel = ConvertIdToGPId.GPIdToIdForLevel(currentId);
+        int scoreCost = SetLevelInfo.obj.levels[indexLevel].needScoreLevel;
         // The "0.00" format prints an int cost with two decimals, for example 5 as "5.00".
         lblLevelPrice.text = scoreCost.ToString("0.00") + " " + Language.Get("KILOMETER_RANGE");
     }

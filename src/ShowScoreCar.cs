@@ -28,15 +28,15 @@ public class ScoreCar{
 public class ShowScoreCar : MonoBehaviour {
 	public UILabel lblCarName;
 	public UILabel lblCarScore;
-	private int currentCar;
+	private int idCurrentCar;
 	private int indexCar;
 	private int scoreCar;
 	void OnEnable () {
-		currentCar = ChangeCar.obj.idCurrentCar;
+		idCurrentCar = ChangeCar.obj.idCurrentCar;
 		// The name lookup uses indexCar, while the score key uses idCurrentCar.
 		indexCar = ChangeCar.obj.indexCar;
 		lblCarName.text = SetCarInfo.obj.cars [indexCar].carName;
-		scoreCar = ScoreCar.GetScoreCar(currentCar);
+		scoreCar = ScoreCar.GetScoreCar(idCurrentCar);
 		lblCarScore.text = Language.Get ("SCORE") + ": " + scoreCar.ToString ();
 	}
 }

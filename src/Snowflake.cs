@@ -14,10 +14,10 @@ public class Snowflake : MonoBehaviour
 	{
 	}
 
-	private void OnTriggerEnter(Collider GO)
+	private void OnTriggerEnter(Collider collider)
 	{
 		// This is a case-sensitive match on any collider name containing "wiper".
-		if (GO.name.IndexOf("wiper") != -1)
+		if (collider.name.IndexOf("wiper") != -1)
 		{
 			Object.Destroy(gameObject);
 		}
