@@ -160,8 +160,7 @@ public class Settings : MonoBehaviour
         }
 
         //fog
-        bool Fog = ObscuredPrefs.GetBool("Fog");
-        SetFog(Fog);
+        SetFog(ObscuredPrefs.GetBool("Fog"));
 
         //vibrate
         bool Vibrate = ObscuredPrefs.GetBool("Vibration");

@@ -11,10 +11,7 @@ public class SliderRecordSimple : MonoBehaviour
 	void Start ()
 	{
 		slider = gameObject.GetComponent <UISlider> ();
-		var val = ObscuredPrefs.GetFloat ("RecordMode");
-
-
-		slider.value = val;
+		slider.value = ObscuredPrefs.GetFloat ("RecordMode");
 
 	}
 	
