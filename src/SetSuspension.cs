@@ -14,18 +14,18 @@ public class SetSuspension : MonoBehaviour {
 		float antiRollBarRate = 0;
 		// The upgrade table is indexed by the converted id, while the bought flags use the raw car
 		// id.
-		int idCar = ConvertIdToGPId.GPIdToId(idCurrentCar);
-		Axles carAxles= SetCarInfo.obj.cars [idCar].carPrefab.GetComponent<Axles> ();
+		int indexCar = ConvertIdToGPId.GPIdToId(idCurrentCar);
+		Axles carAxles= SetCarInfo.obj.cars [indexCar].carPrefab.GetComponent<Axles> ();
 		// Upgrades are additive. For example, two bought elements with travel 0.02 and 0.03 add
 		// 0.05 to the base.
-		for(int i = 0; i < SetCarInfo.obj.cars[idCar].suspensionUpgrade.Length; i++){
+		for(int i = 0; i < SetCarInfo.obj.cars[indexCar].suspensionUpgrade.Length; i++){
 			bool isBuyedElement = ObscuredPrefs.GetBool (idCurrentCar.ToString () + "IsBuyedElementSuspension" + i.ToString ());
 			if(isBuyedElement){
-				suspensionTravel += SetCarInfo.obj.cars [idCar].suspensionUpgrade [i].suspensionTravel;
-				suspensionRate += SetCarInfo.obj.cars [idCar].suspensionUpgrade [i].suspensionRate;
-				bumpRate += SetCarInfo.obj.cars [idCar].suspensionUpgrade [i].bumpRate;
-				reboundRate += SetCarInfo.obj.cars [idCar].suspensionUpgrade [i].reboundRate;
-				antiRollBarRate += SetCarInfo.obj.cars [idCar].suspensionUpgrade [i].antiRollBarRate;
+				suspensionTravel += SetCarInfo.obj.cars [indexCar].suspensionUpgrade [i].suspensionTravel;
+				suspensionRate += SetCarInfo.obj.cars [indexCar].suspensionUpgrade [i].suspensionRate;
+				bumpRate += SetCarInfo.obj.cars [indexCar].suspensionUpgrade [i].bumpRate;
+				reboundRate += SetCarInfo.obj.cars [indexCar].suspensionUpgrade [i].reboundRate;
+				antiRollBarRate += SetCarInfo.obj.cars [indexCar].suspensionUpgrade [i].antiRollBarRate;
 			}
 		}
 		// Starts from the prefab values each time, so repeated calls do not stack the bonuses.
