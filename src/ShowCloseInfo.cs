@@ -15,19 +15,19 @@ public class ShowCloseInfo : MonoBehaviour
         indexCar = ChangeCar.obj.indexCar;
         lblCarName.text = SetCarInfo.obj.cars[indexCar].carName;
 
-        int indexCurrentCar = 0;
+        int previousCar = 0;
         // Points shown are those still needed on the previous car; the first car checks against
         // itself.
         if (indexCar != 0)
         {
-            indexCurrentCar = indexCar - 1;
+            previousCar = indexCar - 1;
         }
         else
         {
-            indexCurrentCar = 0;
+            previousCar = 0;
         }
-        indexCurrentCar = ConvertIdToGPId.ToIdGP(indexCurrentCar);
-        int scoreCar = ScoreCar.GetTotalScoreCar(indexCurrentCar);
+        previousCar = ConvertIdToGPId.ToIdGP(previousCar);
+        int scoreCar = ScoreCar.GetTotalScoreCar(previousCar);
 
         // Can be zero or negative when the previous car already has enough points.
         int howScoreNeeded = SetCarInfo.obj.cars[indexCar].needScoreCar - scoreCar;

@@ -27,9 +27,9 @@ public class ShowOptionOnClick : MonoBehaviour {
 			CreateElementForWheel.textureOldSelected.transform.gameObject.SetActive(false);
 		}
 
-		IdElementForWheel getIdElementForWheel = GetComponent<IdElementForWheel>();
-		getIdElementForWheel.textureSelected.transform.gameObject.SetActive(true);
-		CreateElementForWheel.textureOldSelected = getIdElementForWheel.textureSelected;
+		IdElementForWheel idElementForWheel = GetComponent<IdElementForWheel>();
+		idElementForWheel.textureSelected.transform.gameObject.SetActive(true);
+		CreateElementForWheel.textureOldSelected = idElementForWheel.textureSelected;
 
 
 		//Если выбран не установленный элемент
