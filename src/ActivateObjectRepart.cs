@@ -6,10 +6,10 @@ public class ActivateObjectRepart : MonoBehaviour
 	private void Start()
 	{
 		// An absent key reads false, so night objects are shown.
-		bool @bool = ObscuredPrefs.GetBool("Day");
+		bool isDay = ObscuredPrefs.GetBool("Day");
 		for (int i = 0; i < this.nightObject.Length; i++)
 		{
-			if (@bool)
+			if (isDay)
 			{
 				this.nightObject[i].SetActive(false);
 			}

@@ -17,33 +17,33 @@ public class AnimationCameraPhotoMode : MonoBehaviour
 		if (AnimationCameraPhotoMode.withAnimation)
 		{
 			this.currentCar = ChangeCar.obj.currentCar;
-			CarCameraScript component = changeCamera.obj.cameras[0].GetComponent<CarCameraScript>();
+			CarCameraScript carCameraScript = changeCamera.obj.cameras[0].GetComponent<CarCameraScript>();
 			// Height is the vertical gap and distance the horizontal gap. With the car at (0,0,0)
 			// and finalPosition (3,2,4), height is 2 and distance is 5.
-			Vector3 vector = this.finalPosition;
-			vector.x = 0f;
-			vector.z = 0f;
-			Vector3 position = this.currentCar.transform.position;
-			position.x = 0f;
-			position.z = 0f;
-			float num = Vector3.Distance(position, vector);
-			component.DefaultHeight = num;
-			component.height = num;
-			Vector3 vector2 = this.finalPosition;
-			vector2.y = 0f;
-			Vector3 position2 = this.currentCar.transform.position;
-			position2.y = 0f;
-			float num2 = Vector3.Distance(position2, vector2);
-			component.distance = num2;
-			component.distanceCopy = num2;
+			Vector3 finalHeightPoint = this.finalPosition;
+			finalHeightPoint.x = 0f;
+			finalHeightPoint.z = 0f;
+			Vector3 carHeightPoint = this.currentCar.transform.position;
+			carHeightPoint.x = 0f;
+			carHeightPoint.z = 0f;
+			float height = Vector3.Distance(carHeightPoint, finalHeightPoint);
+			carCameraScript.DefaultHeight = height;
+			carCameraScript.height = height;
+			Vector3 finalGroundPoint = this.finalPosition;
+			finalGroundPoint.y = 0f;
+			Vector3 carGroundPoint = this.currentCar.transform.position;
+			carGroundPoint.y = 0f;
+			float distance = Vector3.Distance(carGroundPoint, finalGroundPoint);
+			carCameraScript.distance = distance;
+			carCameraScript.distanceCopy = distance;
 			this.finalRotationCamera = Quaternion.LookRotation(ChangeCar.obj.currentCar.transform.position - this.finalPosition);
-			component.photoMode = true;
+			carCameraScript.photoMode = true;
 			// Lerp is off so ResetPosition snaps. It is turned back on a frame later.
-			component.withLerp = false;
-			component.initialAngle = -ChangeCar.obj.currentCar.transform.localEulerAngles.y;
-			component.x = -ChangeCar.obj.currentCar.transform.localEulerAngles.y;
-			component.y = component.DefaultHeight;
-			component.ResetPosition();
+			carCameraScript.withLerp = false;
+			carCameraScript.initialAngle = -ChangeCar.obj.currentCar.transform.localEulerAngles.y;
+			carCameraScript.x = -ChangeCar.obj.currentCar.transform.localEulerAngles.y;
+			carCameraScript.y = carCameraScript.DefaultHeight;
+			carCameraScript.ResetPosition();
 			changeCamera.obj.cameras[0].gameObject.SetActive(true);
 			base.StartCoroutine(this.AnimationCameraOnEnable());
 			this.animationRotate.enabled = false;

@@ -8,10 +8,10 @@ public class ChangeStateAnimation : MonoBehaviour {
 	void Awake () {
 		// Reads the flag before overwriting it, so initialValue and the pause reflect the value
 		// saved by the previous scene.
-		bool _bool = ObscuredPrefs.GetBool ("AnimationLabel");
-		initialValue = _bool;
+		bool showLabel = ObscuredPrefs.GetBool ("AnimationLabel");
+		initialValue = showLabel;
 
-		if (_bool) {
+		if (showLabel) {
 			gameObject.SetActive (true);
 			// A time scale of zero pauses the game while the intro animation plays; otherwise
 			// normal speed is restored.

@@ -41,11 +41,11 @@ public class SetLabelDistance : MonoBehaviour
             if (oldPlusDelay < Player.distance)
             {
                 distance = (int)Player.distance;
-                float fff = ((int)distance) / 1000f;
+                float kilometres = ((int)distance) / 1000f;
 
                 // Rounding goes through decimal so two places are kept exactly, e.g. 1234 becomes
                 // 1.23.
-                convertedDistance = (float)System.Math.Round((decimal)fff, 2);
+                convertedDistance = (float)System.Math.Round((decimal)kilometres, 2);
                 old = distance;
                 label.text = convertedDistance.ToString("0.00") + " " + Language.Get("KILOMETER_RANGE");
             }

@@ -55,10 +55,10 @@ public class TrafficLod : MonoBehaviour
 		}
 		for (int i = 0; i < this.lenLod; i++)
 		{
-			this.v = base.transform.position - Player.carPosition;
-			this.magnitude = Mathf.Sqrt(this.v.sqrMagnitude);
+			this.toPlayer = base.transform.position - Player.carPosition;
+			this.distanceToPlayer = Mathf.Sqrt(this.toPlayer.sqrMagnitude);
 			// With distances {30, 80, 200}, a car 50 m away shows LOD 1.
-			if (this.magnitude < (float)this.lodInfo[i].distance)
+			if (this.distanceToPlayer < (float)this.lodInfo[i].distance)
 			{
 				// Work is done only on a switch. Staying in the same LOD just breaks out.
 				if (!this.lodInfo[i].renderer.enabled)
@@ -115,9 +115,9 @@ public class TrafficLod : MonoBehaviour
 				{
 					this.lodWheelRenderer[n].enabled = false;
 				}
-				for (int num = 0; num < this.rWheelLength; num++)
+				for (int j = 0; j < this.rWheelLength; j++)
 				{
-					this.rendererWheel[num].enabled = false;
+					this.rendererWheel[j].enabled = false;
 				}
 			}
 		}
@@ -141,11 +141,11 @@ public class TrafficLod : MonoBehaviour
 
 	private SmartAICar2_3 smartCar;
 
-	private Vector3 v;
+	private Vector3 toPlayer;
 
 	private int oldRendererIndex;
 
-	private float magnitude;
+	private float distanceToPlayer;
 
 	[Serializable]
 	public class LodInfo
