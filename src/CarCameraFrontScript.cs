@@ -494,38 +494,38 @@ public class CarCameraFrontScript : MonoBehaviour
                     // DisplayTouchId.id picks which touch is the drag; it is refreshed after a
                     // release from UICamera.CountInputSources.
                     Touch touch = Input.GetTouch(DisplayTouchId.id);
-                    float finalSpeedXFor1920x1080 = touch.deltaPosition.x;
+                    float dragX = touch.deltaPosition.x;
 
                     float finalSpeedX = 0f;
 
-                    if (finalSpeedXFor1920x1080 != 0)
+                    if (dragX != 0)
                     {
                         
                         // Drag is converted to inches and mapped against the screen width in
                         // inches, so a drag across the full width adds horizontalSpeed degrees
                         // regardless of density; longer drags are capped there by InverseLerp.
-                        float speedTemp = Mathf.Abs(finalSpeedXFor1920x1080) / dpi;
+                        float speedTemp = Mathf.Abs(dragX) / dpi;
                         float change = Mathf.InverseLerp(0f, screenSizeMax / dpi, speedTemp);
                         finalSpeedX = Mathf.Lerp(0, horizontalSpeed, change);
 
-                        if (finalSpeedXFor1920x1080 < 0)
+                        if (dragX < 0)
                         {
                             finalSpeedX = -finalSpeedX;
                         }
                     }
 
-                    float finalSpeedYFor1920x1080 = touch.deltaPosition.y;
+                    float dragY = touch.deltaPosition.y;
 
                     float finalSpeedY = 0f;
 
-                    if (finalSpeedYFor1920x1080 != 0)
+                    if (dragY != 0)
                     {
 
-                        float speedTemp = Mathf.Abs(finalSpeedYFor1920x1080) / dpi;
+                        float speedTemp = Mathf.Abs(dragY) / dpi;
                         float change = Mathf.InverseLerp(0f, screenSizeMin / dpi, speedTemp);
                         finalSpeedY = Mathf.Lerp(0, verticalSpeed, change);
 
-                        if (finalSpeedYFor1920x1080 < 0)
+                        if (dragY < 0)
                         {
                             finalSpeedY = -finalSpeedY;
                         }

@@ -19,12 +19,12 @@ public class CarCameraRaycast : MonoBehaviour
         // The car comes from the spawned player, replacing any value set in the inspector.
         carTransform = CreatePlayer.currentCar.transform;
         lastPosition = transform.localPosition;
-        Vector3 directionVectorCar = carTransform.position;
-        directionVectorCar.y += 0.5f;
-        directionRaycast = transform.position - directionVectorCar;  // направление луча
+        Vector3 rayOrigin = carTransform.position;
+        rayOrigin.y += 0.5f;
+        directionRaycast = transform.position - rayOrigin;  // направление луча
         // The ray length is fixed here at start, so it stays the rest distance to the car even if
         // that offset changes later.
-        distanceRay = Vector3.Distance(transform.position, directionVectorCar);
+        distanceRay = Vector3.Distance(transform.position, rayOrigin);
     }
 
     void Update()
@@ -38,25 +38,25 @@ public class CarCameraRaycast : MonoBehaviour
         // not the pulled-in position from the last frame.
         transform.localPosition = lastPosition;
         
-        Vector3 directionVectorCar = carTransform.position;
+        Vector3 rayOrigin = carTransform.position;
         // The ray starts half a unit above the car origin.
-        directionVectorCar.y += 0.5f;
+        rayOrigin.y += 0.5f;
 
-        directionRaycast = transform.position - directionVectorCar;  // направление луча
+        directionRaycast = transform.position - rayOrigin;  // направление луча
 
         RaycastHit hit;
 
-        if (Physics.Raycast(directionVectorCar, directionRaycast, out hit, distanceRay, raycastLayer))
+        if (Physics.Raycast(rayOrigin, directionRaycast, out hit, distanceRay, raycastLayer))
         {
 
-            Debug.DrawRay(directionVectorCar, directionRaycast, Color.blue);
+            Debug.DrawRay(rayOrigin, directionRaycast, Color.blue);
 
             transform.position = hit.point;       //  позиция камеры равна позиции луча
             
         }
         else
         {
-            Debug.DrawRay(directionVectorCar, directionRaycast, Color.white);
+            Debug.DrawRay(rayOrigin, directionRaycast, Color.white);
         }
     }
 }

@@ -494,7 +494,7 @@ public class CreateSmartTraffic : MonoBehaviour
             direction = 0;
         }
             
-        bool isSame = false;
+        bool directionChanged = false;
         // Near an intersection the array is picked at random; a change from the trigger's choice
         // halves the minimum distance from the player below.
         if (isNearIntersection)
@@ -503,7 +503,7 @@ public class CreateSmartTraffic : MonoBehaviour
 
             if (dir != direction) 
             {
-                isSame = true;
+                directionChanged = true;
             }
             direction = dir;
         }
@@ -539,7 +539,7 @@ public class CreateSmartTraffic : MonoBehaviour
             sd = smartStruct1.trafficForCreate.spawnDistance;
             ddwp = smartStruct1.trafficForCreate.distanceWaypoint;
 
-            if (isSame)
+            if (directionChanged)
             {
                checkRayDistance = smartStruct1.trafficForCreate.spawnCheckDistance / 2;
             }
@@ -624,7 +624,7 @@ public class CreateSmartTraffic : MonoBehaviour
             direction = 0;
         }
 
-        bool isSame = false;
+        bool directionChanged = false;
 
         if (isNearIntersection)
         {
@@ -632,7 +632,7 @@ public class CreateSmartTraffic : MonoBehaviour
 
             if (dir != direction) 
             {
-                isSame = true;
+                directionChanged = true;
             }
             direction = dir;
         }
@@ -667,7 +667,7 @@ public class CreateSmartTraffic : MonoBehaviour
             sd = smartStruct1.trafficForCreate.spawnDistance;
             ddwp = smartStruct1.trafficForCreate.distanceWaypoint;
 
-            if (isSame)
+            if (directionChanged)
             {
                 checkRayDistance = smartStruct1.trafficForCreate.spawnCheckDistance / 2;
             }
@@ -744,7 +744,7 @@ public class CreateSmartTraffic : MonoBehaviour
     {
          // Sets the field that the waypoint helpers and CreateTC read, not the parameter.
          this.direction = direction;
-         bool isSame = false;
+         bool wpNeedSet = false;
 
         if (toLast) 
         {
@@ -790,10 +790,10 @@ public class CreateSmartTraffic : MonoBehaviour
 
             if (tcDist < sd) 
             {
-                if (isSame == false) 
+                if (wpNeedSet == false) 
                 {
                     wpNeed = wp;
-                    isSame = true;
+                    wpNeedSet = true;
                 }
 
                 float dd = Vector3.Distance(wpNeed, wp);
