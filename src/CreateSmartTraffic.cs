@@ -265,8 +265,8 @@ public class CreateSmartTraffic : MonoBehaviour
                     }
                 }
 
-                float z = rl.spawnDistance - checkDistanceFirst;
-                float z2 = rl.spawnDistance + checkDistanceFirst;
+                float bandStart = rl.spawnDistance - checkDistanceFirst;
+                float bandEnd = rl.spawnDistance + checkDistanceFirst;
 
                 GameObject car = rl.GetCar();
                 SmartAICar2_3 scriptCar = car.GetComponent<SmartAICar2_3>();
@@ -279,13 +279,13 @@ public class CreateSmartTraffic : MonoBehaviour
 
                 // A slot lying entirely inside the band around spawnDistance is queued for Update
                 // to place as the player moves.
-                if (firstSpawnPosition > z && secondSpawnPosition < z2) 
+                if (firstSpawnPosition > bandStart && secondSpawnPosition < bandEnd) 
                 {
                     laneWithTraffic[rl.traficLane].trafficStructure.Add(structTraffic);
                 }
                 else 
                 {
-                    bool val = true;
+                    bool picked = true;
                     int attempt = 0;
 
                     do
@@ -299,13 +299,13 @@ public class CreateSmartTraffic : MonoBehaviour
                         // is queued instead.
                         if (attempt > 10)
                         {
-                            val = false;
+                            picked = false;
                             break;
                         }
                     }
-                    while (rnd < z2 && rnd > z);
+                    while (rnd < bandEnd && rnd > bandStart);
                     
-                    if (val == false)
+                    if (picked == false)
                     {
                         laneWithTraffic[rl.traficLane].trafficStructure.Add(structTraffic);
                     }

@@ -208,23 +208,23 @@ namespace W
 			EnvironmentModuleNode = EnvironmentSettings.obj.EnvironmentFront.Last;
 		}
 
-		Vector3[] aux;
+		Vector3[] laneWayPoints;
 		if (direction == 0) {
-			aux =EnvironmentModuleNode.Value.aaWayPoints[traficLane];
+			laneWayPoints =EnvironmentModuleNode.Value.aaWayPoints[traficLane];
 		} else if (direction == 1 && EnvironmentModuleNode.Value.intersection) {
-			aux = EnvironmentModuleNode.Value.aaWayPointsFront[traficLane];
+			laneWayPoints = EnvironmentModuleNode.Value.aaWayPointsFront[traficLane];
 		} else if (direction == 1 && !EnvironmentModuleNode.Value.intersection) {
-			aux = EnvironmentModuleNode.Value.aaWayPoints[traficLane];
+			laneWayPoints = EnvironmentModuleNode.Value.aaWayPoints[traficLane];
 		} else if (direction == 2) {
-			aux =EnvironmentModuleNode.Value.aaWayPointsTurn[traficLane];
+			laneWayPoints =EnvironmentModuleNode.Value.aaWayPointsTurn[traficLane];
 		} else 
 			return Vector3.zero;
 
 				// Throws when the selected lane array is empty, since this method has no
 				// try/catch.
-				index = aux.Count() - 1;
+				index = laneWayPoints.Count() - 1;
 
-				return aux[index];
+				return laneWayPoints[index];
 		}
 
 
