@@ -860,9 +860,7 @@ public class CreateSmartTraffic : MonoBehaviour
         float coefHeight = scriptNewGO.coefHeight;
 
         Vector3 wpFirst = wp;
-        Vector3 vec3 = wp;
-        vec3.y = vec3.y - coefHeight;
-        wp = vec3;
+        wp.y = wp.y - coefHeight;
 
         Vector3 nextWp = GetNextWaypoint(targetWayPointPtr, false);
 
@@ -874,9 +872,7 @@ public class CreateSmartTraffic : MonoBehaviour
         // Vector3.zero means there is no next waypoint and is left unlowered.
         if (nextWp != Vector3.zero)
         {
-            Vector3 vect31 = nextWp;
-            vect31.y = vect31.y - coefHeight;
-            nextWp = vect31;
+            nextWp.y = nextWp.y - coefHeight;
         }
 
         scriptNewGO.transform.position = wp;
@@ -889,25 +885,21 @@ public class CreateSmartTraffic : MonoBehaviour
 
     public Vector3 GetNextWaypoint(W.WayPointPointer targetWayPointPtr, bool forFind = true)
     {
-        Vector3 wpt = targetWayPointPtr.ToNextWP(direction, forFind);
-        return wpt;
+        return targetWayPointPtr.ToNextWP(direction, forFind);
     }
 
     public Vector3 GetPrevWaypoint(W.WayPointPointer targetWayPointPtr, bool forFind = true)
     {
-        Vector3 wpt = targetWayPointPtr.ToPrevWP(direction, forFind);
-        return wpt;
+        return targetWayPointPtr.ToPrevWP(direction, forFind);
     }
 
     public Vector3 ToFirstWP(W.WayPointPointer targetWayPointPtr)
     {
-        Vector3 wpt = targetWayPointPtr.ToFirstWP(direction);
-        return wpt;
+        return targetWayPointPtr.ToFirstWP(direction);
     }
 
     public Vector3 ToLastWP(W.WayPointPointer targetWayPointPtr)
     {
-        Vector3 wpt = targetWayPointPtr.ToLastWP(direction);
-        return wpt;
+        return targetWayPointPtr.ToLastWP(direction);
     }
 }

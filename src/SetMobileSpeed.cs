@@ -35,8 +35,7 @@ public class SetMobileSpeed : MonoBehaviour
         // clearing it.
         try
         {
-            CarCameraScript ccs = changeCamera.curCamera.GetComponent<CarCameraScript>();
-            carCameraScript = ccs;
+            carCameraScript = changeCamera.curCamera.GetComponent<CarCameraScript>();
         }
         catch { }
     }
@@ -45,8 +44,7 @@ public class SetMobileSpeed : MonoBehaviour
     {
         try
         {
-            CarCameraFrontScript ccfs = changeCamera.curCamera.GetComponent<CarCameraFrontScript>();
-            carCameraFrontScript = ccfs;
+            carCameraFrontScript = changeCamera.curCamera.GetComponent<CarCameraFrontScript>();
         }
         catch { }
     }

@@ -26,10 +26,9 @@ public class SliderRecord : MonoBehaviour
 	void OnEnable ()
 	{
 		slider = gameObject.GetComponent <UISlider> ();
-		var val = ObscuredPrefs.GetFloat ("RecordMode");
 
 
-		slider.value = val;
+		slider.value = ObscuredPrefs.GetFloat ("RecordMode");
 
 	}
 

@@ -91,16 +91,14 @@ namespace W
 		if (direction == 0) {
 			EnvironmentModuleArray = (EnvironmentSettings.obj.EnvironmentDirect.ToArray ());
 
-			LinkedListNode<EnvironmentModuleSettings> a = EnvironmentSettings.obj.EnvironmentDirect.Find (this.EnvironmentModuleNode.Value);
-			this.EnvironmentModuleNode = a;
+			this.EnvironmentModuleNode = EnvironmentSettings.obj.EnvironmentDirect.Find (this.EnvironmentModuleNode.Value);
 			this.array = "Direct";
 			this.idArray = 0;
 
 		} else
 		{
 			EnvironmentModuleArray = (EnvironmentSettings.obj.EnvironmentFront.ToArray ());
-			LinkedListNode<EnvironmentModuleSettings> a = EnvironmentSettings.obj.EnvironmentFront.Find (this.EnvironmentModuleNode.Value);
-			this.EnvironmentModuleNode = a;
+			this.EnvironmentModuleNode = EnvironmentSettings.obj.EnvironmentFront.Find (this.EnvironmentModuleNode.Value);
 			this.array = "Front";
 			this.idArray = 1;
 		}
