@@ -529,23 +529,21 @@ public class CreateSmartTraffic : MonoBehaviour
 
         bool find = true;
 
-        TrafficStructure smartStruct1 = smartStruct;        
-        
         float checkRayDistance = 50f;
         float sd, ddwp;
 
         if (infoFromTraffic)
         {
-            sd = smartStruct1.trafficForCreate.spawnDistance;
-            ddwp = smartStruct1.trafficForCreate.distanceWaypoint;
+            sd = smartStruct.trafficForCreate.spawnDistance;
+            ddwp = smartStruct.trafficForCreate.distanceWaypoint;
 
             if (directionChanged)
             {
-               checkRayDistance = smartStruct1.trafficForCreate.spawnCheckDistance / 2;
+               checkRayDistance = smartStruct.trafficForCreate.spawnCheckDistance / 2;
             }
             else 
             {
-                checkRayDistance = smartStruct1.trafficForCreate.spawnCheckDistance;
+                checkRayDistance = smartStruct.trafficForCreate.spawnCheckDistance;
             }
         }
         else 
@@ -596,9 +594,9 @@ public class CreateSmartTraffic : MonoBehaviour
 
                 if (find == true)
                 {
-                    laneWithTraffic[lane].trafficStructure.Remove(smartStruct1);
+                    laneWithTraffic[lane].trafficStructure.Remove(smartStruct);
 
-                    wp = CreateTC(wp, false, wayPointPtr, smartStruct1.trafficForCreate.gameObject, lane, false, smartStruct1.idTraffic);
+                    wp = CreateTC(wp, false, wayPointPtr, smartStruct.trafficForCreate.gameObject, lane, false, smartStruct.idTraffic);
                     break;
                 }
             }
@@ -656,24 +654,22 @@ public class CreateSmartTraffic : MonoBehaviour
 
         bool find = true;
 
-        TrafficStructure smartStruct1 = smartStruct;
-          
 		float sd, ddwp;
 
         float checkRayDistance = 20f;
 
         if (infoFromTraffic)
         {
-            sd = smartStruct1.trafficForCreate.spawnDistance;
-            ddwp = smartStruct1.trafficForCreate.distanceWaypoint;
+            sd = smartStruct.trafficForCreate.spawnDistance;
+            ddwp = smartStruct.trafficForCreate.distanceWaypoint;
 
             if (directionChanged)
             {
-                checkRayDistance = smartStruct1.trafficForCreate.spawnCheckDistance / 2;
+                checkRayDistance = smartStruct.trafficForCreate.spawnCheckDistance / 2;
             }
             else 
             {
-                checkRayDistance = smartStruct1.trafficForCreate.spawnCheckDistance;
+                checkRayDistance = smartStruct.trafficForCreate.spawnCheckDistance;
             }
         }
         else 
@@ -720,9 +716,9 @@ public class CreateSmartTraffic : MonoBehaviour
 
                 if (find == true)
                 {
-                    laneWithTraffic[lane].trafficStructure.Remove(smartStruct1);
+                    laneWithTraffic[lane].trafficStructure.Remove(smartStruct);
                     
-                    wp = CreateTC(wp, true, wayPointPtr, smartStruct1.trafficForCreate.gameObject, lane, false, smartStruct1.idTraffic);
+                    wp = CreateTC(wp, true, wayPointPtr, smartStruct.trafficForCreate.gameObject, lane, false, smartStruct.idTraffic);
                     break;
                 }
             }
@@ -767,15 +763,13 @@ public class CreateSmartTraffic : MonoBehaviour
 
         bool find = true;
 
-        TrafficStructure smartStruct1 = smartStruct;            
-
         float sd;
         float ddwp;
 
         if (infoFromTraffic)
         {
-            sd = smartStruct1.trafficForCreate.spawnDistance;
-            ddwp = smartStruct1.trafficForCreate.distanceWaypoint;
+            sd = smartStruct.trafficForCreate.spawnDistance;
+            ddwp = smartStruct.trafficForCreate.distanceWaypoint;
         }
         else 
         {
@@ -830,8 +824,8 @@ public class CreateSmartTraffic : MonoBehaviour
 
                     if (find == true)
                     {
-                        laneWithTraffic[lane].trafficStructure.Remove(smartStruct1);
-                        wp = CreateTC(wp, true, wayPointPtr, smartStruct1.trafficForCreate.gameObject, lane, true, smartStruct1.idTraffic);
+                        laneWithTraffic[lane].trafficStructure.Remove(smartStruct);
+                        wp = CreateTC(wp, true, wayPointPtr, smartStruct.trafficForCreate.gameObject, lane, true, smartStruct.idTraffic);
                         break;
                     }  
                 }                               
@@ -840,7 +834,7 @@ public class CreateSmartTraffic : MonoBehaviour
             wp = GetPrevWaypoint(wayPointPtr, true);
             if (wp == Vector3.zero)
             {
-               CreateSmartTraffic.obj.AddTrafficForCreate(lane, smartStruct.trafficForCreate.gameObject, smartStruct.ahead, smartStruct1.idTraffic);
+               CreateSmartTraffic.obj.AddTrafficForCreate(lane, smartStruct.trafficForCreate.gameObject, smartStruct.ahead, smartStruct.idTraffic);
                break;
             }
         }  
