@@ -196,14 +196,14 @@ public class CreateSmartTraffic : MonoBehaviour
     {
         foreach (RoadLane rl in enviroment.RoadLanes)
         {
-            float numberMainLane = 0.0f;
-            float numberBackLane = 0.0f;
+            float mainSlotLength = 0.0f;
+            float backSlotLength = 0.0f;
             
             // With one car the slot is the whole spawn distance.
             if (rl.carsCount == 1)
             {
-                numberMainLane = rl.spawnDistance;
-                numberBackLane = rl.spawnDistance;
+                mainSlotLength = rl.spawnDistance;
+                backSlotLength = rl.spawnDistance;
             }
             else if (isNearIntersection)
             {
@@ -221,33 +221,33 @@ public class CreateSmartTraffic : MonoBehaviour
 
                     // cars + cars2 is never 0, but cars is 0 when carsCount is 1; that case is
                     // caught by the branch above.
-                    numberMainLane = (rl.spawnDistance * 2) / (cars + cars2);
-                    numberBackLane = (rl.spawnDistance * 2) / cars;
+                    mainSlotLength = (rl.spawnDistance * 2) / (cars + cars2);
+                    backSlotLength = (rl.spawnDistance * 2) / cars;
 
                 }
                 else
                 {
                     // Each group holds half the cars. Example: 4 cars and spawnDistance 200 give
                     // 200-unit slots in both groups.
-                    numberMainLane = (rl.spawnDistance * 2) / (rl.carsCount / 2);
-                    numberBackLane = (rl.spawnDistance * 2) / (rl.carsCount / 2);
+                    mainSlotLength = (rl.spawnDistance * 2) / (rl.carsCount / 2);
+                    backSlotLength = (rl.spawnDistance * 2) / (rl.carsCount / 2);
                 }
             }
             else
             {
                 // Away from an intersection only the back-lane step is used, and carsCount 0 never
                 // enters the loop below.
-                numberBackLane = (rl.spawnDistance * 2) / rl.carsCount;
+                backSlotLength = (rl.spawnDistance * 2) / rl.carsCount;
             }
             
             float firstSpawnPosition = 0.0f;
-            float secondSpawnPosition = numberBackLane;
+            float secondSpawnPosition = backSlotLength;
 
             float firstSpawnPositionMain = 0.0f;
-            float secondSpawnPositionMain = numberMainLane;
+            float secondSpawnPositionMain = mainSlotLength;
 
             float firstSpawnPositionBack = 0.0f;
-            float secondSpawnPositionBack = numberBackLane;
+            float secondSpawnPositionBack = backSlotLength;
 
             for (int i = 0; i < rl.carsCount; i++)
             {
@@ -335,19 +335,19 @@ public class CreateSmartTraffic : MonoBehaviour
                 {
                     if (i % 2 == 0)
                     {
-                        firstSpawnPositionMain = firstSpawnPositionMain + numberMainLane;
-                        secondSpawnPositionMain = secondSpawnPositionMain + numberMainLane;
+                        firstSpawnPositionMain = firstSpawnPositionMain + mainSlotLength;
+                        secondSpawnPositionMain = secondSpawnPositionMain + mainSlotLength;
                     }
                     else
                     {
-                        firstSpawnPositionBack = firstSpawnPositionBack + numberBackLane;
-                        secondSpawnPositionBack = secondSpawnPositionBack + numberBackLane;
+                        firstSpawnPositionBack = firstSpawnPositionBack + backSlotLength;
+                        secondSpawnPositionBack = secondSpawnPositionBack + backSlotLength;
                     }
                 }
                 else
                 {
-                    firstSpawnPosition = firstSpawnPosition + numberBackLane;
-                    secondSpawnPosition = secondSpawnPosition + numberBackLane;
+                    firstSpawnPosition = firstSpawnPosition + backSlotLength;
+                    secondSpawnPosition = secondSpawnPosition + backSlotLength;
                 }
             }
         }
