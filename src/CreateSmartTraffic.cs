@@ -196,14 +196,14 @@ public class CreateSmartTraffic : MonoBehaviour
     {
         foreach (RoadLane rl in enviroment.RoadLanes)
         {
-            float numberMainLane = 0.0f;
-            float numberBackLane = 0.0f;
+            float mainSlotLength = 0.0f;
+            float backSlotLength = 0.0f;
             
             // With one car the slot is the whole spawn distance.
             if (rl.carsCount == 1)
             {
-                numberMainLane = rl.spawnDistance;
-                numberBackLane = rl.spawnDistance;
+                mainSlotLength = rl.spawnDistance;
+                backSlotLength = rl.spawnDistance;
             }
             else if (isNearIntersection)
             {
@@ -221,33 +221,33 @@ public class CreateSmartTraffic : MonoBehaviour
 
                     // cars + cars2 is never 0, but cars is 0 when carsCount is 1; that case is
                     // caught by the branch above.
-                    numberMainLane = (rl.spawnDistance * 2) / (cars + cars2);
-                    numberBackLane = (rl.spawnDistance * 2) / cars;
+                    mainSlotLength = (rl.spawnDistance * 2) / (cars + cars2);
+                    backSlotLength = (rl.spawnDistance * 2) / cars;
 
                 }
                 else
                 {
                     // Each group holds half the cars. Example: 4 cars and spawnDistance 200 give
                     // 200-unit slots in both groups.
-                    numberMainLane = (rl.spawnDistance * 2) / (rl.carsCount / 2);
-                    numberBackLane = (rl.spawnDistance * 2) / (rl.carsCount / 2);
+                    mainSlotLength = (rl.spawnDistance * 2) / (rl.carsCount / 2);
+                    backSlotLength = (rl.spawnDistance * 2) / (rl.carsCount / 2);
                 }
             }
             else
             {
                 // Away from an intersection only the back-lane step is used, and carsCount 0 never
                 // enters the loop below.
-                numberBackLane = (rl.spawnDistance * 2) / rl.carsCount;
+                backSlotLength = (rl.spawnDistance * 2) / rl.carsCount;
             }
             
             float firstSpawnPosition = 0.0f;
-            float secondSpawnPosition = numberBackLane;
+            float secondSpawnPosition = backSlotLength;
 
             float firstSpawnPositionMain = 0.0f;
-            float secondSpawnPositionMain = numberMainLane;
+            float secondSpawnPositionMain = mainSlotLength;
 
             float firstSpawnPositionBack = 0.0f;
-            float secondSpawnPositionBack = numberBackLane;
+            float secondSpawnPositionBack = backSlotLength;
 
             for (int i = 0; i < rl.carsCount; i++)
             {
@@ -265,8 +265,8 @@ public class CreateSmartTraffic : MonoBehaviour
                     }
                 }
 
-                float z = rl.spawnDistance - checkDistanceFirst;
-                float z2 = rl.spawnDistance + checkDistanceFirst;
+                float bandStart = rl.spawnDistance - checkDistanceFirst;
+                float bandEnd = rl.spawnDistance + checkDistanceFirst;
 
                 GameObject car = rl.GetCar();
                 SmartAICar2_3 scriptCar = car.GetComponent<SmartAICar2_3>();
@@ -279,13 +279,13 @@ public class CreateSmartTraffic : MonoBehaviour
 
                 // A slot lying entirely inside the band around spawnDistance is queued for Update
                 // to place as the player moves.
-                if (firstSpawnPosition > z && secondSpawnPosition < z2) 
+                if (firstSpawnPosition > bandStart && secondSpawnPosition < bandEnd) 
                 {
                     laneWithTraffic[rl.traficLane].trafficStructure.Add(structTraffic);
                 }
                 else 
                 {
-                    bool val = true;
+                    bool picked = true;
                     int attempt = 0;
 
                     do
@@ -299,13 +299,13 @@ public class CreateSmartTraffic : MonoBehaviour
                         // is queued instead.
                         if (attempt > 10)
                         {
-                            val = false;
+                            picked = false;
                             break;
                         }
                     }
-                    while (rnd < z2 && rnd > z);
+                    while (rnd < bandEnd && rnd > bandStart);
                     
-                    if (val == false)
+                    if (picked == false)
                     {
                         laneWithTraffic[rl.traficLane].trafficStructure.Add(structTraffic);
                     }
@@ -335,19 +335,19 @@ public class CreateSmartTraffic : MonoBehaviour
                 {
                     if (i % 2 == 0)
                     {
-                        firstSpawnPositionMain = firstSpawnPositionMain + numberMainLane;
-                        secondSpawnPositionMain = secondSpawnPositionMain + numberMainLane;
+                        firstSpawnPositionMain = firstSpawnPositionMain + mainSlotLength;
+                        secondSpawnPositionMain = secondSpawnPositionMain + mainSlotLength;
                     }
                     else
                     {
-                        firstSpawnPositionBack = firstSpawnPositionBack + numberBackLane;
-                        secondSpawnPositionBack = secondSpawnPositionBack + numberBackLane;
+                        firstSpawnPositionBack = firstSpawnPositionBack + backSlotLength;
+                        secondSpawnPositionBack = secondSpawnPositionBack + backSlotLength;
                     }
                 }
                 else
                 {
-                    firstSpawnPosition = firstSpawnPosition + numberBackLane;
-                    secondSpawnPosition = secondSpawnPosition + numberBackLane;
+                    firstSpawnPosition = firstSpawnPosition + backSlotLength;
+                    secondSpawnPosition = secondSpawnPosition + backSlotLength;
                 }
             }
         }
@@ -494,7 +494,7 @@ public class CreateSmartTraffic : MonoBehaviour
             direction = 0;
         }
             
-        bool isSame = false;
+        bool directionChanged = false;
         // Near an intersection the array is picked at random; a change from the trigger's choice
         // halves the minimum distance from the player below.
         if (isNearIntersection)
@@ -503,7 +503,7 @@ public class CreateSmartTraffic : MonoBehaviour
 
             if (dir != direction) 
             {
-                isSame = true;
+                directionChanged = true;
             }
             direction = dir;
         }
@@ -529,23 +529,21 @@ public class CreateSmartTraffic : MonoBehaviour
 
         bool find = true;
 
-        TrafficStructure smartStruct1 = smartStruct;        
-        
         float checkRayDistance = 50f;
         float sd, ddwp;
 
         if (infoFromTraffic)
         {
-            sd = smartStruct1.trafficForCreate.spawnDistance;
-            ddwp = smartStruct1.trafficForCreate.distanceWaypoint;
+            sd = smartStruct.trafficForCreate.spawnDistance;
+            ddwp = smartStruct.trafficForCreate.distanceWaypoint;
 
-            if (isSame)
+            if (directionChanged)
             {
-               checkRayDistance = smartStruct1.trafficForCreate.spawnCheckDistance / 2;
+               checkRayDistance = smartStruct.trafficForCreate.spawnCheckDistance / 2;
             }
             else 
             {
-                checkRayDistance = smartStruct1.trafficForCreate.spawnCheckDistance;
+                checkRayDistance = smartStruct.trafficForCreate.spawnCheckDistance;
             }
         }
         else 
@@ -596,9 +594,9 @@ public class CreateSmartTraffic : MonoBehaviour
 
                 if (find == true)
                 {
-                    laneWithTraffic[lane].trafficStructure.Remove(smartStruct1);
+                    laneWithTraffic[lane].trafficStructure.Remove(smartStruct);
 
-                    wp = CreateTC(wp, false, wayPointPtr, smartStruct1.trafficForCreate.gameObject, lane, false, smartStruct1.idTraffic);
+                    wp = CreateTC(wp, false, wayPointPtr, smartStruct.trafficForCreate.gameObject, lane, false, smartStruct.idTraffic);
                     break;
                 }
             }
@@ -624,7 +622,7 @@ public class CreateSmartTraffic : MonoBehaviour
             direction = 0;
         }
 
-        bool isSame = false;
+        bool directionChanged = false;
 
         if (isNearIntersection)
         {
@@ -632,7 +630,7 @@ public class CreateSmartTraffic : MonoBehaviour
 
             if (dir != direction) 
             {
-                isSame = true;
+                directionChanged = true;
             }
             direction = dir;
         }
@@ -656,24 +654,22 @@ public class CreateSmartTraffic : MonoBehaviour
 
         bool find = true;
 
-        TrafficStructure smartStruct1 = smartStruct;
-          
 		float sd, ddwp;
 
         float checkRayDistance = 20f;
 
         if (infoFromTraffic)
         {
-            sd = smartStruct1.trafficForCreate.spawnDistance;
-            ddwp = smartStruct1.trafficForCreate.distanceWaypoint;
+            sd = smartStruct.trafficForCreate.spawnDistance;
+            ddwp = smartStruct.trafficForCreate.distanceWaypoint;
 
-            if (isSame)
+            if (directionChanged)
             {
-                checkRayDistance = smartStruct1.trafficForCreate.spawnCheckDistance / 2;
+                checkRayDistance = smartStruct.trafficForCreate.spawnCheckDistance / 2;
             }
             else 
             {
-                checkRayDistance = smartStruct1.trafficForCreate.spawnCheckDistance;
+                checkRayDistance = smartStruct.trafficForCreate.spawnCheckDistance;
             }
         }
         else 
@@ -720,9 +716,9 @@ public class CreateSmartTraffic : MonoBehaviour
 
                 if (find == true)
                 {
-                    laneWithTraffic[lane].trafficStructure.Remove(smartStruct1);
+                    laneWithTraffic[lane].trafficStructure.Remove(smartStruct);
                     
-                    wp = CreateTC(wp, true, wayPointPtr, smartStruct1.trafficForCreate.gameObject, lane, false, smartStruct1.idTraffic);
+                    wp = CreateTC(wp, true, wayPointPtr, smartStruct.trafficForCreate.gameObject, lane, false, smartStruct.idTraffic);
                     break;
                 }
             }
@@ -744,7 +740,7 @@ public class CreateSmartTraffic : MonoBehaviour
     {
          // Sets the field that the waypoint helpers and CreateTC read, not the parameter.
          this.direction = direction;
-         bool isSame = false;
+         bool wpNeedSet = false;
 
         if (toLast) 
         {
@@ -767,15 +763,13 @@ public class CreateSmartTraffic : MonoBehaviour
 
         bool find = true;
 
-        TrafficStructure smartStruct1 = smartStruct;            
-
         float sd;
         float ddwp;
 
         if (infoFromTraffic)
         {
-            sd = smartStruct1.trafficForCreate.spawnDistance;
-            ddwp = smartStruct1.trafficForCreate.distanceWaypoint;
+            sd = smartStruct.trafficForCreate.spawnDistance;
+            ddwp = smartStruct.trafficForCreate.distanceWaypoint;
         }
         else 
         {
@@ -790,10 +784,10 @@ public class CreateSmartTraffic : MonoBehaviour
 
             if (tcDist < sd) 
             {
-                if (isSame == false) 
+                if (wpNeedSet == false) 
                 {
                     wpNeed = wp;
-                    isSame = true;
+                    wpNeedSet = true;
                 }
 
                 float dd = Vector3.Distance(wpNeed, wp);
@@ -830,8 +824,8 @@ public class CreateSmartTraffic : MonoBehaviour
 
                     if (find == true)
                     {
-                        laneWithTraffic[lane].trafficStructure.Remove(smartStruct1);
-                        wp = CreateTC(wp, true, wayPointPtr, smartStruct1.trafficForCreate.gameObject, lane, true, smartStruct1.idTraffic);
+                        laneWithTraffic[lane].trafficStructure.Remove(smartStruct);
+                        wp = CreateTC(wp, true, wayPointPtr, smartStruct.trafficForCreate.gameObject, lane, true, smartStruct.idTraffic);
                         break;
                     }  
                 }                               
@@ -840,7 +834,7 @@ public class CreateSmartTraffic : MonoBehaviour
             wp = GetPrevWaypoint(wayPointPtr, true);
             if (wp == Vector3.zero)
             {
-               CreateSmartTraffic.obj.AddTrafficForCreate(lane, smartStruct.trafficForCreate.gameObject, smartStruct.ahead, smartStruct1.idTraffic);
+               CreateSmartTraffic.obj.AddTrafficForCreate(lane, smartStruct.trafficForCreate.gameObject, smartStruct.ahead, smartStruct.idTraffic);
                break;
             }
         }  
@@ -860,9 +854,7 @@ public class CreateSmartTraffic : MonoBehaviour
         float coefHeight = scriptNewGO.coefHeight;
 
         Vector3 wpFirst = wp;
-        Vector3 vec3 = wp;
-        vec3.y = vec3.y - coefHeight;
-        wp = vec3;
+        wp.y = wp.y - coefHeight;
 
         Vector3 nextWp = GetNextWaypoint(targetWayPointPtr, false);
 
@@ -874,9 +866,7 @@ public class CreateSmartTraffic : MonoBehaviour
         // Vector3.zero means there is no next waypoint and is left unlowered.
         if (nextWp != Vector3.zero)
         {
-            Vector3 vect31 = nextWp;
-            vect31.y = vect31.y - coefHeight;
-            nextWp = vect31;
+            nextWp.y = nextWp.y - coefHeight;
         }
 
         scriptNewGO.transform.position = wp;
@@ -889,25 +879,21 @@ public class CreateSmartTraffic : MonoBehaviour
 
     public Vector3 GetNextWaypoint(W.WayPointPointer targetWayPointPtr, bool forFind = true)
     {
-        Vector3 wpt = targetWayPointPtr.ToNextWP(direction, forFind);
-        return wpt;
+        return targetWayPointPtr.ToNextWP(direction, forFind);
     }
 
     public Vector3 GetPrevWaypoint(W.WayPointPointer targetWayPointPtr, bool forFind = true)
     {
-        Vector3 wpt = targetWayPointPtr.ToPrevWP(direction, forFind);
-        return wpt;
+        return targetWayPointPtr.ToPrevWP(direction, forFind);
     }
 
     public Vector3 ToFirstWP(W.WayPointPointer targetWayPointPtr)
     {
-        Vector3 wpt = targetWayPointPtr.ToFirstWP(direction);
-        return wpt;
+        return targetWayPointPtr.ToFirstWP(direction);
     }
 
     public Vector3 ToLastWP(W.WayPointPointer targetWayPointPtr)
     {
-        Vector3 wpt = targetWayPointPtr.ToLastWP(direction);
-        return wpt;
+        return targetWayPointPtr.ToLastWP(direction);
     }
 }

@@ -91,16 +91,14 @@ namespace W
 		if (direction == 0) {
 			EnvironmentModuleArray = (EnvironmentSettings.obj.EnvironmentDirect.ToArray ());
 
-			LinkedListNode<EnvironmentModuleSettings> a = EnvironmentSettings.obj.EnvironmentDirect.Find (this.EnvironmentModuleNode.Value);
-			this.EnvironmentModuleNode = a;
+			this.EnvironmentModuleNode = EnvironmentSettings.obj.EnvironmentDirect.Find (this.EnvironmentModuleNode.Value);
 			this.array = "Direct";
 			this.idArray = 0;
 
 		} else
 		{
 			EnvironmentModuleArray = (EnvironmentSettings.obj.EnvironmentFront.ToArray ());
-			LinkedListNode<EnvironmentModuleSettings> a = EnvironmentSettings.obj.EnvironmentFront.Find (this.EnvironmentModuleNode.Value);
-			this.EnvironmentModuleNode = a;
+			this.EnvironmentModuleNode = EnvironmentSettings.obj.EnvironmentFront.Find (this.EnvironmentModuleNode.Value);
 			this.array = "Front";
 			this.idArray = 1;
 		}
@@ -208,23 +206,23 @@ namespace W
 			EnvironmentModuleNode = EnvironmentSettings.obj.EnvironmentFront.Last;
 		}
 
-		Vector3[] aux;
+		Vector3[] laneWayPoints;
 		if (direction == 0) {
-			aux =EnvironmentModuleNode.Value.aaWayPoints[traficLane];
+			laneWayPoints =EnvironmentModuleNode.Value.aaWayPoints[traficLane];
 		} else if (direction == 1 && EnvironmentModuleNode.Value.intersection) {
-			aux = EnvironmentModuleNode.Value.aaWayPointsFront[traficLane];
+			laneWayPoints = EnvironmentModuleNode.Value.aaWayPointsFront[traficLane];
 		} else if (direction == 1 && !EnvironmentModuleNode.Value.intersection) {
-			aux = EnvironmentModuleNode.Value.aaWayPoints[traficLane];
+			laneWayPoints = EnvironmentModuleNode.Value.aaWayPoints[traficLane];
 		} else if (direction == 2) {
-			aux =EnvironmentModuleNode.Value.aaWayPointsTurn[traficLane];
+			laneWayPoints =EnvironmentModuleNode.Value.aaWayPointsTurn[traficLane];
 		} else 
 			return Vector3.zero;
 
 				// Throws when the selected lane array is empty, since this method has no
 				// try/catch.
-				index = aux.Count() - 1;
+				index = laneWayPoints.Count() - 1;
 
-				return aux[index];
+				return laneWayPoints[index];
 		}
 
 
