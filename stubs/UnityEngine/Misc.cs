@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine settings, device input, physics queries and immediate-mode GUI: they keep the
-// values set on them (the host sets screen and input), physics finds no hits and the GUI draws nothing.
+// values set on them (the host sets screen and input), a ray hits the boxes of the enabled colliders and the GUI
+// draws nothing.
 using System;
 
 namespace UnityEngine
