@@ -378,12 +378,12 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string dataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-data");
+        static string persistentPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-data");
         /// <summary>Where saves go; the host or a test points it at a folder of its own. It exists, as on a device.</summary>
         public static string persistentDataPath
         {
-            get { System.IO.Directory.CreateDirectory(dataPath); return dataPath; }
-            set { dataPath = value; PlayerPrefs.Reload(); }
+            get { System.IO.Directory.CreateDirectory(persistentPath); return persistentPath; }
+            set { persistentPath = value; PlayerPrefs.Reload(); }
         }
         public static bool isPlaying => true;
         public static bool quitRequested { get; private set; }
@@ -404,15 +404,15 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, JsonElement> values;
-        static string File => System.IO.Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+        static string FilePath => System.IO.Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
 
         static Dictionary<string, JsonElement> Values
         {
             get
             {
                 if (values == null)
-                    values = System.IO.File.Exists(File)
-                        ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(System.IO.File.ReadAllText(File))
+                    values = System.IO.File.Exists(FilePath)
+                        ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(System.IO.File.ReadAllText(FilePath))
                         : new Dictionary<string, JsonElement>();
                 return values;
             }
@@ -439,7 +439,7 @@ namespace UnityEngine
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
-            System.IO.File.WriteAllText(File, JsonSerializer.Serialize(Values));
+            System.IO.File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
         }
     }
 
