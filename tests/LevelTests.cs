@@ -63,7 +63,7 @@ public class LevelTests : SceneTest
             return loading;
         }
 
-        public static void Scenes()
+        public static void AddScenes()
         {
             EngineHost.AddScene(1, "menu");
             EngineHost.AddScene(2, "game");
@@ -71,7 +71,7 @@ public class LevelTests : SceneTest
 
         public Menu(float kilometres)
         {
-            Scenes();
+            AddScenes();
             ObscuredPrefs.SetBool("IsOpenLevel0", true);
             ObscuredPrefs.SetBool("Day", true);
             DistanceLevel.SetTotalDistance(0, kilometres);
@@ -232,7 +232,7 @@ public class LevelTests : SceneTest
     [Fact]
     public void GameSceneLoadingShowsStartAndNextHintThenLeavingLoadsTheMenu()
     {
-        Menu.Scenes();
+        Menu.AddScenes();
         LoadingScene start = null, leave = null;
         ShowAnimationLoading play = null;
         SceneManager.sceneLoaded += (scene, mode) =>
@@ -264,7 +264,7 @@ public class LevelTests : SceneTest
     [Fact]
     public void WithoutAnAdvertShowAdOpensTheSceneNeedOpenSceneNames()
     {
-        Menu.Scenes();
+        Menu.AddScenes();
         foreach (var (open, name) in new[] { (OpenSceens.GAME, "game"), (OpenSceens.MENU, "menu") })
         {
             Game.needOpenScene = open;
@@ -277,7 +277,7 @@ public class LevelTests : SceneTest
     [Fact]
     public void StartGameAndRestartGameLoadTheGameScene()
     {
-        Menu.Scenes();
+        Menu.AddScenes();
         int loads = 0;
         SceneManager.sceneLoaded += (scene, mode) => { loads++; Make("BtnRestart").AddComponent<RestartGame>(); };
         EngineHost.Build(() => Make("BtnPlay").AddComponent<StartGame>());

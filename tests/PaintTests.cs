@@ -14,7 +14,7 @@ public class PaintTests : SceneTest
     class Picker { public GameObject menu, view, wrap, item; public UIPanel panel; public UIScrollView scroll; public UIWrapContent content; public UICenterOnChild center; }
 
     /// <summary>A swatch picker as the menu holds it: Menu / View (UIPanel, vertical UIScrollView) / Wrap (UIWrapContent, UICenterOnChild), and the swatch prefab.</summary>
-    static Picker Swatches(GameObject parent, Action<GameObject, UITexture, UITexture> id)
+    static Picker Swatches(GameObject parent, Action<GameObject, UITexture, UITexture> addId)
     {
         var p = new Picker { menu = Make("Picker", parent) };
         p.menu.SetActive(false);
@@ -26,7 +26,7 @@ public class PaintTests : SceneTest
         p.item = new GameObject("Swatch");
         p.item.AddComponent<BoxCollider>().size = new Vector3(100, 100, 0);
         p.item.AddComponent<UIDragScrollView>();
-        id(p.item, Make("Texture", p.item).AddComponent<UITexture>(), Make("Back", p.item).AddComponent<UITexture>());
+        addId(p.item, Make("Texture", p.item).AddComponent<UITexture>(), Make("Back", p.item).AddComponent<UITexture>());
         EngineHost.Prefab(p.item);
         return p;
     }

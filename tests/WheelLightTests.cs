@@ -24,7 +24,7 @@ public class WheelLightTests : SceneTest
         return view;
     }
 
-    static GameObject Off(string name, GameObject parent) { var go = Make(name, parent); go.SetActive(false); return go; }
+    static GameObject Hidden(string name, GameObject parent) { var go = Make(name, parent); go.SetActive(false); return go; }
     static UITexture Tex(string name, GameObject parent) => Make(name, parent).AddComponent<UITexture>();
 
     class Wheels { public Garage.Scene g; public GameObject menu, buy, close, install, back, buyPanel, buyWheel, noMoney, settings, sizesBtn, suspensionBtn; public CreateElementForWheel list; public UISlider size, height, camber; }
@@ -35,7 +35,7 @@ public class WheelLightTests : SceneTest
         w.g = Garage.Build(s =>
         {
             more?.Invoke(s);
-            w.menu = Off("WheelMenu", s.uiRoot);
+            w.menu = Hidden("WheelMenu", s.uiRoot);
             var view = List(w.menu, out var panel, out var grid);
             var item = new GameObject("Wheel");
             var id = item.AddComponent<IdElementForWheel>();
@@ -46,16 +46,16 @@ public class WheelLightTests : SceneTest
             w.list = w.menu.AddComponent<CreateElementForWheel>();
             (w.list.itemPrefab, w.list.parentPrefab, w.list.panel, w.list.grid, w.list.panelGO) = (EngineHost.Prefab(item), grid.gameObject, panel, grid, view);
             w.menu.AddComponent<CheckIfCanChangeSize>().buttonWhenCanChangeSize = w.sizesBtn = Make("BtnSizes", w.menu);
-            w.buyPanel = Off("BuyWheel", s.uiRoot);
+            w.buyPanel = Hidden("BuyWheel", s.uiRoot);
             (w.buyWheel = Make("Buy", w.buyPanel)).AddComponent<BuyWheelOnClick>().setInfoWheel = w.buyPanel.AddComponent<SetInfoWheel>();
-            w.noMoney = Off("NoMoneyWheel", s.uiRoot); w.noMoney.AddComponent<SetInfoNoManyWheel>().lblCost = Make("Text", w.noMoney).AddComponent<UILabel>();
-            var buy = (w.buy = Off("Buy", w.menu)).AddComponent<ActivateMenuBuyWheel>(); buy.currentMenu = w.menu; buy.menuBuyWheel = w.buyPanel;
-            var close = (w.close = Off("Close", w.menu)).AddComponent<ActivateMenuNoManyWheel>(); close.currentMenu = w.menu; close.menuNoManyWheel = w.noMoney;
-            (w.install = Off("Install", w.menu)).AddComponent<InstallWheelOnClick>();
+            w.noMoney = Hidden("NoMoneyWheel", s.uiRoot); w.noMoney.AddComponent<SetInfoNoManyWheel>().lblCost = Make("Text", w.noMoney).AddComponent<UILabel>();
+            var buy = (w.buy = Hidden("Buy", w.menu)).AddComponent<ActivateMenuBuyWheel>(); buy.currentMenu = w.menu; buy.menuBuyWheel = w.buyPanel;
+            var close = (w.close = Hidden("Close", w.menu)).AddComponent<ActivateMenuNoManyWheel>(); close.currentMenu = w.menu; close.menuNoManyWheel = w.noMoney;
+            (w.install = Hidden("Install", w.menu)).AddComponent<InstallWheelOnClick>();
             (w.list.buttonBuy, w.list.buttonClose, w.list.buttonInstall) = (w.buy, w.close, w.install);
             (w.back = Make("BackWheels", s.uiRoot)).AddComponent<SetWheelOnClick>();
 
-            w.settings = Off("WheelSettings", s.uiRoot);
+            w.settings = Hidden("WheelSettings", s.uiRoot);
             var sizes = Make("Sizes", w.settings).AddComponent<CheckIfShowSlider>();
             w.size = Slider<ChangeSizeWheels>(sizes.gameObject, "SizeFrontYZ", c => { c.axis = ChangeSizeWheels.Axis.YZ; return c.OnValueChange; });
             (sizes.sliderX, sizes.sliderYZ) = (Make("SizeFrontX", sizes.gameObject), w.size.gameObject);
@@ -193,12 +193,12 @@ public class WheelLightTests : SceneTest
         var p = new Picks<T>();
         Garage.Build(s =>
         {
-            p.menu = Off("Menu", s.uiRoot);
+            p.menu = Hidden("Menu", s.uiRoot);
             var view = List(p.menu, out var panel, out var grid);
             var prefab = new GameObject("Item");
             prefab.AddComponent<UICenterOnClick>();
             item(prefab);
-            p.buy = Off("Buy", p.menu); p.close = Off("Close", p.menu); p.install = Off("Install", p.menu); p.uninstall = Off("Uninstall", p.menu);
+            p.buy = Hidden("Buy", p.menu); p.close = Hidden("Close", p.menu); p.install = Hidden("Install", p.menu); p.uninstall = Hidden("Uninstall", p.menu);
             p.back = Make("Back", s.uiRoot);
             wire(p, view, panel, grid, EngineHost.Prefab(prefab));
         });
