@@ -11,9 +11,9 @@ public class ChangeToArcade : MonoBehaviour
     public void OnEnable()
     {
         // A stored 1 means arcade is active. Any other value leaves this button selectable.
-        int getId = ObscuredPrefs.GetInt("IdArcader");
+        int savedIdArcader = ObscuredPrefs.GetInt("IdArcader");
 
-        if(getId == idCurrentButton)
+        if(savedIdArcader == idCurrentButton)
         {
             changeStateBtn.ChangeState(false);
         }
