@@ -87,14 +87,14 @@ public class CreateItemsGlassColor : MonoBehaviour {
 		}
 
 		index = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt ("MaterialIdGlass" + ChangeCar.obj.idCurrentCar);
-		Vector3 v = panelGO.transform.localPosition;
+		Vector3 panelPosition = panelGO.transform.localPosition;
 		// Offsets the panel by one item size per index, for example index 3 with size 100 gives y
 		// = 300, so the saved color lands centered.
-		v.y = size * index;
-		panelGO.transform.localPosition = v;
+		panelPosition.y = size * index;
+		panelGO.transform.localPosition = panelPosition;
 		// The clip offset moves opposite to the panel, which keeps the clip area over the same
 		// content.
-		panel.clipOffset = new Vector2 (panel.clipOffset.x, -v.y);
+		panel.clipOffset = new Vector2 (panel.clipOffset.x, -panelPosition.y);
 	}
 		
 
