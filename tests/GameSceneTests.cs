@@ -130,8 +130,6 @@ public class GameSceneTests : SceneTest
 
     static UILabel Label<T>(GameObject ui) where T : Component => Button(ui, typeof(T)).gameObject.AddComponent<UILabel>();
 
-    static GameObject Hidden(string name, GameObject parent = null) { var go = Make(name, parent); go.SetActive(false); return go; }
-
     static void Press<T>(GameObject layout, bool down) where T : Component
         => UICamera.Notify(layout.GetComponentInChildren<T>(true).gameObject, "OnPress", down);
 

@@ -21,5 +21,7 @@ public abstract class SceneTest : IDisposable
         return go;
     }
 
+    protected static GameObject Hidden(string name, GameObject parent = null) { var go = Make(name, parent); go.SetActive(false); return go; }
+
     protected static void Tap(Component button) => UICamera.Notify(button.gameObject, "OnClick", null);
 }

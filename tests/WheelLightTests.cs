@@ -24,7 +24,6 @@ public class WheelLightTests : SceneTest
         return view;
     }
 
-    static GameObject Hidden(string name, GameObject parent) { var go = Make(name, parent); go.SetActive(false); return go; }
     static UITexture Tex(string name, GameObject parent) => Make(name, parent).AddComponent<UITexture>();
 
     class Wheels { public Garage.Scene g; public GameObject menu, buy, close, install, back, buyPanel, buyWheel, noMoney, settings, sizesBtn, suspensionBtn; public CreateElementForWheel list; public UISlider size, height, camber; }
